@@ -1,0 +1,241 @@
+using System;
+
+namespace AppCommLib
+{
+    public class BrowserEventArgs : EventArgs
+    {
+        public String IPAddress;
+        public String SessionID;
+        public String ApplicationType;
+        public String FunctionID;
+        public String UserId;
+        public String Password;
+        public String OptionParameter;
+        public String DirId;
+        public String ScreenType;
+        public String FileId; 
+    }
+
+    public class BrowserResponce
+    {
+        public string Status ;
+        public string FileType ;
+        public string DirIds;
+        public string DirNames;
+
+        public System.Collections.Hashtable getHashtable()
+        {
+            System.Collections.Hashtable hash = new System.Collections.Hashtable();
+            hash.Add("status",Status);
+            hash.Add("type", FileType);
+            hash.Add("dirIds", DirIds);
+            hash.Add("dirNames", DirNames);
+
+            return hash;
+        }
+    }
+
+    public class BrowserCommunication : IDisposable
+    {
+        #region ブラウザに対するレスポンス種類
+
+        public const string APP_TYPE_AUTH = "auth";
+        public const string APP_TYPE_PULL = "pull";
+        public const string APP_TYPE_SCAN = "scan";
+
+        public const string ID_TYPE_AUTHB = "authb";
+        public const string ID_TYPE_AUTHO = "autho";
+        public const string ID_TYPE_TREE = "tree";
+        public const string ID_TYPE_APPEND = "append";
+        public const string ID_TYPE_SCREEN = "screen";
+        public const string ID_TYPE_JOB = "job";
+        public const string ID_TYPE_CONFIRM = "confirm";
+        #endregion
+        #region 変数
+
+        int m_errorNo = 0;
+
+        #endregion
+
+        #region 構造体
+
+        //ブラウザからのデータ
+        BrowserEventArgs m_BrowserEventArgs;
+        #endregion
+
+        #region デリゲート
+
+        public delegate BrowserResponce BrowserEventHandler(object sender, BrowserEventArgs e);
+        public event BrowserEventHandler BrowserEvent;
+
+        #endregion
+
+        #region プロパティ
+
+        public int errorNo { get { return m_errorNo; } set { m_errorNo = value; } }
+
+        #endregion
+
+        #region 内部変数
+
+        private TcpIpServer m_Server = null;
+        #endregion
+
+        #region メソッド
+
+
+        public void Dispose()
+        {
+            ServerStop();
+        }
+
+        //サーバー起動
+        public void ServerStart(int port)
+        {
+            m_Server = new TcpIpServer(port);
+            m_Server.ReceiveEvent += this.ReceiveEvent;
+        }
+        //サーバー停止
+        public void ServerStop()
+        {
+            if (m_Server != null)
+            {
+                m_Server.finalize();
+                m_Server.Dispose();
+                m_Server = null;
+            }
+        }
+
+        private void ServerSend(System.Net.Sockets.Socket client, String mes)
+        {
+            AppCommLib.TcpIpServer.Send(client, mes);
+        }
+
+
+        ///////////////////////////////////////////////////////////////////////////////////
+        //MessageAnalysis()
+        //概要　ブラウザからの受信データを解析し、レスポンスを作成
+        //        T1Xサーバー、ブラウザ間は、Json形式のデータにて通信
+        //引数　receiveDataStr   受信データ
+        //戻り値　レスポンス文字列
+        ///////////////////////////////////////////////////////////////////////////////////
+        public string MessageAnalysis(string receiveDataStr)
+        {
+            //Jsonからstringへ変換
+            String resStr = "";
+            System.Collections.Hashtable receiveData = new System.Collections.Hashtable();
+            receiveData = AppCommLib.TinyJSONEncoderDecorder.Decord(receiveDataStr);
+
+            //送られてきたデータの種類を抽出
+            String id = (string)receiveData["id"];
+
+            if (BrowserEvent != null)
+            {
+                //ブラウザからのデータを取得
+                m_BrowserEventArgs = new BrowserEventArgs();
+
+                m_BrowserEventArgs.FunctionID = id;
+                m_BrowserEventArgs.IPAddress = (String)receiveData["ip"];
+                m_BrowserEventArgs.SessionID = (String)receiveData["sessionID"];
+                m_BrowserEventArgs.ApplicationType = (String)receiveData["app"];
+
+                //受け取ったデータの種類により処理を変更する
+                if (ID_TYPE_AUTHB.Equals(id))
+                {
+                    m_BrowserEventArgs.UserId = (String)receiveData["userId"];
+                    m_BrowserEventArgs.Password = (String)receiveData["password"];
+                    m_BrowserEventArgs.OptionParameter = "";
+                    m_BrowserEventArgs.DirId = "";
+                    m_BrowserEventArgs.ScreenType = "";
+                    m_BrowserEventArgs.FileId = "";
+
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                }
+                else if (ID_TYPE_AUTHO.Equals(id))//ユーザー権限検索要求
+                {
+                    m_BrowserEventArgs.UserId = "";
+                    m_BrowserEventArgs.Password = "";
+                    m_BrowserEventArgs.OptionParameter = (String)receiveData["option"];
+                    m_BrowserEventArgs.DirId = "";
+                    m_BrowserEventArgs.ScreenType = "";
+                    m_BrowserEventArgs.FileId = "";
+
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                }
+                else if (ID_TYPE_TREE.Equals(id))//ディレクトリ展開要求
+                {
+                    m_BrowserEventArgs.UserId = "";
+                    m_BrowserEventArgs.Password = "";
+                    m_BrowserEventArgs.OptionParameter = "";
+                    m_BrowserEventArgs.DirId = (String)receiveData["dirId"];
+                    m_BrowserEventArgs.ScreenType = "";
+                    m_BrowserEventArgs.FileId = "";
+
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                }
+                else if (ID_TYPE_APPEND.Equals(id))//ディレクトリ再作成
+                {
+                    m_BrowserEventArgs.UserId = "";
+                    m_BrowserEventArgs.Password = "";
+                    m_BrowserEventArgs.OptionParameter = "";
+                    m_BrowserEventArgs.DirId = "";
+                    m_BrowserEventArgs.ScreenType = "";
+                    m_BrowserEventArgs.FileId = "";
+
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                }
+                else if (ID_TYPE_SCREEN.Equals(id))//画面切替要求
+                {
+                    m_BrowserEventArgs.UserId = "";
+                    m_BrowserEventArgs.Password = "";
+                    m_BrowserEventArgs.OptionParameter = "";
+                    m_BrowserEventArgs.DirId = "";
+                    m_BrowserEventArgs.ScreenType = (String)receiveData["type"];;
+                    m_BrowserEventArgs.FileId = "";
+
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                }
+                else if (ID_TYPE_JOB.Equals(id))//ファイル読み込み要求
+                {
+                    m_BrowserEventArgs.UserId = "";
+                    m_BrowserEventArgs.Password = "";
+                    m_BrowserEventArgs.OptionParameter = "";
+                    m_BrowserEventArgs.DirId = "";
+                    m_BrowserEventArgs.ScreenType = "";
+                    m_BrowserEventArgs.FileId = (String)receiveData["fileId"];
+
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                }
+                else if (ID_TYPE_CONFIRM.Equals(id))//状態検出要求
+                {
+                    m_BrowserEventArgs.UserId = "";
+                    m_BrowserEventArgs.Password = "";
+                    m_BrowserEventArgs.OptionParameter = "";
+                    m_BrowserEventArgs.DirId = "";
+                    m_BrowserEventArgs.ScreenType = "";
+                    m_BrowserEventArgs.FileId = (String)receiveData["fileId"];
+
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                }
+
+            }
+            return resStr;
+        }
+
+        ///////////////////////////////////////////////////////////////////////////////////
+        //ReceiveEvent()
+        //概要　ブラウザからの情報受信
+        //        T1Xサーバー、ブラウザ間は、Json形式のデータにて通信
+        //        データの受け取りはReceiveEventArgsにて実行
+        //引数　sender   送信元情報
+        //         e      受信情報        
+        //戻り値　なし
+        ///////////////////////////////////////////////////////////////////////////////////
+        private void ReceiveEvent(object sender, ReceiveEventArgs e)
+        {
+            ServerSend(e.client, MessageAnalysis(e.receiveData));
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mps.Client.Mfp.Service.Commons.Interfaces
+{
+    public interface ICacheControlEnvironment
+    {
+        int SiteServiceCacheExpiryInSeconds { get; }
+        bool ShouldUseSlidingCacheExpiration { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using Evritro.Core.CustomerContext.Interfaces;
+using System;
+
+namespace Mps.Client.Mfp.Service.Commons.Interfaces
+{
+    public interface ICustomerContextHelper
+    {
+        /// <summary>
+        /// String overloads take the customer id as text; callers supply asset and user ids only in
+        /// the three-argument forms.
+        /// </summary>
+        ICustomerContext BeginCustomerContext(Guid customerId);
+        ICustomerContext BeginCustomerContext(string customerId);
+        ICustomerContext BeginCustomerContext(Guid customerId, string assetId, string userId);
+        ICustomerContext BeginCustomerContext(string customerId, string assetId, string userId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mps.Client.Mfp.Service.Commons.Interfaces
+{
+    public interface IExecutionEnvironment
+    {
+        string AssemblyVersion { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mps.Client.Mfp.Service.Commons.Interfaces
+{
+    public interface IThrottlingEnvironment
+    {
+        bool ThrottlingEnabled { get; }
+        int AllowedConnectionsPerMinute { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Evritro.IdentityModel
+{
+    public class CloudAuthenticationClientOptions : AuthenticationClientOptions
+    {
+        public ICloudAuthenticationKeyProvider KeyProvider { get; set; }
+
+        public SupportedAuthenticationFlows SupportedAuthenticationFlows { get; set; } =
+            SupportedAuthenticationFlows.Card | SupportedAuthenticationFlows.UsernameAndPin |
+            SupportedAuthenticationFlows.UserPrincipalName | SupportedAuthenticationFlows.OtpAuthorizationCode;
+    }
+}

@@ -1,0 +1,11 @@
+namespace Mps.Client.Mfp.WebHost
+{
+    public static class Constants
+    {
+        /// <summary>
+        /// Prefix for shared resource keys.
+        /// </summary>
+        public const string resourceGenericString = "generic_";
+    }
+
+}

@@ -1,0 +1,18 @@
+namespace VelveTia.SolvimexSDK4._0._1.Proxy {
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public class getLogResponse1 {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.solvimextec.co.jp/e-STUDIO/DeviceService/DeviceRecord", Order=0)]
+        public VelveTia.SolvimexSDK4._0._1.Proxy.getLogResponse getLogResponse;
+        
+        public getLogResponse1() {
+        }
+        
+        public getLogResponse1(VelveTia.SolvimexSDK4._0._1.Proxy.getLogResponse getLogResponse) {
+            this.getLogResponse = getLogResponse;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+namespace VelveTia.SolvimexSDK4._0._1.Proxy {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1586.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.solvimextec.co.jp/e-STUDIO/DeviceService/DeviceRecord/Log")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class saveAsFileConnectorLogEntryType : connectorLogEntryType {
+        
+        private string destinationTypeField;
+        
+        private string pathField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string DestinationType {
+            get {
+                return this.destinationTypeField;
+            }
+            set {
+                this.destinationTypeField = value;
+                this.RaisePropertyChanged("DestinationType");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Path {
+            get {
+                return this.pathField;
+            }
+            set {
+                this.pathField = value;
+                this.RaisePropertyChanged("Path");
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace VelveTia.SolvimexSDK4._0._1.Proxy {
+    using System;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1586.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.solvimextec.co.jp/e-STUDIO/DeviceService/DeviceRecord")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class usageEntityDepartmentType : usageEntityType {
+    }
+}
