@@ -35,29 +35,70 @@ namespace Backend.Tests
 
         static string Q(string s) => HttpUtility.UrlEncode(s);
 
-        [Fact]
-        public void FilesAreFiledListedReadAndDeleted()
+        static string Root()
         {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "scripts", "start-httpnsa"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        // The site as scripts/start-httpnsa serves it (nginx + fastcgi-mono-server4), driven over HTTP.
+        [Fact]
+        public void ServedSiteFilesListsReadsAndDeletes()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
             string root = Path.Combine(Path.GetTempPath(), "nsa" + Guid.NewGuid().ToString("N"));
-            string dir = Path.Combine(root, "box.xsm");
-            Assert.Equal("", Post("theOperation=MakeDir&destDir=" + Q(dir)));
-            Assert.True(Directory.Exists(dir));
+            var start = new System.Diagnostics.ProcessStartInfo("bash", "scripts/start-httpnsa " + port)
+                { WorkingDirectory = Root(), UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["SERVE_ASPNET_RUN"] = Path.Combine(root, "run");
+            var site = System.Diagnostics.Process.Start(start);
+            try
+            {
+                string url = "http://127.0.0.1:" + port + "/scan/nsa";
+                Func<string, byte[], string> post = (type, body) =>
+                {
+                    using (var web = new System.Net.WebClient())
+                    {
+                        web.Headers[System.Net.HttpRequestHeader.ContentType] = type;
+                        return Encoding.ASCII.GetString(web.UploadData(url, body));
+                    }
+                };
+                Func<string, string> form = fields => post("application/x-www-form-urlencoded", Encoding.ASCII.GetBytes(fields));
+                string dir = Path.Combine(root, "box.xsm");
+                for (int i = 0; ; i++)
+                {
+                    try { Assert.Equal("", form("theOperation=MakeDir&destDir=" + Q(dir))); break; }
+                    catch (System.Net.WebException) when (i < 120) { System.Threading.Thread.Sleep(500); }
+                }
+                Assert.True(Directory.Exists(dir));
 
-            string boundary = "BOUNDARY";
-            string multipart = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"theOperation\"\r\n\r\nPutFile\r\n"
-                + "--" + boundary + "\r\nContent-Disposition: form-data; name=\"destDir\"\r\n\r\n" + dir + "\r\n"
-                + "--" + boundary + "\r\nContent-Disposition: form-data; name=\"destName\"\r\n\r\njob.txt\r\n"
-                + "--" + boundary + "\r\nContent-Disposition: form-data; name=\"f\"; filename=\"job.txt\"\r\nContent-Type: text/plain\r\n\r\nline1\nline2\r\n"
-                + "--" + boundary + "--\r\n";
-            Assert.Equal("", Post(null, Encoding.ASCII.GetBytes(multipart), "multipart/form-data; boundary=" + boundary));
+                string boundary = "BOUNDARY";
+                string multipart = "--" + boundary + "\r\nContent-Disposition: form-data; name=\"theOperation\"\r\n\r\nPutFile\r\n"
+                    + "--" + boundary + "\r\nContent-Disposition: form-data; name=\"destDir\"\r\n\r\n" + dir + "\r\n"
+                    + "--" + boundary + "\r\nContent-Disposition: form-data; name=\"destName\"\r\n\r\njob.txt\r\n"
+                    + "--" + boundary + "\r\nContent-Disposition: form-data; name=\"f\"; filename=\"job.txt\"\r\nContent-Type: text/plain\r\n\r\nline1\nline2\r\n"
+                    + "--" + boundary + "--\r\n";
+                Assert.Equal("", post("multipart/form-data; boundary=" + boundary, Encoding.ASCII.GetBytes(multipart)));
 
-            Assert.Equal("job.txt\n", Post("theOperation=ListDir&destDir=" + Q(dir)));
-            Assert.Equal("line1\nline2\n", Post("theOperation=GetFile&destName=job.txt&destDir=" + Q(dir)));
-            Assert.Equal("", Post("theOperation=DeleteFile&destName=job.txt&destDir=" + Q(dir)));
-            Assert.False(File.Exists(Path.Combine(dir, "job.txt")));
-            Assert.Equal("", Post("theOperation=RemoveDir&destDir=" + Q(dir)));
-            Assert.False(Directory.Exists(dir));
-            Directory.Delete(root, true);
+                Assert.Equal("job.txt\n", form("theOperation=ListDir&destDir=" + Q(dir)));
+                Assert.Equal("line1\nline2\n", form("theOperation=GetFile&destName=job.txt&destDir=" + Q(dir)));
+                Assert.Equal("", form("theOperation=DeleteFile&destName=job.txt&destDir=" + Q(dir)));
+                Assert.False(File.Exists(Path.Combine(dir, "job.txt")));
+                File.WriteAllText(Path.Combine(dir, "left.dat"), "x");
+                Assert.Equal("", form("theOperation=DeleteDirContents&delDir=0&destDir=" + Q(dir)));
+                Assert.Empty(Directory.GetFileSystemEntries(dir));
+                Assert.Equal("", form("theOperation=RemoveDir&destDir=" + Q(dir)));
+                Assert.False(Directory.Exists(dir));
+            }
+            finally
+            {
+                System.Diagnostics.Process.Start("kill", site.Id.ToString()).WaitForExit();
+                site.WaitForExit(10000);
+                Directory.Delete(root, true);
+            }
         }
 
         [Fact]

@@ -3,7 +3,7 @@ using System.Data;
 using System.Xml.Serialization;
 using MirrorPlus.FrameWork.LogManagement;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Collections;
 using MirrorPlus.FrameWork.HighResolutionClock;
 

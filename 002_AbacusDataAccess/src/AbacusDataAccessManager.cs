@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 
 using Abacus.Satellite.DataAccess;
 
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 
 using AbacusMFPCommonLib;
 using System.Xml;
@@ -392,7 +392,7 @@ namespace Abacus.DataAccess
 
                     try
                     {
-                        if (row["DepartmentName"] != null && row["DepartmentName"] != DBNull.Value) user.Department = row["DepartmentName"].ToString();
+                        if (row["Department"] != null && row["Department"] != DBNull.Value) user.Department = row["Department"].ToString();
                     }
                     catch (Exception  eDepartmentName)
                     {
@@ -846,9 +846,9 @@ namespace Abacus.DataAccess
                 // card IDs containing such characters reach the main server altered.
                 byte[] bytesToLog = Encoding.ASCII.GetBytes(xmlToLog);
                 //send request
-                Cyvaro.FrameWork.MPTHTTPCleint hclient = new Cyvaro.FrameWork.MPTHTTPCleint();
+                MirrorPlus.FrameWork.MPTHTTPCleint hclient = new MirrorPlus.FrameWork.MPTHTTPCleint();
                 hclient.UseSSL = true;
-                Cyvaro.FrameWork.MPTHTTPCleint.MPTHTTPCleintResponse logResponse = hclient.SendRequest(strUrl, bytesToLog);
+                MirrorPlus.FrameWork.MPTHTTPCleint.MPTHTTPCleintResponse logResponse = hclient.SendRequest(strUrl, bytesToLog);
                 // Success means HTTP 200 with any non-null body. The body content is not
                 // inspected.
                 if (logResponse != null && logResponse.HttpStatusCode == System.Net.HttpStatusCode.OK && logResponse.ResponseData != null)

@@ -1,6 +1,5 @@
 // Mirrorlib
 using MirrorPlus.FrameWork.LogManagement;
-using MirrorPlus.FrameWork.ExceptionManagement;
 using MirrorPlus.FrameWork.DataAccess;
 // Abacus libs
 using AbacusSessionManager;

@@ -5,7 +5,7 @@ using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 
 using DataAccessManager = Abacus.DataAccess.AbacusDataAccessManager;
-using LogManager = CyvaRo.FrameWork.LogManagement.LogManager;
+using LogManager = MirrorPlus.FrameWork.LogManagement.LogManager;
 
 namespace Abacus.Embedded.ObrefenEIP
 {

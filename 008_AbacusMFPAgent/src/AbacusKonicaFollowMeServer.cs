@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Abacus.Konica;
-using CyvaRo.FrameWork.DataAccess;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.DataAccess;
+using MirrorPlus.FrameWork.LogManagement;
 using System.Data;
 using System.Collections;
 using DRADEVIO.OpenAPISDK.CommonLibrary.Facade;

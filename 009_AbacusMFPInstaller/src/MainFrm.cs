@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Abacus.Konica;
 using AbacusMFPCommonLib;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 
 
 using System.Net.NetworkInformation;

@@ -25,7 +25,7 @@ public class XFStatusConfigService : IStatusConfigServiceBinding {
     /// <summary>
     /// Wraps the incoming stub message for the manager and returns its typed stub result.
     /// </summary>
-    public GetDescriptionResponse GetDescription(GetDescription getDescription)
+    public Abacus.Obrefen.Brilanix.StatusConfigStub.GetDescriptionResponse GetDescription(GetDescription getDescription)
     {
         return manager.getDescirption(new GetDescirption(getDescription)).TypedGetDescriptionResponse;
     }

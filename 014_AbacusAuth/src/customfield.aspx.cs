@@ -4,8 +4,8 @@ using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
 using AbacusMFPCommonLib;
 using AbacusSessionManager;
-using CyvaRo.FrameWork.DataAccess;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.DataAccess;
+using MirrorPlus.FrameWork.LogManagement;
 
 
 #region ClientOrderedHandler

@@ -1,4 +1,4 @@
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 using AbacusSessionManager;
 using System;
 
@@ -105,11 +105,11 @@ namespace AbacusAuth
 
 			if (_isUserMode)
 			{
-				b_Status = AbacusSharpHelper.ProcessUserLogin(username, password, ref m_user, ref strErrorMsg);
+				b_Status = AbacusSharpHelper.ProcessUserLogin(username, password, out m_user, out strErrorMsg);
 			}
 			else
 			{
-				b_Status = AbacusSharpHelper.ProcessUserLogin(pin, ref m_user, ref strErrorMsg);
+				b_Status = AbacusSharpHelper.ProcessUserLogin(pin, out m_user, out strErrorMsg);
 			}
 
 			// A true status is not enough; a null user also counts as a failed login.

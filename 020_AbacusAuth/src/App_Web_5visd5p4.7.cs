@@ -164,7 +164,7 @@ namespace AbacusAuth {
                 if ((_CurrentUser != string.Empty)) {
                     FollowMeJobHandler f = new FollowMeJobHandler(this, null, false, _CurrentUser, "eip_old", false);
                     int ct = 0;
-                    _strPageData = f.BuildJobListHTML(_CurrentUser, 5, 0, false, ref ct);
+                    _strPageData = f.BuildJobListHTML(_CurrentUser, 5, 0, false, out ct);
                 }
             }
             catch (System.Exception e) {

@@ -16,7 +16,7 @@ namespace AbacusAuth
 
 		private void InitData()
 		{
-			AbacusSharpHelper.ReadPRFromBPFlags(ref is_Enable_PR_FromBP, ref is_Pr_AuthenticateUser_FromBP);
+			AbacusSharpHelper.ReadPRFromBPFlags(out is_Enable_PR_FromBP, out is_Pr_AuthenticateUser_FromBP);
 			if (Request.QueryString["User"] != null)
 			{
 				userName = Request.QueryString["User"];

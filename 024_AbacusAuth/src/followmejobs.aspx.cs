@@ -94,7 +94,7 @@ namespace AbacusAuth
                 m_User = "Administrator";
             }
 
-			Abacus.FollowmeJobProcessor.FollowMeJobHandler thisFollowme = new Abacus.FollowmeJobProcessor.FollowMeJobHandler( this, thisDevice, false, 
+			FollowMeJobHandler thisFollowme = new FollowMeJobHandler( this, thisDevice, false, 
                 m_User, "sharp", false );
 
 			_strPageData = thisFollowme.BuildJobListHTML( m_User, 10, 0, true , out _maxpages);

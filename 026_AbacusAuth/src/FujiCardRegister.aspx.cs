@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 using AbacusSessionManager;
 using System.Web.SessionState;
 using System.Web.Script.Serialization;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 using Abacus.DataAccess;
 
 namespace AbacusAuth

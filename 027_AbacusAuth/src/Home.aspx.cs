@@ -8,8 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Abacus.DataAccess;
 using AbacusSessionManager;
-using MirrorPlus.FrameWork.SharedObject.Remoting;
-using MirrorPlus.FrameWork.SharedObject;
 using MirrorPlus.FrameWork.LogManagement;
 
 namespace AbacusAuth

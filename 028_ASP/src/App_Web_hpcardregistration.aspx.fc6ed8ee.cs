@@ -16,14 +16,14 @@ public class HPAgents_HPCardRegistration : System.Web.UI.Page, System.Web.Sessio
                 this._cardData = Request.QueryString["carddata"] ?? string.Empty;
                 this._remoteIP = Request.Params["REMOTE_ADDR"] ?? string.Empty;
                 this._hpUIContextID = Request.Params["HTTP_OXPD.UICONTEXTID"] ?? string.Empty;
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace(("HPCardRegistration -> page load.. new request arrived from ip=" 
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace(("HPCardRegistration -> page load.. new request arrived from ip=" 
                                 + (this._remoteIP + (", carddata length=" 
-                                + (this._cardData.Length + (", uicontextid=" + this._hpUIContextID))))), CyvaRo.FrameWork.LogManagement.TraceCategoryType.INFORMATIONAL);
+                                + (this._cardData.Length + (", uicontextid=" + this._hpUIContextID))))), MirrorPlus.FrameWork.LogManagement.TraceCategoryType.INFORMATIONAL);
             }
             catch (System.Exception exc) {
                 // If reading the request throws, the fields keep their empty-string defaults or
                 // the values read so far, and the page still renders.
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace(("FAILED -> HPCardRegistration -> page load.. new request arrived from ip=" 
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace(("FAILED -> HPCardRegistration -> page load.. new request arrived from ip=" 
                                 + (this._remoteIP + (", carddata length=" + this._cardData.Length))), exc);
             }
 

@@ -8,12 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using AbacusMFPClient;
-using AbacusMFPServer;
-using AbacusBusinessObjectIntf;
 using AbacusSessionManager;
-using AppFrameworkAbstract;
-using AppFrameworkBase;
 using Abacus.DataAccess;
 
 namespace AbacusAuth

@@ -80,12 +80,12 @@ namespace AbacusAuth
             string strSelectedItems = string.Empty, strTotalCopyNum = string.Empty, strDuplex = string.Empty, strStaple = string.Empty, strColor = string.Empty; ;
             // Defaults to "none" and stays so if the query string has no "operation" value.
             strOperation = "none";
-            AbacusSharpHelper.GetValuesFromQueryString(Request, "id", ref strSelectedItems);
-            AbacusSharpHelper.GetValuesFromQueryString(Request, "operation", ref strOperation);
-            AbacusSharpHelper.GetValuesFromQueryString(Request, "qty", ref strTotalCopyNum);
-            AbacusSharpHelper.GetValuesFromQueryString(Request, "duplex", ref strDuplex);
-            AbacusSharpHelper.GetValuesFromQueryString(Request, "staple", ref strStaple);
-            AbacusSharpHelper.GetValuesFromQueryString(Request, "color", ref strColor);
+            AbacusSharpHelper.GetValuesFromQueryString(Request, "id", out strSelectedItems);
+            AbacusSharpHelper.GetValuesFromQueryString(Request, "operation", out strOperation);
+            AbacusSharpHelper.GetValuesFromQueryString(Request, "qty", out strTotalCopyNum);
+            AbacusSharpHelper.GetValuesFromQueryString(Request, "duplex", out strDuplex);
+            AbacusSharpHelper.GetValuesFromQueryString(Request, "staple", out strStaple);
+            AbacusSharpHelper.GetValuesFromQueryString(Request, "color", out strColor);
 
 
             // Split always returns at least one element, so an empty "id" still yields one empty

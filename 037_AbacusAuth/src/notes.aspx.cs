@@ -20,7 +20,7 @@ using AbacusMFPCommonLib;
 using AbacusSessionManager;
 
 using System.Xml.XPath;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 
 namespace AbacusAuth
 {

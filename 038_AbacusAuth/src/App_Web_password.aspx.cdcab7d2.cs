@@ -74,7 +74,7 @@ namespace AbacusAuth {
             AbacusSessionManager.AbacusSharpSession oSession = AbacusSharpHelper.GetSharpSessionBasedOnRequest(Request);
             if (oSession == null)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "No device in session");
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "No device in session");
                 return false;
             }
             AbacusMFPCommonLib.CMPFDeviceSettings oSettings = oSession.GetDevice();
@@ -106,13 +106,13 @@ namespace AbacusAuth {
 			{
 				 // This is the normal path on first display, before any PIN is posted.
 				 // _pinMessageStatus stays "hidden", so no error shows.
-				 CyvaRo.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.ERROR);
+				 MirrorPlus.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.ERROR);
 				return false;
 			}
 			//Checking for User
 			if( _strUser == string.Empty )
 			{
-				CyvaRo.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.ERROR);
+				MirrorPlus.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.ERROR);
 				return false;
 			}
             bool bIsLoginOK = false;
@@ -120,7 +120,7 @@ namespace AbacusAuth {
             string sLer = string.Empty;
             // A login counts only if the call returns true and also yields a user. A true result
             // with a null user is treated as a failure.
-            if (AbacusSharpHelper.ProcessUserLogin(_strUser, sPIN, ref oUser, ref sLer))
+            if (AbacusSharpHelper.ProcessUserLogin(_strUser, sPIN, out oUser, out sLer))
             {
                 if (oUser != null)
                 {
@@ -131,7 +131,7 @@ namespace AbacusAuth {
             {
                 // The PIN error message is made visible in the rendered page.
                 _pinMessageStatus = "visible";
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.ERROR, "Login failed. Error=" + sLer);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.ERROR, "Login failed. Error=" + sLer);
                 return false;
             }
             // The user must be attached before UnlockDevice, which passes oSession.User to the
@@ -157,7 +157,7 @@ namespace AbacusAuth {
 			if( sType == string.Empty )
 			{
 				sType = "0";
-				CyvaRo.FrameWork.LogManagement.LogManager.Trace("Pin.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.ERROR, "EMpty Type default to 0");
+				MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Pin.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.ERROR, "EMpty Type default to 0");
 			}
 
 			// The type values match the processlogin arguments in the rendered buttons. 1 is the
@@ -167,20 +167,20 @@ namespace AbacusAuth {
 				//Authorised user, redirect back to MFP..
                 if (!UnlockDevice(oSession))
                 {
-                    CyvaRo.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.ERROR, "Failed to unlock device");
+                    MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.ERROR, "Failed to unlock device");
                     AbacusSharpHelper.Redirect_OnError(this);
                     return false;
                 }
                 else
                 {
-                    CyvaRo.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "User=" + oUser.ID + " logged in successfully");
+                    MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "User=" + oUser.ID + " logged in successfully");
                     return true;
                 }
 			}
 			else if( sType == "2" )
 			{
 				string sURL = AbacusSharpHelper.GetPageURL( AbacusSessionManager.eAbacusScreen.QuickSelect );
-				CyvaRo.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "Redirecting to " + sURL);
+				MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "Redirecting to " + sURL);
 				Response.Redirect( sURL );
                 return true;
 			}
@@ -193,20 +193,20 @@ namespace AbacusAuth {
                 {
                     if (!UnlockDevice(oSession))
                     {
-                        CyvaRo.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.ERROR, "Failed to unlock device");
+                        MirrorPlus.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.ERROR, "Failed to unlock device");
                         AbacusSharpHelper.Redirect_OnError(this);
                         return false;
                     }
                     else
                     {
-                        CyvaRo.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "User=" + oUser.ID + " logged in successfully");
+                        MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "User=" + oUser.ID + " logged in successfully");
                         return true;
                     }
                 }
                 else
                 {
                     string sURL = AbacusSharpHelper.GetPageURL(oAction.NextScreen);
-                    CyvaRo.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "Redirecting to " + sURL);
+                    MirrorPlus.FrameWork.LogManagement.LogManager.Trace("password.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.INFORMATION, "Redirecting to " + sURL);
                     Response.Redirect(sURL);
                     return true;
                 }
@@ -230,7 +230,7 @@ namespace AbacusAuth {
             }
             catch (Exception ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("password.UnlockDevice", ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("password.UnlockDevice", ex);
                 return false;
             }
 		}

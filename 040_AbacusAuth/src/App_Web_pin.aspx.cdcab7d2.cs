@@ -91,7 +91,7 @@ namespace AbacusAuth {
             }
             AbacusSessionManager.LoggedonUser oUser = null;
             string oLoginError = string.Empty;
-            AbacusSharpHelper.ProcessUserLogin(iBTPin, ref oUser, ref oLoginError);
+            AbacusSharpHelper.ProcessUserLogin(iBTPin, out oUser, out oLoginError);
             if ((oUser != null)) {
                 MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Pin.ProcessEprLogin", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.GeneralInfo, ("User " 
                                 + (this._eprUserName + "Logged in success")));
@@ -121,7 +121,7 @@ namespace AbacusAuth {
             }
             AbacusSessionManager.LoggedonUser oUser = null;
             string oLoginError = string.Empty;
-            AbacusSharpHelper.ProcessUserLogin(iBTPin, ref oUser, ref oLoginError);
+            AbacusSharpHelper.ProcessUserLogin(iBTPin, out oUser, out oLoginError);
             if (((oUser != null) 
                         && (oUser.ID.ToLower() == this._eprUserName.ToLower()))) {
                 MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Pin.ProcessEprLogin", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.GeneralInfo, ("User " 
@@ -174,7 +174,7 @@ namespace AbacusAuth {
             bool result = false;
             AbacusSessionManager.LoggedonUser oUser = null;
             string oLoginError = string.Empty;
-            if ((AbacusSharpHelper.ProcessUserLogin(plaintext, ref oUser, ref oLoginError) 
+            if ((AbacusSharpHelper.ProcessUserLogin(plaintext, out oUser, out oLoginError) 
                         && (oUser != null))) {
                 result = true;
             }

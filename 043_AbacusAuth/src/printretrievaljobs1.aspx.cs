@@ -9,13 +9,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
-using log4net;
-using Cyrerio.FindYouK.Core.WalkUp.App_Code.GeneralUtils;
 using Abacus.FollowmeJobProcessor;
 using AbacusSessionManager;
 using AbacusMFPCommonLib;
 using MirrorPlus.FrameWork.LogManagement;
-using AbacusSharpHelperMethods;
 
 #endregion
 
@@ -167,7 +164,7 @@ namespace AbacusAuth
 
                 LogManager.Trace("PrJobs_processdiaplay", TraceCategoryType.UsageFlow, "loading jobs for usr=" + m_User);
 
-                _strPageData = theHandler.BuildJobListHTML(m_User, _pagesize, 0, true, ref _maxpages);
+                _strPageData = theHandler.BuildJobListHTML(m_User, _pagesize, 0, true, out _maxpages);
             }
             catch (Exception ex)
             {

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 
 
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 using AbacusMFPCommonLib;
 using AbacusSessionManager;
 

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 
-using FrameWork.Components;
 using AbacusSessionManager;
 using MirrorPlus.FrameWork.LogManagement;
 using AbacusMFPCommonLib;

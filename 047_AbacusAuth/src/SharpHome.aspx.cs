@@ -1,5 +1,5 @@
 using AbacusSessionManager;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 using System;
 using System.Web;
 

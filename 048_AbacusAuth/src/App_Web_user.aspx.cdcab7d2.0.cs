@@ -194,8 +194,8 @@ namespace AbacusAuth {
                 string strMessage = string.Empty;
                 if ((AbacusSharpHelper.ProcessUserLogin_ForUserName(
                                 strInputValue, 
-                                ref oLoggedOnUser, 
-                                ref strMessage) 
+                                out oLoggedOnUser, 
+                                out strMessage) 
                             && (oLoggedOnUser != null))) {
                     
                     #line default
@@ -271,8 +271,8 @@ namespace AbacusAuth {
                 string strMessage = string.Empty;
                 if ((AbacusSharpHelper.ProcessUserLogin_ForUserName(
                                 strInputValue, 
-                                ref oLoggedOnUser, 
-                                ref strMessage) 
+                                out oLoggedOnUser, 
+                                out strMessage) 
                             && (oLoggedOnUser != null))) {
                     
                     #line default
@@ -304,8 +304,8 @@ namespace AbacusAuth {
                     string strMessage = string.Empty;
                     if ((AbacusSharpHelper.ProcessUserLogin_ForUserName(
                                     strInputValue, 
-                                    ref oLoggedOnUser, 
-                                    ref strMessage) 
+                                    out oLoggedOnUser, 
+                                    out strMessage) 
                                 && (oLoggedOnUser != null))) {
                         
                         #line default
@@ -381,7 +381,6 @@ namespace AbacusAuth {
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using System.Web.UI.MobileControls;
     using System.Data.Linq;
     using AbacusAuth;
     

@@ -17,7 +17,6 @@ using System.Data.SqlClient;
 using System.Security.Authentication;
 using System.Net;
 using MirrorPlus.FrameWork;
-using MirrorPlus.FrameWork.Cloud.Services;
 
 
 namespace AbacusAuth

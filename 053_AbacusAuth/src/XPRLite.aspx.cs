@@ -8,11 +8,10 @@ namespace AbacusAuth
     using AbacusAuthWebClient;
     using CyvaRo.WebServicePortal;
     using FujiXPRHandlerLib;
-    using CyvaRo.FrameWork.LogManagement;
+    using MirrorPlus.FrameWork.LogManagement;
     using AbacusPrintSubmit.com.ixvono.abacus;
     using AbacusServices.AbacusPrintLogs;
     using System.Web.SessionState;
-    using CyvaRo.FrameWork.PrimitiveType;
     using AbacusSessionManager;
     using QuaraRen.ConfigUtility;
     using AbacusAuthWebClient.clsPaperManager;

@@ -522,7 +522,7 @@ namespace WelsaRix.OpenApi.Service
                                    NotifyFilters.LastWrite |
                                    NotifyFilters.CreationTime;
             watcher.Changed += new FileSystemEventHandler(Watcher_Changed);
-            watcher.Path = baseDirectory + "\\inbox";
+            watcher.Path = Path.Combine(baseDirectory, "inbox");
             watcher.EnableRaisingEvents = true;
             Console.WriteLine("watcher initiated...");
             #endregion

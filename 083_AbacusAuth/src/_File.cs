@@ -39,7 +39,7 @@ namespace AbacusAuth {
             // Without a session there is no device to read field settings from, so the Skip link
             // stays hidden.
             if ((sessionCtx == null)) {
-                global::CyvaRo.FrameWork.LogManagement.LogManager.Trace("notes.MoveToNextScreen", CyvaRo.FrameWork.LogManagement.TraceCategoryType.Error, "No device avalible in session");
+                global::MirrorPlus.FrameWork.LogManagement.LogManager.Trace("notes.MoveToNextScreen", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.Error, "No device avalible in session");
                 return;
             }
             
@@ -77,7 +77,7 @@ namespace AbacusAuth {
                 AbacusSessionManager.AbacusSharpSession sessionCtx = AbacusSharpHelper.GetSharpSessionBasedOnRequest(this.Request);
                 
                 if ((sessionCtx == null)) {
-                    global::CyvaRo.FrameWork.LogManagement.LogManager.Trace("notes.ProcessRequest", CyvaRo.FrameWork.LogManagement.TraceCategoryType.Warming, "No device in session");
+                    global::MirrorPlus.FrameWork.LogManagement.LogManager.Trace("notes.ProcessRequest", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.Warming, "No device in session");
                     return;
                 }
                 
@@ -97,7 +97,7 @@ namespace AbacusAuth {
                 }
             }
             catch (System.Exception ex) {
-                global::CyvaRo.FrameWork.LogManagement.LogManager.Trace("notestext.ProcessRequest", ex);
+                global::MirrorPlus.FrameWork.LogManagement.LogManager.Trace("notestext.ProcessRequest", ex);
             }
         }
         
@@ -115,7 +115,7 @@ namespace AbacusAuth {
                 return AbacusSharpHelper.UnlockSharpDevice(oSession, strDeviceID, sessionId, this.Application, oSession.User);
             }
             catch (System.Exception ex) {
-                global::CyvaRo.FrameWork.LogManagement.LogManager.Trace("notestext.UnlockDevice", ex);
+                global::MirrorPlus.FrameWork.LogManagement.LogManager.Trace("notestext.UnlockDevice", ex);
                 return false;
             }
         }
@@ -124,11 +124,11 @@ namespace AbacusAuth {
             // An empty URL from GetPageURL is logged and the page is rendered in place; a null URL
             // passes this check and reaches Response.Redirect.
             if ((strURL == string.Empty)) {
-                global::CyvaRo.FrameWork.LogManagement.LogManager.Trace("notestext.DisplayNextScreen", CyvaRo.FrameWork.LogManagement.TraceCategoryType.Error, "Page uRl is null");
+                global::MirrorPlus.FrameWork.LogManagement.LogManager.Trace("notestext.DisplayNextScreen", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.Error, "Page uRl is null");
                 return;
             }
             
-            global::CyvaRo.FrameWork.LogManagement.LogManager.Trace("notestext.DisplayNextScreen", CyvaRo.FrameWork.LogManagement.TraceCategoryType.Warming, "--redirecting the page to url" + strURL);
+            global::MirrorPlus.FrameWork.LogManagement.LogManager.Trace("notestext.DisplayNextScreen", MirrorPlus.FrameWork.LogManagement.TraceCategoryType.Warming, "--redirecting the page to url" + strURL);
             
             // Response.Redirect with no endResponse argument ends the response, which raises
             // ThreadAbortException inside ProcessRequest's try; the catch above logs it.

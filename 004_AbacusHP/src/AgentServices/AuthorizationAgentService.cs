@@ -12,7 +12,6 @@ using AbacusSessionManager;
 using AbacusSessionManager.Common;
 using AbacusSessionManager.eFeature;
 using MirrorPlus.FrameWork.LogManagement;
-using MirrorPlus.FrameWork.Security;
 using OXPd.Domain.Security;
 using OXPd.Faults;
 using OXPd.Service.AuthorizationAgent;

@@ -14,17 +14,14 @@ using Abacus.Security.AbacusProxyServer;
 using System.Collections.Generic;
 
 using Abacus.DataAccess;
-using MirrorPlus.FrameWork.KCSM.DataAccess;
 
 
 
-using Abacus.Security.BusinessGateway;
 using Obrefen.SNMP;
 using Lextm.SharpSnmpLib;
 
 
 
-using fuji = global::Obrefen.BAP.Fuji;
 using System.Security.Principal;
 
 

@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 using Abacus.Data.Objects;
 using Abacus.Satellite.DataAccess;
 using Abacus.DataAccess;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 using AbacusMFPCommonLib;
 namespace AbacusAuth
 {
@@ -289,8 +289,8 @@ namespace AbacusAuth
             {
                 //satellite parameters
                 AbacusSyncServicesWS.SatelliteServerInfo oInfo = new AbacusSyncServicesWS.SatelliteServerInfo();
-                oInfo.name = Abacus.DataAccess.AbacusSharpHelper.GetServerName(); ;
-                oInfo.ipaddress = Abacus.DataAccess.AbacusSharpHelper.GetServerIP();
+                oInfo.name = AbacusSharpHelper.GetServerName(); ;
+                oInfo.ipaddress = AbacusSharpHelper.GetServerIP();
                 oInfo.port = "80";
                 oInfo.port = GetSatelliteServerPort().ToString();
                 oInfo.version = GetApplicationVersion();
@@ -492,7 +492,7 @@ namespace AbacusAuth
             Url = Url1.Replace("[$$$ABACUSSERVERPORT$$$]", AbacusServerPort);
             oClient.Url = Url;
             LogManager.Trace("Download cache url", TraceCategoryType.DataProcessing, "URL=", oClient.Url);
-            byte[] execution = oClient.GetDataForSatelliteServer(Abacus.DataAccess.AbacusSharpHelper.GetServerName());
+            byte[] execution = oClient.GetDataForSatelliteServer(AbacusSharpHelper.GetServerName());
             if (execution != null && execution.Length > 0)
             {
                 LogManager.Trace("DownlaodCacheThreadMain", TraceCategoryType.DataProcessing, "-- cache downloaded successfully len=" + execution.Length);

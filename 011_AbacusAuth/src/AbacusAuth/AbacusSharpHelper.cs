@@ -1145,7 +1145,7 @@ namespace AbacusAuth
             
             if (strReqIp == "127.0.0.1")
             {
-                strReqIp = "10.0.0.23";
+                strReqIp = ConfigurationManager.AppSettings["LoopbackDeviceAddress"] ?? strReqIp;
             }
             if (strReqIp != string.Empty)
             {

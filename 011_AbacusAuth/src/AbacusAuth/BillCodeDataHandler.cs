@@ -8,8 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using AbacusMFPCommonLib;
-using AbacusDevice;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.LogManagement;
 
 namespace AbacusAuth
 {
@@ -354,7 +353,7 @@ namespace AbacusAuth
                     lstrsql += lstrSortOP;
                 string lstrcon = AbacusSharpHelper.GetCS();
                 // On failure vds stays null, and callers treat null the same as an empty list.
-                vds = CyvaRo.FrameWork.DataAccess.SqlHelper.ExecuteDataset(lstrcon, System.Data.CommandType.Text, lstrsql);
+                vds = MirrorPlus.FrameWork.DataAccess.SqlHelper.ExecuteDataset(lstrcon, System.Data.CommandType.Text, lstrsql);
             }
             catch (Exception ex)
             {

@@ -6,8 +6,8 @@ using System.Web;
 
 using System.Web.UI;
 using System.Globalization;
-using CyvaRo.FrameWork;
-using CyvaRo.FrameWork.LogManagement;
+using MirrorPlus.FrameWork;
+using MirrorPlus.FrameWork.LogManagement;
 
 
 namespace AbacusAuth

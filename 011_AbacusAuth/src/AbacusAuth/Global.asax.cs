@@ -8,7 +8,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Security;
-using System.Web.Mobile;
 using System.IO;
 
 namespace AbacusAuth

@@ -8,8 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml;
 using MirrorPlus.FrameWork.LogManagement;
-using MirrorPlus.FrameWork.LDAPManagement;
-using MirrorPlus.FrameWork.ADOManagement;
 
 namespace AbacusAuth
 {

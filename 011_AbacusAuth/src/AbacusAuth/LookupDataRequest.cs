@@ -6,9 +6,6 @@ using System.Xml;
 using System.Web.UI;
 using MirrorPlus.FrameWork.DataAccess;
 using Abacus.FollowmeJobProcessor;
-using Abacus.Fuji;
-using Abacus.ObrefenEIP;
-using Abacus.MFPSetting;
 namespace AbacusAuth
 {
     #region LookupDataRequest

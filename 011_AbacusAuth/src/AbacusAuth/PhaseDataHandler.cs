@@ -2,18 +2,11 @@ using System;
 using System.Data;
 using System.Web;
 using System.Web.UI;
-using obrefen = global::Obrefen.FollowMe.DMO;
-using Abacus.Security.BusinessGateway;
-using fuji = Obrefen.BAP.Fuji;
 using MirrorPlus.FrameWork.DataAccess;
-using MirrorPlus.FrameWork.Kofax.DataAccess;
-using MirrorPlus.FrameWork.KCSM;
-using MirrorPlus.FrameWork.KCSM.DataAccess;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using MirrorPlus.FrameWork;
 using MirrorPlus.FrameWork.LogManagement;
-using MirrorPlus.FrameWork.Kofax;
 using Abacus.DataAccess;
 using AbacusMFPCommonLib;
 

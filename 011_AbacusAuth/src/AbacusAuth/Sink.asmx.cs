@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Web;
-using System.Web.Mobile;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Web.UI;
@@ -207,7 +206,7 @@ public class Sink : System.Web.Services.WebService
             {
                 oDeviceSession.OnLogOut(oDeviceSession.User.ID);
                 DETAILS_ON_USER_LOGOUT_TYPE logout = (DETAILS_ON_USER_LOGOUT_TYPE)eventdata.details;
-                System.Web.Mobile.MobileFormsAuthentication.SignOut();
+                System.Web.Security.FormsAuthentication.SignOut();
             }
 
         }

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Data;
-using CyvaRo.FrameWork;
-using CyvaRo.FrameWork.LogManagement;
-using CyvaRo.FrameWork.DataAccess;
+using MirrorPlus.FrameWork;
+using MirrorPlus.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.DataAccess;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
 using AbacusMFPCommonLib;
-using AbacusSessionManager = Abacus.SessionManager.BaseSessionManager;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
 using System.Web.Security;
@@ -516,7 +515,7 @@ namespace AbacusAuth
             }
             catch (Exception ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("GetUserData",ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("GetUserData",ex);
             }
 
             return ds;

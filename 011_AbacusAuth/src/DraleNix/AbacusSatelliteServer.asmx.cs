@@ -3,10 +3,9 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using MirrorPlus.FrameWork.LogManagement;
-using Microsoft.Web.Services3;
 using Abacus.Data.Objects;
 
-namespace DraleNix
+namespace AbacusAuth
 {
     [WebService(Namespace = "http://tempuri.org/")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]

@@ -4,7 +4,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using MirrorPlus.FrameWork.LogManagement;
 
-namespace DraleNix
+namespace AbacusAuth
 {
 	public abstract class BaseAjaxHandler
 	{

@@ -1,4 +1,4 @@
-namespace DraleNix
+namespace AbacusAuth
 {
     /// <summary>
     /// Kind of cached value; zero is the unknown default.

@@ -7,13 +7,13 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using CyvaRo.FrameWork;
-using CyvaRo.FrameWork.LogManagement;
-using CyvaRo.FrameWork.DataAccess;
+using MirrorPlus.FrameWork;
+using MirrorPlus.FrameWork.LogManagement;
+using MirrorPlus.FrameWork.DataAccess;
 
-using MelnoTor;
+using AbacusMFPCommonLib;
 
-namespace DraleNix
+namespace AbacusAuth
 {
     public class CustomFieldDataHandler : BaseHandler
     {
@@ -34,7 +34,7 @@ namespace DraleNix
             }
             catch (Exception ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFieldDataHandler.HandleRequest", ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFieldDataHandler.HandleRequest", ex);
             }
             return false;
         }
@@ -62,7 +62,7 @@ namespace DraleNix
 
             try
             {
-                SymeRix.GetValuesFromQueryString(CurrentPage.Request, "ps", out s_ps);
+                AbacusSharpHelper.GetValuesFromQueryString(CurrentPage.Request, "ps", out s_ps);
                 if (s_ps != string.Empty)
                 {
                     PageSize = Convert.ToInt32(s_ps);
@@ -70,7 +70,7 @@ namespace DraleNix
 
 
                 s_cp = "0";
-                SymeRix.GetValuesFromQueryString(CurrentPage.Request, "cp", out s_cp);
+                AbacusSharpHelper.GetValuesFromQueryString(CurrentPage.Request, "cp", out s_cp);
                 if (s_cp != string.Empty)
                 {
                     CurrentPageIndex = Convert.ToInt32(s_cp);
@@ -86,7 +86,7 @@ namespace DraleNix
             }
             catch (Exception Ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.ProcessListRequest", Ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.ProcessListRequest", Ex);
             }
 
             if (_html.Length == 0)
@@ -108,21 +108,21 @@ namespace DraleNix
 
             try
             {
-                SymeRix.GetValuesFromQueryString(CurrentPage.Request, "ps", out s_ps);
+                AbacusSharpHelper.GetValuesFromQueryString(CurrentPage.Request, "ps", out s_ps);
                 if (s_ps != string.Empty)
                 {
                     PageSize = Convert.ToInt32(s_ps);
                 }
 
                 s_cp = "0";
-                SymeRix.GetValuesFromQueryString(CurrentPage.Request, "cp", out s_cp);
+                AbacusSharpHelper.GetValuesFromQueryString(CurrentPage.Request, "cp", out s_cp);
                 if (s_cp != string.Empty)
                 {
                     CurrentPageIndex = Convert.ToInt32(s_cp);
                 }
 
                 string s_userfilter = string.Empty;
-                SymeRix.GetValuesFromQueryString(CurrentPage.Request, "p1", out s_userfilter);
+                AbacusSharpHelper.GetValuesFromQueryString(CurrentPage.Request, "p1", out s_userfilter);
 
                 DataSet userds = GetData();
 
@@ -149,7 +149,7 @@ namespace DraleNix
             }
             catch (Exception Ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.ProcessFilterRequest", Ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.ProcessFilterRequest", Ex);
             }
 
             if (_html.Length == 0)
@@ -177,7 +177,7 @@ namespace DraleNix
             }
             catch (Exception Ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.ProcessClearFilteRequest", Ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.ProcessClearFilteRequest", Ex);
             }
 
             return _html;
@@ -190,7 +190,7 @@ namespace DraleNix
             try
             {
                 string s_actioncode = "list";
-                SymeRix.GetValuesFromQueryString(CurrentPage.Request, "ac", out s_actioncode);
+                AbacusSharpHelper.GetValuesFromQueryString(CurrentPage.Request, "ac", out s_actioncode);
                 if (IsFilterEnabled == true)
                 {
                     s_actioncode = "filter";
@@ -213,7 +213,7 @@ namespace DraleNix
             }
             catch (Exception ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler..ExecuteRequest", ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler..ExecuteRequest", ex);
                 return false;
             }
             finally
@@ -231,7 +231,7 @@ namespace DraleNix
 
             if (Device != null)
             {
-                fc = Device.GetFiled(cyvaTec.UserDefinedDataField5);
+                fc = Device.GetFiled(eAbacusItemType.CustomField);
             }
 
             if ((fc != null) && (fc.DisplayText != string.Empty))
@@ -243,7 +243,7 @@ namespace DraleNix
             {
                 if ((dv == null) || (dv.Count <= 0))
                 {
-                    CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildUserHTML", TraceCategoryType.System, "Invalid data view");
+                    MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildUserHTML", TraceCategoryType.System, "Invalid data view");
                     return string.Empty;
                 }
 
@@ -322,7 +322,7 @@ namespace DraleNix
             }
             catch (Exception Ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildUserHTML", Ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildUserHTML", Ex);
                 return string.Empty;
             }
 
@@ -339,7 +339,7 @@ namespace DraleNix
 
                 if (Device != null)
                 {
-                    fc = Device.GetFiled(cyvaTec.UserDefinedDataField6);
+                    fc = Device.GetFiled(eAbacusItemType.CustomField);
                 }
 
                 if ((fc != null) && (fc.DisplayText != string.Empty))
@@ -350,7 +350,7 @@ namespace DraleNix
 
                 if ((ds == null) || (ds.Tables == null) || (ds.Tables[0].Rows == null) || (ds.Tables[0].Rows.Count <= 0))
                 {
-                    CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildHTMl", TraceCategoryType.System, "Invalid user data set");
+                    MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildHTMl", TraceCategoryType.System, "Invalid user data set");
                     return string.Empty;
                 }
 
@@ -429,7 +429,7 @@ namespace DraleNix
             }
             catch (Exception Ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildUserHTML", Ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.BuildUserHTML", Ex);
                 return string.Empty;
             }
 
@@ -448,7 +448,7 @@ namespace DraleNix
                 if (ds == null)
                 {
                     string sq = "select * from Tr_CustomFields where status = 0";
-                    string cs = SymeRix.GetCS();
+                    string cs = AbacusSharpHelper.GetCS();
 
                     ds = SqlHelper.ExecuteDataset(cs, CommandType.Text, sq);
                     CurrentPage.Session["custom_field_info"] = ds;
@@ -456,7 +456,7 @@ namespace DraleNix
             }
             catch (Exception Ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("GetCustomFiledInfo", Ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("GetCustomFiledInfo", Ex);
                 return null;
             }
 
@@ -468,7 +468,7 @@ namespace DraleNix
             DataSet ds = GetCustomFiledInfo();
             if ((ds == null) || (ds.Tables == null) || (ds.Tables.Count <= 0) || (ds.Tables[0].Rows == null) || (ds.Tables[0].Rows.Count <= 0))
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("Invalid custom field", TraceCategoryType.System);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("Invalid custom field", TraceCategoryType.System);
                 return null;
             }
 
@@ -524,12 +524,12 @@ namespace DraleNix
                     query = query + groupby;
                 }
 
-                string cs = SymeRix.GetCS();
+                string cs = AbacusSharpHelper.GetCS();
                 userds = SqlHelper.ExecuteDataset(cs, CommandType.Text, query);
             }
             catch (Exception Ex)
             {
-                CyvaRo.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.GetUserData", Ex);
+                MirrorPlus.FrameWork.LogManagement.LogManager.Trace("CustomFielddDataHandler.GetUserData", Ex);
             }
 
             return userds;

@@ -16,7 +16,7 @@ using Abacus.Embedded.ObrefenEIP;
 using AbacusSessionManager;
 using AbacusMFPCommonLib;
 
-namespace DraleNix
+namespace AbacusAuth
 {
     /// <summary>
     /// Handles a touch-panel request for the active project list and writes the result as HTML

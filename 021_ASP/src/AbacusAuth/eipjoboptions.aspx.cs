@@ -12,16 +12,10 @@ using System.Web.SessionState;
 
 
 using Abacus.FollowmeJobProcessor;
-using Abacus.PrivateCopyJobProcessor;
-using AbacusManagedAuthenticationClientService;
 using AbacusSessionManager;
 using Abacus;
 
-using MirrorPlus.FrameWork.JobManagement;
 using MirrorPlus.FrameWork;
-using MirrorPlus.FrameWork.LiteMessageRouter;
-using MirrorPlus.FrameWork.Interfaces;
-using MirrorPlus.FrameWork.CacheManager;
 using MirrorPlus.FrameWork.LogManagement;
 using MirrorPlus.FrameWork.DataAccess;
 

@@ -312,7 +312,7 @@ namespace Mps.Client.Mfp.MessageQueue.Implementation
                 {
                     AssetId = assetId
                 };
-                var jobsReleased = await _sppJobsService.ReleaseAllJobsAsync(token, request);
+                var jobsReleased = await _sppJobsService.ReleaseAllJobsAsync(token, request, "hp");
 
                 // The result is true only when no job reports Success, and an empty job list also
                 // gives true.

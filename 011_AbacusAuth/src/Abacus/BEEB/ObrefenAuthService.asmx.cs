@@ -76,7 +76,7 @@ namespace Abacus.BEEB
 			try
 			{
 				string dbg = ConfigurationManager.AppSettings["DebugLog"];
-				Obrefen.ObrefenLog.DebugFlag = (dbg != null && dbg.CompareTo("true") == 0);
+				global::Obrefen.ObrefenLog.DebugFlag = (dbg != null && dbg.CompareTo("true") == 0);
 
 				if (-1 == g_MultiUseThread)
 				{

@@ -1,0 +1,1 @@
+<%@ Application Inherits="AbacusAuth.Global" Language="C#" %>

@@ -1,0 +1,11 @@
+// Stand-in for the DRADEVIO OpenAPI SDK's message class, absent from this fragment.
+namespace DRADEVIO.OpenAPISDK.MessagePullBrowser3_6Library.IF.DevRptExtNotifyCloseScreenNS
+{
+    /// <summary>
+    /// The device's report that its extended browser screen closed (DevExtNotifyCloseScreenEventArgs.Report).
+    /// Nothing reads its contents, so it holds none.
+    /// </summary>
+    public class DevRptExtNotifyCloseScreen
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Threading.Tasks;
+using ElteLix.Mps.Client.Mfp.Constants;
+using ElteLix.Mps.Client.Mfp.Interfaces;
+using ElteLix.Mps.Client.Mfp.Types;
+using Evritro.Rest;
+
+namespace Evritro.Mfp.Services.Lib.Session.Interfaces
+{
+    /// <summary>The user signed in at a device.</summary>
+    public interface IUserInformation
+    {
+        string UserId { get; set; }
+        string CardId { get; set; }
+        string Username { get; set; }
+        string Password { get; set; }
+        string PinCode { get; set; }
+        string FirstName { get; set; }
+        string LastName { get; set; }
+        string EmailAddress { get; set; }
+        string HomeFolder { get; set; }
+        AccessToken AccessToken { get; set; }
+        string AuthErrorMessage { get; set; }
+    }
+
+    /// <summary>The device a session belongs to.</summary>
+    public interface IDeviceInformation
+    {
+        Guid AssetId { get; set; }
+        Vendor Vendor { get; set; }
+        IAuthenticationWorkflows AuthWorkflows { get; set; }
+    }
+
+    /// <summary>The state of one device's sign-in, keyed by the device's asset id.</summary>
+    public interface ISession
+    {
+        Guid CustomerId { get; set; }
+        IDeviceInformation Device { get; set; }
+        IUserInformation User { get; set; }
+
+        /// <summary>Takes the user's details from the credentials a sign-in gave.</summary>
+        void UpdateFromCredentials(SppCredentials credentials);
+    }
+
+    public interface ISessionService
+    {
+        ISession CreateSession(Guid customerId, Guid assetId);
+        Task<ISession> GetSessionAsync(Guid assetId);
+        Task<ISession> SaveSessionAsync(ISession session);
+    }
+
+    /// <summary>Where the shared (cloud) session store is.</summary>
+    public interface ISessionEnvironment
+    {
+        string ConnectionString { get; }
+    }
+
+    public interface ISessionSerializer
+    {
+        string Serialize(ISession session);
+        ISession Deserialize(string value);
+    }
+}
