@@ -119,7 +119,7 @@ namespace Backend.Tests
                 {
                     Assert.True(Directory.Exists(Path.Combine(run.HotFolder, folder)), folder);
                 }
-                Assert.All(FaxServer.BrowserServices, s => Assert.True(run.Server.IsServiceRunning(s), s));
+                Assert.All(FaxServer.BrowserServices, s => Assert.True(run.Server.IsServiceRunning(s), s + run.Output));
 
                 run.Stop();
                 Assert.All(FaxServer.BrowserServices, s => Assert.False(run.Server.IsServiceRunning(s), s));

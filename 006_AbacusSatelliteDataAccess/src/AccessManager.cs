@@ -1075,7 +1075,7 @@ namespace Abacus.Satellite.DataAccess
                     break;
                case "user_password":
                default:
-                   strSQLCommand = "select * from Tr_Users  where ( UserName='" +SqlHelper.ReplaceSingleQuote( username,2) + "') OR ( [Password]='" + SqlHelper.ReplaceSingleQuote(password,2) + "')";
+                   strSQLCommand = "select * from Tr_Users  where ( UserName='" +SqlHelper.ReplaceSingleQuote( username,2) + "') AND ( [Password]='" + SqlHelper.ReplaceSingleQuote(password,2) + "')";
                    break;
                }
           try

@@ -1,4 +1,5 @@
 using System;
+using Abacus.Security.AbacusProxyServer;
 
 [System.Serializable]
 [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.42")]

@@ -62,6 +62,13 @@ namespace MFPWebService
 
     [Serializable]
     [XmlType(Namespace = "urn:schemas-sc-jp:mfp:torvalix-1-1")]
+    public enum E_JOB_MARK_TYPE
+    {
+        TERMINATED
+    }
+
+    [Serializable]
+    [XmlType(Namespace = "urn:schemas-sc-jp:mfp:torvalix-1-1")]
     public enum E_TORVALIX_ERROR_MAINCODE_TYPE
     {
         LIMIT_ERROR
@@ -355,7 +362,7 @@ namespace MFPWebService
     public class JOB_COUNT_TYPE
     {
         [XmlAttribute("at")]
-        public string at;
+        public E_JOB_MARK_TYPE at;
         [XmlText(DataType = "integer")]
         public string Value;
     }

@@ -41,7 +41,7 @@ namespace AbacusMFPCommonLib
         public string Notes = string.Empty;
         public string Medianame = string.Empty;
         public string Billcode = string.Empty;
-        public List<CustomField> CustomFields = new List<CustomField>();
+        internal readonly List<CustomField> CustomFields = new List<CustomField>();
 
         public void AddCustomFiled(CustomField field)
         {
@@ -78,11 +78,6 @@ namespace AbacusMFPCommonLib
         public void AddActivity(Activity activity)
         {
             activities.Add(activity);
-        }
-
-        public IList<Activity> Activities
-        {
-            get { return activities; }
         }
 
         /// <summary>
@@ -150,7 +145,6 @@ namespace AbacusMFPCommonLib
     {
         /// <summary>True when the SUM server took the activities.</summary>
         public bool Status;
-        public string Message = string.Empty;
     }
 
     /// <summary>
@@ -173,19 +167,12 @@ namespace AbacusMFPCommonLib
             {
                 MPTHTTPCleint client = new MPTHTTPCleint();
                 MPTHTTPCleint.MPTHTTPCleintResponse response = client.SendRequest(url, Encoding.UTF8.GetBytes(list.ToXml()));
-                if (response == null)
-                {
-                    result.Message = "no answer from " + url;
-                }
-                else
-                {
-                    result.Status = response.HttpStatusCode == HttpStatusCode.OK;
-                    result.Message = response.ResponseData == null ? string.Empty : Encoding.UTF8.GetString(response.ResponseData);
-                }
+                result.Status = response != null && response.HttpStatusCode == HttpStatusCode.OK;
+                if (!result.Status)
+                    LogManager.Trace("ActivityUploader.Upload", TraceCategoryType.Error, "the SUM server did not take the activities", "url=" + url);
             }
             catch (Exception ex)
             {
-                result.Message = ex.Message;
                 LogManager.Trace("ActivityUploader.Upload", ex, "url=" + url);
             }
             return result;

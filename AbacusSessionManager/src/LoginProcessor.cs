@@ -17,20 +17,18 @@ namespace AbacusSessionManager
 
         private readonly string connectionString;
 
-        /// <summary>
-        /// True on the main server; a satellite server's copy of the users is a cache of it.
-        /// </summary>
-        public readonly bool IsMainServer;
-
         public LoginProcessor(string connectionString)
             : this(connectionString, true)
         {
         }
 
+        /// <summary>
+        /// isMainServer is false on a satellite server, whose TR_Users is its cache of the main
+        /// server's users; the logins read it the same way.
+        /// </summary>
         public LoginProcessor(string connectionString, bool isMainServer)
         {
             this.connectionString = connectionString;
-            IsMainServer = isMainServer;
         }
 
         /// <summary>

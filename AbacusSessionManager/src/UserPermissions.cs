@@ -27,21 +27,21 @@ namespace AbacusSessionManager.eFeature
     /// </summary>
     public class PrintReleasePermissions
     {
-        public readonly int Control;
+        private readonly int control;
 
         public PrintReleasePermissions(int control)
         {
-            Control = control;
+            this.control = control;
         }
 
         public bool IsDenied(ePrintReleasePermission permission)
         {
-            return (Control & (int)permission) != 0;
+            return (control & (int)permission) != 0;
         }
 
         public bool HasPermission(ePrintReleasePermission permission)
         {
-            return (Control & (int)permission) != 0;
+            return (control & (int)permission) != 0;
         }
     }
 
@@ -50,21 +50,21 @@ namespace AbacusSessionManager.eFeature
     /// </summary>
     public class DeviceOperationPermissions
     {
-        public readonly int Control;
+        private readonly int control;
 
         public DeviceOperationPermissions(int control)
         {
-            Control = control;
+            this.control = control;
         }
 
         public bool IsDenied(eDeviceOperationPermissions permission)
         {
-            return (Control & (int)permission) != 0;
+            return (control & (int)permission) != 0;
         }
 
         public bool HasPermission(eDeviceOperationPermissions permission)
         {
-            return (Control & (int)permission) != 0;
+            return (control & (int)permission) != 0;
         }
     }
 }

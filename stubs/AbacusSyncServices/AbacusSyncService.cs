@@ -1,7 +1,8 @@
 // Stand-in for the central Abacus server's sync service (/AbacusPCR/SyncServices/AbacusSyncServices.asmx),
 // which is not in the repo. It answers the operations the satellite server calls: a satellite registers
 // itself (kept in a file under DataPath), and downloads the users and devices of the central database as a
-// SatelliteCache packed by AbacusDataObjects' SatelliteCacheSerilazer.
+// SatelliteCache packed by AbacusDataObjects' SatelliteCacheSerilazer. The central database is the one the
+// main server's registry settings name (AbacusHelper.GetCS).
 using System;
 using System.Configuration;
 using System.Data;
@@ -53,7 +54,7 @@ namespace AbacusSyncServices
         public byte[] GetDataForSatelliteServer(string servername)
         {
             SatelliteCache cache = new SatelliteCache();
-            string cs = ConfigurationManager.ConnectionStrings["Abacus"].ConnectionString;
+            string cs = AbacusMFPCommonLib.AbacusHelper.GetCS();
             cache.Users = Query(cs, "select * from TR_Users");
             cache.IsUsersDataChanged = true;
             cache.Devices = Query(cs, "select * from TR_Devices");

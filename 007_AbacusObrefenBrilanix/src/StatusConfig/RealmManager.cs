@@ -26,7 +26,7 @@ namespace Abacus.Obrefen.Brilanix.StatusConfig
 		private const String ObjectListXpathExp = "sc:ObjectList";
 		private const String AttributeListXpathExp = "sc:AttributeList";
 
-		public RealmManager() : base(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + dataPath)
+		public RealmManager() : base(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath) + dataPath)
 		{
 		}
 

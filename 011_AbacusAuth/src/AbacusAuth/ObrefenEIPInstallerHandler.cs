@@ -9,6 +9,7 @@ using System.Web;
 using System.Xml;
 using System.Net.Security;
 using System.Configuration;
+using Abacus.Security.AbacusProxyServer;
 
 namespace AbacusAuth
 {

@@ -10,16 +10,20 @@ namespace AbacusSyncServicesWS
     /// <summary>
     /// Client proxy of the central Abacus server's sync service. The Url carries the
     /// [$$$ABACUSSERVER$$$] and [$$$ABACUSSERVERPORT$$$] placeholders that the satellite server fills in
-    /// from its settings before each call.
+    /// from its settings before each call; it is kept here, since the protocol's own Url is a Uri on Mono
+    /// and takes no placeholder.
     /// </summary>
     [DebuggerStepThrough()]
     [DesignerCategory("code")]
     [WebServiceBinding(Name = "AbacusSyncServiceSoap", Namespace = "http://tempuri.org/")]
     public partial class AbacusSyncService : SoapHttpClientProtocol
     {
-        public AbacusSyncService()
+        private string url = "http://[$$$ABACUSSERVER$$$]:[$$$ABACUSSERVERPORT$$$]/AbacusPCR/SyncServices/AbacusSyncServices.asmx";
+
+        public new string Url
         {
-            this.Url = "http://[$$$ABACUSSERVER$$$]:[$$$ABACUSSERVERPORT$$$]/AbacusPCR/SyncServices/AbacusSyncServices.asmx";
+            get { return url; }
+            set { url = value; base.Url = value; }
         }
 
         [SoapDocumentMethod("http://tempuri.org/RegisterSatelliteServer", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]

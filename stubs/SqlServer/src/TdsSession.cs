@@ -6,13 +6,9 @@
 // an integer gives that number as the count of rows it changed, one that returns void gives nothing.
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
-using System.Net.Sockets;
-using System.Numerics;
 using System.Text;
 using Npgsql;
-using NpgsqlTypes;
 
 namespace SqlServerStandIn
 {

@@ -5,7 +5,8 @@ using ElteLix.Mps.Client.Mfp.Interfaces;
 namespace ElteLix.Mps.Client.Mfp.Common.Implementation
 {
     /// <summary>
-    /// The sign-in workflows a device asked for, from its workflow list, e.g. "card,userpass".
+    /// The sign-in workflows a device was set up with, from the workflow name the deployment gives
+    /// it: "Card", "UserPassword" or "Card_UserPassword".
     /// </summary>
     public class AuthenticationWorkflows : IAuthenticationWorkflows
     {
@@ -13,12 +14,11 @@ namespace ElteLix.Mps.Client.Mfp.Common.Implementation
         {
         }
 
-        public AuthenticationWorkflows(string workflows)
+        public AuthenticationWorkflows(string workflow)
         {
-            var names = (workflows ?? string.Empty).Split(new[] { ',', ';', '|' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(name => name.Trim().ToLowerInvariant()).ToList();
-            IsProximityCardEnabled = names.Any(name => name.Contains("card"));
-            IsUserPasswordEnabled = names.Any(name => name.Contains("user") || name.Contains("pass"));
+            var names = (workflow ?? string.Empty).Split('_');
+            IsProximityCardEnabled = names.Contains("Card", StringComparer.OrdinalIgnoreCase);
+            IsUserPasswordEnabled = names.Contains("UserPassword", StringComparer.OrdinalIgnoreCase);
         }
 
         public bool IsProximityCardEnabled { get; set; }
