@@ -19,6 +19,7 @@ using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls;
 using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Screens;
 
 using AbacusMFPCommonLib;
+using SampleAppCommonLib;
 using MirrorPlus.FrameWork.LogManagement;
 using Abacus.DataAccess;
 

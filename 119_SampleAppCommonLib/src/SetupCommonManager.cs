@@ -22,6 +22,7 @@ using ConnectionResult = DRADEVIO.OpenAPISDK.SequenceSetupLibrary.ConnectionResu
 using SetupFunctionVersionType = DRADEVIO.OpenAPISDK.SequenceSetupLibrary.SetupFunctionVersionType;
 using SetupResGetDeviceSetting = DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ResGetDeviceSettingNS.ResGetDeviceSetting;
 using SetupReqGetDeviceSetting = DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ReqGetDeviceSettingNS.ReqGetDeviceSetting;
+using ApplicationType = DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ApplicationSettingNS.ApplicationType;
 
 namespace SampleAppCommonLib
 {

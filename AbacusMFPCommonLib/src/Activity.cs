@@ -20,10 +20,10 @@ namespace AbacusMFPCommonLib
         public string Machinename = string.Empty;
         public string UserName = string.Empty;
         public int Color;
-        public int Colorsheets;
-        public int Copies;
-        public int DuplexCount;
-        public int Pages;
+        public long Colorsheets;
+        public long Copies;
+        public long DuplexCount;
+        public long Pages;
         public int Width;
         public int Length;
         public string Pagesizeref = string.Empty;

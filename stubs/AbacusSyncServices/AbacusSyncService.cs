@@ -1,8 +1,9 @@
 // Stand-in for the central Abacus server's sync service (/AbacusPCR/SyncServices/AbacusSyncServices.asmx),
 // which is not in the repo. It answers the operations the satellite server calls: a satellite registers
-// itself (kept in a file under DataPath), and downloads the users and devices of the central database as a
-// SatelliteCache packed by AbacusDataObjects' SatelliteCacheSerilazer. The central database is the one the
-// main server's registry settings name (AbacusHelper.GetCS).
+// itself (kept in a file under DataPath), reports what became of a follow-me job (recorded there too), and
+// downloads the users and devices of the central database as a SatelliteCache packed by AbacusDataObjects'
+// SatelliteCacheSerilazer. The central database is the one the main server's registry settings name
+// (AbacusHelper.GetCS).
 using System;
 using System.Configuration;
 using System.Data;
@@ -45,6 +46,24 @@ namespace AbacusSyncServices
             {
                 string file = Path.Combine(DataPath, "satellites.txt");
                 File.AppendAllText(file, string.Join("\t", info.name, info.ipaddress, info.port, info.version) + Environment.NewLine);
+            }
+            result.Success = true;
+            return result;
+        }
+
+        // A satellite reports what became of a follow-me job (release, delete, ...): recorded in documents.txt.
+        [WebMethod]
+        public SyncResult ChangeDocumentStatus(string storeid, string action)
+        {
+            SyncResult result = new SyncResult();
+            if (string.IsNullOrEmpty(storeid))
+            {
+                result.ErrorMessage = "store id is missing";
+                return result;
+            }
+            lock (registryLock)
+            {
+                File.AppendAllText(Path.Combine(DataPath, "documents.txt"), storeid + "\t" + action + Environment.NewLine);
             }
             result.Success = true;
             return result;

@@ -1,7 +1,8 @@
 // Stand-in for the Fuji device-management client SDK (namespace DeviceStatusManager), which is not in
 // the repo and no registry serves; no device exists here either. Its calls act on a small in-memory
 // device per host and port (SimulatedDevice): SetAttribute stores the objects' attributes and answers
-// what the device now holds, OperateService records the operation. Only the members 056
+// what the device now holds (status needReboot when a value changed), OperateService records the
+// operation. Only the members 056
 // AuthenticationAgentManager calls.
 using System;
 using System.Collections.Generic;
@@ -29,10 +30,11 @@ namespace DeviceStatusManager
             public Attribute[] attributes;
         }
 
+        /// <summary>needReboot: a setting changed and takes effect after the device restarts.</summary>
         public enum StatusType
         {
-            Success,
-            Failure
+            success,
+            needReboot
         }
 
         public class SetAttributeResult
@@ -101,6 +103,7 @@ namespace DeviceStatusManager
         public StatusConfig.SetAttributeResult SetAttribute(StatusConfig.Object[] objects)
         {
             List<object> reported = new List<object>();
+            bool changed = false;
             lock (device)
             {
                 foreach (StatusConfig.Object o in objects)
@@ -109,14 +112,18 @@ namespace DeviceStatusManager
                     if (!device.Objects.TryGetValue(o.name, out stored))
                         device.Objects[o.name] = stored = new Dictionary<string, string>();
                     foreach (StatusConfig.Attribute a in o.attributes)
+                    {
+                        string old;
+                        changed |= !stored.TryGetValue(a.Name, out old) || old != a.Value;
                         stored[a.Name] = a.Value;
+                    }
                     List<StatusConfig.Attribute> now = new List<StatusConfig.Attribute>();
                     foreach (KeyValuePair<string, string> a in stored)
                         now.Add(new StatusConfig.Attribute { Name = a.Key, Value = a.Value });
                     reported.Add(new StatusConfig.ObjectInformation { name = o.name, attributes = now.ToArray() });
                 }
             }
-            return new StatusConfig.SetAttributeResult { Object = reported.ToArray(), status = StatusConfig.StatusType.Success };
+            return new StatusConfig.SetAttributeResult { Object = reported.ToArray(), status = changed ? StatusConfig.StatusType.needReboot : StatusConfig.StatusType.success };
         }
 
         /// <summary>The attributes of the named object in a reply, or null.</summary>

@@ -99,6 +99,7 @@ namespace IdentityModel.Client
     {
         public TokenResponse(string raw) : base(raw) { }
         public TokenResponse(Exception exception) : base(exception) { }
+        public TokenResponse(HttpStatusCode statusCode, string reason, string content = null) : base(statusCode, reason, content) { }
 
         public string AccessToken => TryGet("access_token");
         public string IdentityToken => TryGet("id_token");
@@ -122,6 +123,7 @@ namespace IdentityModel.Client
     {
         public UserInfoResponse(string raw) : base(raw) { }
         public UserInfoResponse(Exception exception) : base(exception) { }
+        public UserInfoResponse(HttpStatusCode statusCode, string reason, string content = null) : base(statusCode, reason, content) { }
 
         public IEnumerable<Claim> Claims => ClaimsFromJson();
     }
@@ -132,5 +134,13 @@ namespace IdentityModel.Client
     public static class JObjectExtensions
     {
         public static string TryGetString(this JObject json, string name) => json?[name]?.ToString();
+
+        /// <summary>Every property as claims; arrays give one claim per element.</summary>
+        public static IEnumerable<Claim> ToClaims(this JObject json) =>
+            json == null
+                ? Enumerable.Empty<Claim>()
+                : json.Properties().SelectMany(p => p.Value is JArray array
+                    ? array.Select(v => new Claim(p.Name, v.ToString()))
+                    : new[] { new Claim(p.Name, p.Value.ToString()) }).ToList();
     }
 }

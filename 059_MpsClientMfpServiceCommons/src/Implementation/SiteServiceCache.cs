@@ -24,7 +24,7 @@ namespace Mps.Client.Mfp.Service.Commons.Implementation
             _environment = environment;
         }
 
-        public void RegisterCacheKeyDependencies(string cacheKey, string[] dependentOnCacheKeys)
+        public void RegisterCacheKeyDependencies(string cacheKey, params string[] dependentOnCacheKeys)
         {
             foreach (var key in dependentOnCacheKeys)
             {

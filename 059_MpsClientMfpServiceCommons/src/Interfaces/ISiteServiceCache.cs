@@ -8,7 +8,7 @@ namespace Mps.Client.Mfp.Service.Commons.Interfaces
         /// Registers keys whose cached values depend on other keys, so removing one can affect its
         /// dependents.
         /// </summary>
-        void RegisterCacheKeyDependencies(string cacheKey, string[] dependentOnCacheKeys);
+        void RegisterCacheKeyDependencies(string cacheKey, params string[] dependentOnCacheKeys);
         /// <summary>
         /// Values are scoped per customer, so the same key under two customers holds separate
         /// entries.

@@ -36,7 +36,7 @@ namespace Mps.Client.Mfp.SecureJobIndexerProxy.Implementations
         {
             // Cloud-based sites always require validation. Elsewhere an administrator chooses.
             return _securePullPrintEnvironment.IsCloudBasedSiteService
-                ? AttestationTokenValidationRequirement.Required : AttestationTokenValidationRequirement.AdministratorOption;
+                ? AttestationTokenValidationRequirement.Always : AttestationTokenValidationRequirement.DetermineAtRuntime;
         }
 
         /// <summary>

@@ -64,6 +64,12 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
             setting.DeviceLoginSetting.OperatorInfo = new OperatorInfo();
             setting.DeviceLoginSetting.OperatorInfo.UserName = adminUserName;
             setting.DeviceLoginSetting.OperatorInfo.UserPassword = adminPassword;
+            // NoSupport negotiates no setup version: the device then takes the request as it comes.
+            if (version == SetupFunctionVersionType.NoSupport)
+            {
+                m_MainControlManager.InitDeviceCommunicationSetting(setting);
+                return;
+            }
             setting.FunctionVersionSetting = new FunctionVersionSetting();
             setting.FunctionVersionSetting.FunctionVersion = new FunctionVersion();
             setting.FunctionVersionSetting.FunctionVersion.ApplicationType = "6";

@@ -22,14 +22,14 @@ namespace Evritro.Mps.SecurePullPrint.iMFP.DataService.Models
 
     public class ReleaseJobsRequest
     {
-        public Guid? AssetId { get; set; }
+        public Guid AssetId { get; set; }
         public bool? IsDownload { get; set; }
         public IList<string> JobIds { get; set; }
     }
 
     public class ReleaseAllJobsRequest
     {
-        public Guid? AssetId { get; set; }
+        public Guid AssetId { get; set; }
         public bool? IsDownload { get; set; }
     }
 

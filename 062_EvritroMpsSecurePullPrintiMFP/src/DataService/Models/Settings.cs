@@ -13,14 +13,14 @@ namespace Evritro.Mps.SecurePullPrint.iMFP.DataService.Models
         public bool? DisplayJobOwner { get; set; }
         public bool? PinCodeEnabled { get; set; }
         public bool EmailAuthenticationEnabled { get; set; }
-        public bool? CardRegistrationDisabled { get; set; }
+        public bool CardRegistrationDisabled { get; set; }
         public bool? EnableProfiling { get; set; }
         public bool? TouchlessPrintEnabled { get; set; }
         public int? TouchlessPrintUIDelaySeconds { get; set; }
         public bool? SecurePrintFailoverAllowed { get; set; }
         public bool? SecurePrintFailoverForced { get; set; }
-        public int? NetworkTimeout { get; set; }
-        public int? JobRequestLimit { get; set; }
+        public int NetworkTimeout { get; set; }
+        public int JobRequestLimit { get; set; }
         /// <summary>Card types of the HP MFP 24 reader, comma-separated.</summary>
         public string Mfp24SupportedCards { get; set; }
         public string Theme { get; set; }
