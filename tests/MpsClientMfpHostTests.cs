@@ -15,6 +15,7 @@ using Xunit;
 
 namespace Backend.Tests
 {
+    [Collection("MpsClientMfpHost")]
     public class MpsClientMfpHostTests
     {
         /// <summary>The settings of the program's .config, as sections of name/value pairs.</summary>
@@ -72,8 +73,28 @@ namespace Backend.Tests
             }
         }
 
+        /// <summary>Runs the check in an AppDomain of its own: on Mono a WinForms run in another domain of the
+        /// test process (EvraTix) can break the binding of this method in the default domain.</summary>
+        public sealed class EnvironmentServiceRun : MarshalByRefObject
+        {
+            public void Run() => new MpsClientMfpHostTests().EnvironmentServiceReadsSettings();
+        }
+
         [Fact]
         public void EnvironmentService_reads_settings_and_encrypts_plain_obrefen_secrets_in_place()
+        {
+            var domain = AppDomain.CreateDomain("EnvironmentService", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                ((EnvironmentServiceRun)domain.CreateInstanceFromAndUnwrap(typeof(EnvironmentServiceRun).Assembly.Location, typeof(EnvironmentServiceRun).FullName)).Run();
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private void EnvironmentServiceReadsSettings()
         {
             var dataFolder = Path.Combine(Path.GetTempPath(), "mfphost-" + Guid.NewGuid().ToString("N"));
             try

@@ -119,6 +119,15 @@ namespace Abacus.Konica
         }
 
         /// <summary>
+        /// The installer form's (009) overload: the SDK version comes as the client id, and no
+        /// administrator password is collected there.
+        /// </summary>
+        public KonicaSetup(AbacusMFPCommonLib.CMPFDeviceSettings osettings, string clientId)
+            : this(osettings, string.Empty, clientId, false, false, false, string.Empty)
+        {
+        }
+
+        /// <summary>
         /// This overload never creates the setup manager, so any method that calls
         /// m_SetupCommonManager will fail on an instance built this way.
         /// </summary>

@@ -53,7 +53,7 @@ namespace VelveTia.MinoTix
             IPEndPoint localIPEP = new IPEndPoint(IPAddress.Any, 162);
             EndPoint ep = localIPEP;
             _socket.Bind(ep);
-            _socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, Timeout.Infinite);
+            _socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 0); // 0: no time-out, as Timeout.Infinite, which Mono refuses
 
             while (true)
             {

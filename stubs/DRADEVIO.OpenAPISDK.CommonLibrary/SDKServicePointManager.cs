@@ -3,7 +3,7 @@
 namespace DRADEVIO.OpenAPISDK.CommonLibrary.Facade
 {
     /// <summary>Settings that apply to every SDK request made in this process.</summary>
-    public static class SDKServicePointManager
+    public static partial class SDKServicePointManager
     {
         /// <summary>What an application registration leaves behind on this side.</summary>
         public static class ApplicationRegistration

@@ -3,17 +3,9 @@
 // the members the callers set; the device stand-in keeps them with the registered application.
 namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
 {
-    public enum EditType { Editable, ReadOnly, Numeric }
+    using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls.Input;
 
-    public enum MeaningType { Id, Password, CardAuthentication }
-
-    public enum UsageType { Optional, InputRequired }
-
-    public enum ButtonSize { Normal, Small }
-
-    public enum KeyBoardType { QWERTY }
-
-    public enum AsteriskDisplayType { NonDisplay, Display }
+    public enum ButtonSize { Normal, Small, Large }
 
     /// <summary>A button on a panel screen.</summary>
     public class Button
@@ -57,6 +49,18 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
 namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls.Input
 {
     using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls;
+
+    // The input enums stand here: callers name them through this namespace alone (an alias of it).
+    // Id/ID and Display/Show are the setup and pull callers' spellings of one value.
+    public enum EditType { Editable, ReadOnly, Numeric, Standard }
+
+    public enum MeaningType { Id, Password, CardAuthentication, ID = Id }
+
+    public enum UsageType { Optional, InputRequired }
+
+    public enum KeyBoardType { QWERTY }
+
+    public enum AsteriskDisplayType { NonDisplay, Display, Show = Display }
 
     /// <summary>A text line, here the card-swipe prompt.</summary>
     public class TextControl : InputControl

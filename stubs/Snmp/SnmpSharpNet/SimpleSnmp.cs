@@ -16,7 +16,7 @@ namespace SnmpSharpNet
     }
 
     /// <summary>An object identifier; its text has no leading dot, e.g. "1.3.6.1.2.1.1.1.0".</summary>
-    public class Oid
+    public partial class Oid
     {
         internal readonly uint[] Numbers;
 
@@ -32,7 +32,7 @@ namespace SnmpSharpNet
     }
 
     /// <summary>A received value; ToString gives numbers in decimal and octet strings as text.</summary>
-    public class AsnType
+    public partial class AsnType
     {
         private readonly BerValue value;
 

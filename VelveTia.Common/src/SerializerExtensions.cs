@@ -1,0 +1,20 @@
+using System.IO;
+using System.Runtime.Serialization.Json;
+using System.Text;
+
+namespace VelveTia.Common
+{
+    public static class SerializerExtensions
+    {
+        /// <summary>The object as JSON text.</summary>
+        public static string GetSerializerJson<T>(this T obj)
+        {
+            DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
+            using (MemoryStream stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, obj);
+                return Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace VelveTia.Common
+{
+    public static class Utility
+    {
+        /// <summary>The product's install folder (registry value InstallPath).</summary>
+        public static string GetInstallPath()
+        {
+            return RegConfigHelper.GetRegistyValue(RegConfigHelper.GetRegistyPath(RegConfigHelper.PathMode.LocalMachine), "InstallPath");
+        }
+
+        /// <summary>
+        /// The PrintUsage database's connection string (registry value DBConnStr); server gets the
+        /// kind of database (registry value DBServer): "1000" Access, "2000" SQL Server, "4000" ODBC.
+        /// </summary>
+        public static string GetDbConnStr(out string server)
+        {
+            string path = RegConfigHelper.GetRegistyPath(RegConfigHelper.PathMode.LocalMachine);
+            server = RegConfigHelper.GetRegistyValue(path, "DBServer");
+            return RegConfigHelper.GetRegistyValue(path, "DBConnStr");
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Xml.Linq;
+using Evritro.Rest;
+using Mps.Client.Mfp.Service;
+using Mps.Client.Mfp.Service.Commons.Utilities.Implementation;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>The host's tests start whole services, so they run on their own, after the others.</summary>
+    [CollectionDefinition("MpsClientMfpHost", DisableParallelization = true)]
+    public class MpsClientMfpHostCollection
+    {
+    }
+
+    /// <summary>
+    /// Runs the host's own ServiceBootstrapper in an AppDomain of its own, with the program's .config
+    /// (its folders moved to a temporary one), the way MpsClientMfpHost does.
+    /// </summary>
+    [Collection("MpsClientMfpHost")]
+    public class MpsClientMfpHostStartTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "mfphost-" + Guid.NewGuid().ToString("N"));
+        private readonly AppDomain _domain;
+        private readonly HostRunner _host;
+
+        public MpsClientMfpHostStartTests()
+        {
+            var bin = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Path.Combine(_folder, "App_data", "Configuration"));
+            Directory.CreateDirectory(Path.Combine(_folder, "Obrefen"));
+            File.Copy(Path.Combine(bin, "app_data_orig", "Configuration", "Communication.json"),
+                Path.Combine(_folder, "App_data", "Configuration", "Communication.json"));
+            File.Copy(Path.Combine(bin, "app_data_orig", "Obrefen", "ObrefenSettings.xml"), Path.Combine(_folder, "Obrefen", "ObrefenSettings.xml"));
+
+            var config = XDocument.Load(Path.Combine(bin, "Mps.Client.Mfp.Service.exe.config"));
+            void Set(string section, string key, string value) =>
+                config.Root.Element(section).Elements("add").Single(e => (string)e.Attribute("key") == key).SetAttributeValue("value", value);
+            Set("generalSettings", "appdataLocation", Path.Combine(_folder, "App_data"));
+            Set("generalSettings", "httpsPort", FreePort().ToString());
+            Set("ObrefenSettings", "configPath", Path.Combine(_folder, "Obrefen"));
+            Set("LoggingSettings", "LogPath", Path.Combine(_folder, "Logs"));
+            config.Save(Path.Combine(_folder, "host.config"));
+
+            _domain = AppDomain.CreateDomain("MpsClientMfpHost", null,
+                new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(_folder, "host.config") });
+            _host = (HostRunner)_domain.CreateInstanceAndUnwrap(typeof(HostRunner).Assembly.FullName, typeof(HostRunner).FullName);
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(_domain);
+            Directory.Delete(_folder, true);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private string RuntimeLog() => File.ReadAllText(Path.Combine(_folder, "Logs", "Runtime.log"));
+
+        [Fact]
+        public void Start_without_a_customer_key_logs_the_failed_licence_check_and_starts_nothing()
+        {
+            _host.Start();
+
+            Assert.Contains("An error occurred while verifying the Customer Key", RuntimeLog());
+            Assert.DoesNotContain("Starting Service Hosts...", RuntimeLog());
+            _host.Stop();
+        }
+
+        [Fact]
+        public void Behind_the_licence_check_the_service_host_initializers_open_and_close()
+        {
+            _host.Start();
+
+            var opened = _host.StartServiceHostInitializers();
+
+            Assert.Contains("MfpDeployment", opened);
+            Assert.Contains("Starting Service Hosts...", RuntimeLog());
+            _host.Stop();
+        }
+
+        [Fact]
+        public void Clearing_the_credentials_purges_the_credential_storage()
+        {
+            Assert.True(_host.StoreCredentialsAndClear());
+        }
+
+        public class HostRunner : MarshalByRefObject
+        {
+            private ServiceBootstrapper _bootstrapper;
+
+            public void Start()
+            {
+                _bootstrapper = new ServiceBootstrapper();
+                _bootstrapper.Start();
+            }
+
+            /// <summary>Starts the initializers as Start does behind the check; gives their hosts' addresses.</summary>
+            public string StartServiceHostInitializers()
+            {
+                Invoke("StartServiceHostInitializers");
+                var container = (Autofac.ILifetimeScope)typeof(ServiceBootstrapper)
+                    .GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_bootstrapper);
+                return string.Join(" ", Autofac.ResolutionExtensions
+                    .Resolve<System.Collections.Generic.IEnumerable<Mps.Client.Mfp.Service.Commons.Interfaces.IServiceHostInitializer>>(container)
+                    .Select(i => i.GetType().Name));
+            }
+
+            public void Stop()
+            {
+                _bootstrapper.Stop();
+                _bootstrapper.Dispose();
+            }
+
+            public bool StoreCredentialsAndClear()
+            {
+                new CredentialStorage().Store(new ClientCredentials { ClientId = "site", ClientSecret = "secret" });
+                _bootstrapper = new ServiceBootstrapper();
+                typeof(ServiceBootstrapper).GetMethod("ClearCredentialStorage", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(_bootstrapper, null);
+                _bootstrapper.Dispose();
+                return new CredentialStorage().Fetch() == null;
+            }
+
+            private void Invoke(string method)
+            {
+                try
+                {
+                    typeof(ServiceBootstrapper).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_bootstrapper, null);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    throw new InvalidOperationException(ex.InnerException.Message);
+                }
+            }
+        }
+    }
+}
