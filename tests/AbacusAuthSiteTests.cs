@@ -95,10 +95,14 @@ namespace Backend.Tests
                 values.Select((v, i) => new SqlParameter("@p" + i, v)).ToArray());
         }
 
-        public void Dispose()
+        public void Dispose() { Stop(site); }
+
+        // Stops a script started under setsid with its process group; the kill is repeated, since the group
+        // exists only once setsid has run.
+        public static void Stop(Process script)
         {
-            Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + site.Id) { UseShellExecute = false }).WaitForExit();
-            site.WaitForExit(10000);
+            for (int i = 0; i < 30 && !script.WaitForExit(i == 0 ? 0 : 1000); i++)
+                Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + script.Id) { UseShellExecute = false }).WaitForExit();
         }
     }
 
@@ -282,8 +286,7 @@ namespace Backend.Tests
             }
             finally
             {
-                Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + satellite.Id) { UseShellExecute = false }).WaitForExit();
-                satellite.WaitForExit(10000);
+                AbacusAuthSiteFixture.Stop(satellite);
                 Directory.Delete(copy, true);
             }
         }

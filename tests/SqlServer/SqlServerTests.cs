@@ -123,7 +123,7 @@ namespace Backend.Tests
             strCommand += "SerialNumber FROM TR_Devices WHERE Status=0 AND DeviceType = 2  ORDER BY DeviceName";
             DataSet ds = SqlHelper.ExecuteDataset(cs, CommandType.Text, strCommand);
 
-            DataRow device = ds.Tables[0].Rows.Cast<DataRow>().Single(r => (string)r["SerialNumber"] == serial);
+            DataRow device = ds.Tables[0].Rows.Cast<DataRow>().Single(r => r["SerialNumber"] as string == serial);
             Assert.Equal("MFP " + serial + "  ( host1 )", device["DeviceName"]);
         }
 
