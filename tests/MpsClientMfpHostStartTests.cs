@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Threading;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -52,9 +54,10 @@ namespace Backend.Tests
             _host = (HostRunner)_domain.CreateInstanceAndUnwrap(typeof(HostRunner).Assembly.FullName, typeof(HostRunner).FullName);
         }
 
+        /// <summary>The domain is not unloaded: on Mono a closed WCF host can leave a pool thread waiting in it for
+        /// the binding's ten-minute receive timeout, and the unload would wait that long.</summary>
         public void Dispose()
         {
-            AppDomain.Unload(_domain);
             Directory.Delete(_folder, true);
         }
 
@@ -80,15 +83,19 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Behind_the_licence_check_the_service_host_initializers_open_and_close()
+        public void Behind_the_licence_check_the_initializers_web_apps_and_child_services_start_and_stop()
         {
             _host.Start();
 
-            var opened = _host.StartServiceHostInitializers();
+            var started = _host.StartBehindTheCheck();
 
-            Assert.Contains("MfpDeployment", opened);
-            Assert.Contains("Starting Service Hosts...", RuntimeLog());
+            Assert.Equal("MfpDeploymentServiceHostInitializer |  | CloudSettingsChangeNotificationObserverService QueueListeningService", started);
+            Assert.Contains("Starting Other Child Services...", RuntimeLog());
             _host.Stop();
+            // The queue listener sees the stop on a pool thread.
+            var waited = Stopwatch.StartNew();
+            while (!RuntimeLog().Contains("Memory Queue listener cancelled by client.") && waited.Elapsed.TotalSeconds < 60) Thread.Sleep(100);
+            Assert.Contains("Memory Queue listener cancelled by client.", RuntimeLog());
         }
 
         [Fact]
@@ -107,16 +114,21 @@ namespace Backend.Tests
                 _bootstrapper.Start();
             }
 
-            /// <summary>Starts the initializers as Start does behind the check; gives their hosts' addresses.</summary>
-            public string StartServiceHostInitializers()
+            /// <summary>Starts what Start starts behind the check; gives the started initializers, web apps and child services.</summary>
+            public string StartBehindTheCheck()
             {
                 Invoke("StartServiceHostInitializers");
+                Invoke("StartSelfHostedWebApps");
+                Invoke("StartOtherChildServices");
                 var container = (Autofac.ILifetimeScope)typeof(ServiceBootstrapper)
                     .GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_bootstrapper);
-                return string.Join(" ", Autofac.ResolutionExtensions
-                    .Resolve<System.Collections.Generic.IEnumerable<Mps.Client.Mfp.Service.Commons.Interfaces.IServiceHostInitializer>>(container)
-                    .Select(i => i.GetType().Name));
+                string Names(System.Collections.IEnumerable parts) => string.Join(" ", parts.Cast<object>().Select(p => p.GetType().Name).OrderBy(n => n));
+                return Names(Autofac.ResolutionExtensions.Resolve<System.Collections.Generic.IEnumerable<Mps.Client.Mfp.Service.Commons.Interfaces.IServiceHostInitializer>>(container))
+                    + " | " + Names(Started("_startedWebApps")) + " | " + Names(Started("_startedChildServices"));
             }
+
+            private System.Collections.IEnumerable Started(string field) =>
+                (System.Collections.IEnumerable)typeof(ServiceBootstrapper).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_bootstrapper);
 
             public void Stop()
             {
