@@ -398,37 +398,39 @@ namespace SIMS.Entities
         }
     }
 
-    public class Telephone
+    /// <summary>A phone number or e-mail address: where it reaches the person, and whether it is their main one.</summary>
+    public class ContactDetail
     {
-        internal Telephone(XElement row)
+        internal ContactDetail(XElement row)
         {
             Location = new Lookup(row.S("Location"), row.S("Location"));
             Main = new Lookup(row.B("Main") ? "T" : "F", null);
-            Number = row.S("Number");
         }
 
-        /// <summary>"H" home, "W" work, "M" mobile.</summary>
+        /// <summary>"H" home, "W" work, "M" mobile (phones), "O" other (e-mails).</summary>
         public Lookup Location { get; }
 
-        /// <summary>"T" for the main number.</summary>
+        /// <summary>"T" for the main one.</summary>
         public Lookup Main { get; }
+    }
+
+    public class Telephone : ContactDetail
+    {
+        internal Telephone(XElement row) : base(row)
+        {
+            Number = row.S("Number");
+        }
 
         public string Number { get; }
     }
 
-    public class EMail
+    public class EMail : ContactDetail
     {
-        internal EMail(XElement row)
+        internal EMail(XElement row) : base(row)
         {
-            Location = new Lookup(row.S("Location"), row.S("Location"));
-            Main = new Lookup(row.B("Main") ? "T" : "F", null);
             Address = row.S("Address");
         }
 
-        /// <summary>"H" home, "W" work, "O" other.</summary>
-        public Lookup Location { get; }
-
-        public Lookup Main { get; }
         public string Address { get; }
     }
 
