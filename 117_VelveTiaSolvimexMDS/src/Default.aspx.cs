@@ -132,7 +132,7 @@ namespace VelveTia.SolvimexMDS
                     {
                         OutputManagementUtility.MDSUserLogin(ref outputManagementClient, out loginMDSResponse, userEntity, mFPIpAddress);
                         LogHelper.WriteLog("OutputManagementUtility.MDSUserLogin: " + loginMDSResponse.Response.Result.ToString());
-                        if (loginMDSResponse.Response.Result.Equals(VelveTia.SolvimexSDK4._0._1.Proxy.operationResultType.OK)) //login success
+                        if (loginMDSResponse.Response.Result.Equals(VelveTia.SolvimexSDK4._0._1.Proxy.operationResultType.success)) //login success
                         {
                             OutputManagementUtility.SetEwbUrlMainPage(ref outputManagementClient, loginResponse, userEntity.UserID.ToString());//Navigate to predefined URl(usually what authentication application set.)
 

@@ -32,3 +32,11 @@ namespace VelveTia.Common
         TwoSide = 1
     }
 }
+
+namespace VelveTia.Common
+{
+    /// <summary>The kinds of PrintUsage accounts (only named by the Solvimex MDS site's using aliases).</summary>
+    public enum UserType
+    {
+    }
+}

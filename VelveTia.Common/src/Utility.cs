@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Sockets;
+
 namespace VelveTia.Common
 {
     public static class Utility
@@ -17,6 +20,15 @@ namespace VelveTia.Common
             string path = RegConfigHelper.GetRegistyPath(RegConfigHelper.PathMode.LocalMachine);
             server = RegConfigHelper.GetRegistyValue(path, "DBServer");
             return RegConfigHelper.GetRegistyValue(path, "DBConnStr");
+        }
+
+        /// <summary>The host's first IPv4 address; empty when it has none.</summary>
+        public static string GetIPbyHostName(string hostName)
+        {
+            foreach (IPAddress address in Dns.GetHostAddresses(hostName))
+                if (address.AddressFamily == AddressFamily.InterNetwork)
+                    return address.ToString();
+            return string.Empty;
         }
     }
 }

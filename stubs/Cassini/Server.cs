@@ -153,6 +153,22 @@ namespace Cassini
 
         public override string GetHttpVerbName() { return verb; }
         public override string GetUriPath() { return path; }
+        // The file's path ends with the first segment that has an extension, the rest is path info
+        // (SimpleWorkerRequest would take what follows the first folder for path info).
+        public override string GetFilePath() { return FileEnd() < 0 ? path : path.Substring(0, FileEnd()); }
+        public override string GetPathInfo() { return FileEnd() < 0 ? string.Empty : path.Substring(FileEnd()); }
+
+        private int FileEnd()
+        {
+            int dot = path.IndexOf('.');
+            return dot < 0 ? -1 : path.IndexOf('/', dot);
+        }
+
+        public override string GetFilePathTranslated()
+        {
+            string appPath = HttpRuntime.AppDomainAppVirtualPath.TrimEnd('/');
+            return Path.Combine(HttpRuntime.AppDomainAppPath, GetFilePath().Substring(appPath.Length).TrimStart('/'));
+        }
         public override string GetHttpVersion() { return "HTTP/" + protocol; }
         public override string GetQueryString() { return query; }
         public override string GetRawUrl() { return string.IsNullOrEmpty(query) ? path : path + "?" + query; }

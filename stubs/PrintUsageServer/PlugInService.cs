@@ -1,6 +1,6 @@
 // Stand-in for the central PrintUsage server, which is not in the repo: its plug-in service
 // (VelveTia.Contracts.IPlugInService) over BasicHttpBinding at http://127.0.0.1:<port>/PlugInService.
-// `PrintUsageServer.exe <dataFolder> [port]` (port 8116 by default). The data folder holds:
+// `PrintUsageServer.exe <dataFolder> [port] [contentPort]` (port 8116 by default; ContentServer.cs). The data folder holds:
 // - printers.txt, one printer a line, tab-separated: IP, name, model (SolvimexEb2/SolvimexEb3),
 //   printer groups (comma-separated, may be empty), price of a mono page, of a colour page, of a sheet;
 //   a printer's id is its line number (from 1);
@@ -298,6 +298,8 @@ namespace PrintUsageServer
             {
                 host.AddServiceEndpoint(typeof(IPlugInService), new BasicHttpBinding(), "");
                 host.Open();
+                if (args.Length > 2)
+                    new ContentServer(folder, int.Parse(args[2])).Start();
                 Console.WriteLine("PrintUsage plug-in service at " + address + ", data in " + Path.GetFullPath(folder));
                 System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             }

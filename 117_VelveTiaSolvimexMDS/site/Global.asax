@@ -1,0 +1,1 @@
+<%@ Application Inherits="VelveTia.SolvimexMDS.Global" Language="C#" %>
