@@ -22,6 +22,7 @@ namespace Backend.Tests
         public readonly string Root;
         public readonly int Port;
         public readonly string ConnectionString;
+        public readonly string Mfp = DradevioMfpStandIn.Address();
         readonly Process site;
 
         public static int FreePort()
@@ -41,6 +42,7 @@ namespace Backend.Tests
             do Port = FreePort(); while (!Free(Port + 1));
             ConnectionString = "server=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433") + ";uid=sa;pwd=stand-in;database=Abacus;";
             var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + Port) { WorkingDirectory = Root, UseShellExecute = false };
+            start.EnvironmentVariables["DRADEVIO_MFPS"] = Mfp + " password=secret";
             site = Process.Start(start);
             try
             {
@@ -119,7 +121,7 @@ namespace Backend.Tests
     }
 
     [Collection("SqlServer")]
-    public class AbacusAuthSiteTests : IClassFixture<AbacusAuthSiteFixture>
+    public partial class AbacusAuthSiteTests : IClassFixture<AbacusAuthSiteFixture>
     {
         readonly AbacusAuthSiteFixture site;
         public AbacusAuthSiteTests(AbacusAuthSiteFixture site) { this.site = site; }

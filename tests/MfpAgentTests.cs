@@ -8,28 +8,23 @@ using System.Net.Sockets;
 using System.Xml;
 using AbacusMFPAgent;
 using AbacusMFPCommonLib;
-using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
-using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls;
-using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Screens;
-using DRADEVIO.OpenAPISDK.SequencePullLibrary.DeviceModel;
-using DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.PrintSettings;
 using MirrorPlus.FrameWork.DataAccess;
 using Xunit;
 
 namespace Backend.Tests
 {
     /// <summary>
-    /// The Konica MFP agent (008) as its service starts it, with a simulated pull-print panel of an
-    /// in-memory MFP (the DRADEVIO SDK stand-ins) calling it on the port the Konica installer saved,
-    /// the Abacus database on the SQL Server stand-in and the print client's tracking agent stand-in.
+    /// The Konica MFP agent (008) as its service starts it, with the pull-print panel of an MFP of the
+    /// DRADEVIO MFP stand-in process calling it on the port the Konica installer saved, the Abacus
+    /// database on the SQL Server stand-in and the print client's tracking agent stand-in.
     /// </summary>
     [Collection("SqlServer")]
     public class MfpAgentTests : IDisposable
     {
         readonly string cs;
-        readonly string ip = "127.0.18." + new Random().Next(1, 250);
+        readonly string ip = DradevioMfpStandIn.Address(), relayIp = DradevioMfpStandIn.Address();
         readonly int port = FreePort();
-        readonly MfpDevice device;
+        readonly DradevioMfpStandIn mfp;
         readonly AbacusMFPAgentService service = new AbacusMFPAgentService();
 
         public MfpAgentTests(SqlServerFixture server)
@@ -43,14 +38,20 @@ namespace Backend.Tests
             SettingsWriter konica = new SettingsWriter(eModuleType.Konica);
             konica.WriteDWORDValue("konicaappport", port);
             konica.WriteDWORDValue("usesslforkonica", 0);
-            device = MfpDevice.Add(ip, "12345678");
+            mfp = new DradevioMfpStandIn(ip + " password=12345678", relayIp + " relay=on");
             service.StartApplication();
         }
 
         public void Dispose()
         {
             service.Stop();
-            MfpDevice.Remove(ip);
+            mfp.Dispose();
+        }
+
+        // A user's steps at the pull-print panel of the device at the address; what the panel showed.
+        string Panel(string address, params string[] steps)
+        {
+            return DradevioMfpStandIn.Panel(address, "pull", "127.0.0.1:" + port, steps);
         }
 
         static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 10); }
@@ -64,7 +65,7 @@ namespace Backend.Tests
             return port;
         }
 
-        void AddDevice(string mode)
+        void AddDevice(string mode, string ip)
         {
             SqlHelper.ExecuteNonQuery(cs, CommandType.Text, "delete from TR_Devices where IPAddress=@ip; delete from TR_MasterDeviceList where IpAddress=@ip", new SqlParameter("@ip", ip));
             SqlHelper.ExecuteNonQuery(cs, CommandType.Text,
@@ -107,98 +108,39 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void AgentAnswersThePanelOnTheSavedPortUntilTheServiceStops()
-        {
-            AddDevice("pin");
-            PullPanel panel = new PullPanel(ip, port, false);
-            Assert.IsType<ApplicationAuthenticationScreen>(panel.Begin().PanelScreen);
-            panel.End();
-
-            service.Stop();
-            Assert.Throws<InvalidOperationException>(() => new PullPanel(ip, port, false).Begin());
-        }
-
-        [Fact]
-        public void UserLogsInWithPasswordAndSeesTheirHeldJobs()
+        public void UserLogsInListsReleasesTwoJobsToTheTrackingAgentAndDeletesOne()
         {
             string user = Unique("ann");
-            AddDevice("user_pwd");
+            AddDevice("user_pwd", ip);
             AddUser(user, "secret", Unique("p"), 0);
-            StoreJob(user, "report.pdf", 9);
-            StoreJob(user, "letter.doc", 9);
-            StoreJob(Unique("other"), "other.pdf", 9);
-
-            PullPanel panel = new PullPanel(ip, port, false);
-            panel.Begin();
-            Assert.Equal(new[] { "UserId", "Password" }, panel.AuthenticationItems().Select(c => c.ID));
-            var refused = panel.Login(new Dictionary<string, string> { { "UserId", user }, { "Password", "wrong" } });
-            Assert.False(refused.Result);
-            Assert.Equal("Invalid user name or password", refused.ErrorMessage);
-
-            Assert.True(panel.Login(new Dictionary<string, string> { { "UserId", user }, { "Password", "secret" } }).Result);
-            Assert.Equal(user, panel.UserName);
-            Assert.Equal("_jobslist_", Assert.IsType<PrintObjectScreen>(panel.Screen).ID);
-            List<PrintObject> documents = panel.Documents(1);
-            Assert.Equal(new[] { "letter.doc", "report.pdf" }, documents.Select(d => d.Name).OrderBy(n => n));
-            string info = panel.Information(documents.Single(d => d.Name == "report.pdf"));
-            Assert.Contains("Name : report.pdf\n", info);
-            Assert.Contains("Size : 8.5x11\n", info);
-            panel.End();
-        }
-
-        [Fact]
-        public void UserTheDeviceAuthenticatedGoesStraightToTheirJobs()
-        {
-            string user = Unique("dee");
-            AddDevice("user_pwd");
-            AddUser(user, "secret", Unique("p"), 0);
-            StoreJob(user, "report.pdf", 9);
-            device.RelayAuthentication = true;
-
-            PullPanel panel = new PullPanel(ip, port, false);
-            Assert.False(panel.LoginExternal("8", Unique("nobody")).Result);
-            Assert.True(panel.LoginExternal("8", user).Result);
-            Assert.Equal("_jobslist_", Assert.IsType<PrintObjectScreen>(panel.Begin().PanelScreen).ID);
-            Assert.Equal("report.pdf", panel.Documents(10).Single().Name);
-            panel.End();
-        }
-
-        [Fact]
-        public void ReleasedJobReachesTheTrackingAgentWithTheChosenSettingsAndDeletedJobIsCancelled()
-        {
-            string user = Unique("bob"), pin = Unique("p");
-            AddDevice("pin");
-            AddUser(user, "secret", pin, 0);
             int agentPort = FreePort();
             TrackingAgent.TrackingAgentServer agent = new TrackingAgent.TrackingAgentServer(agentPort, null);
             agent.Start();
             try
             {
-                Guid release = StoreJob(user, "report.pdf", agentPort), delete = StoreJob(user, "draft.pdf", agentPort);
-                PullPanel panel = new PullPanel(ip, port, false);
-                panel.Begin();
-                Assert.Equal("Pin", panel.AuthenticationItems().Single().ID);
-                Assert.True(panel.Login(new Dictionary<string, string> { { "Pin", pin } }).Result);
-                List<PrintObject> documents = panel.Documents(10);
+                Guid report = StoreJob(user, "report.pdf", agentPort), letter = StoreJob(user, "letter.doc", agentPort), draft = StoreJob(user, "draft.pdf", agentPort);
+                StoreJob(Unique("other"), "other.pdf", agentPort);
 
-                Assert.True(panel.PrintSettings().PrintSetting.Enabled);
-                SelectedPrintSetting chosen = new SelectedPrintSetting { Copies = 2 };
-                chosen.Duplex.Value = PrintDuplexType.DuplexLeftBinding;
-                var started = panel.Start(documents.Where(d => d.Name == "report.pdf"), chosen);
-                Assert.True(started.Result);
-                Assert.Equal("Print Request Submitted.", started.JobStartMessage);
-                Assert.Equal(1, Convert.ToInt32(Printed(release)));
-                XmlElement job = (XmlElement)agent.Requests.Single().SelectSingleNode("/jobcontrolrequest/job");
-                Assert.Equal(release.ToString(), job.GetAttribute("storageid"));
-                Assert.Equal("print", job.GetAttribute("operation"));
+                string shown = Panel(ip, "open", "login UserId=" + user + " Password=wrong", "login UserId=" + user + " Password=secret", "list page=1",
+                    "show report.pdf", "release report.pdf letter.doc copies=2 duplex=DuplexLeftBinding", "delete draft.pdf", "close");
+                Assert.Contains("login: controls UserId, Password\nlogin: refused: Invalid user name or password\n", shown);
+                Assert.Contains("login: logged in as " + user + ", screen PrintObjectScreen _jobslist_", shown);
+                Assert.Contains("list: 3 documents\n", shown);
+                Assert.Contains("\n  Name : report.pdf\n", shown);
+                Assert.Contains("\n  Size : 8.5x11\n", shown);
+                Assert.Contains("release report.pdf letter.doc: Print Request Submitted.\n", shown);
+                Assert.Contains("delete draft.pdf: deleted\n", shown);
+
+                Assert.Equal(1, Convert.ToInt32(Printed(report)));
+                Assert.Equal(1, Convert.ToInt32(Printed(letter)));
+                XmlElement[] jobs = agent.Requests.Select(r => (XmlElement)r.SelectSingleNode("/jobcontrolrequest/job")).ToArray();
+                Assert.Equal(new[] { report.ToString(), letter.ToString() }.OrderBy(id => id), jobs.Where(j => j.GetAttribute("operation") == "print").Select(j => j.GetAttribute("storageid")).OrderBy(id => id));
+                XmlElement job = jobs.First(j => j.GetAttribute("storageid") == report.ToString());
                 Assert.Equal(ip, job.GetAttribute("source_ip"));
                 Assert.Equal("FollowMePCL", job.GetAttribute("device_name"));
                 Assert.Equal("2", ((XmlElement)job.SelectSingleNode("attributes/item[@name='copies']")).GetAttribute("value"));
                 Assert.Equal("yes", ((XmlElement)job.SelectSingleNode("attributes/item[@name='duplex']")).GetAttribute("value"));
-
-                Assert.True(panel.Delete(documents.Where(d => d.Name == "draft.pdf")).Result);
-                Assert.Equal("cancel", ((XmlElement)agent.Requests[1].SelectSingleNode("/jobcontrolrequest/job")).GetAttribute("operation"));
-                panel.End();
+                Assert.Equal(draft.ToString(), jobs.Single(j => j.GetAttribute("operation") == "cancel").GetAttribute("storageid"));
             }
             finally
             {
@@ -207,34 +149,48 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void AgentAnswersThePanelOnTheSavedPortUntilTheServiceStops()
+        {
+            AddDevice("pin", ip);
+            Assert.StartsWith("open: screen ApplicationAuthenticationScreen", Panel(ip, "open", "close"));
+
+            service.Stop();
+            Assert.StartsWith("open: error: No pull-print application answers on 127.0.0.1:" + port, Panel(ip, "open"));
+        }
+
+        [Fact]
+        public void UserTheDeviceAuthenticatedGoesStraightToTheirJobs()
+        {
+            string user = Unique("dee");
+            AddDevice("user_pwd", relayIp);
+            AddUser(user, "secret", Unique("p"), 0);
+            StoreJob(user, "report.pdf", 9);
+
+            string shown = Panel(relayIp, "device-login " + Unique("nobody") + " 8", "device-login " + user + " 8", "open", "list", "close");
+            Assert.Contains("device-login: refused", shown);
+            Assert.Contains("device-login: accepted " + user + "\nopen: screen PrintObjectScreen _jobslist_", shown);
+            Assert.Contains("list: 1 documents\n  report.pdf: ", shown);
+        }
+
+        [Fact]
         public void UserDeniedPrintReleaseGetsNoPrintSettingsAndNoJobStarts()
         {
             string user = Unique("cy"), pin = Unique("p");
-            AddDevice("pin");
+            AddDevice("pin", ip);
             AddUser(user, "secret", pin, (int)AbacusSessionManager.ePrintReleasePermission.PrintRelease);
             Guid job = StoreJob(user, "report.pdf", FreePort());
-            PullPanel panel = new PullPanel(ip, port, false);
-            panel.Begin();
-            panel.AuthenticationItems();
-            Assert.True(panel.Login(new Dictionary<string, string> { { "Pin", pin } }).Result);
 
-            Assert.False(panel.PrintSettings().PrintSetting.Enabled);
-            Assert.False(panel.Start(panel.Documents(10), new SelectedPrintSetting()).Result);
+            string shown = Panel(ip, "login Pin=" + pin, "release report.pdf", "close");
+            Assert.Contains("login: controls Pin\nlogin: logged in as " + user, shown);
+            Assert.Contains("release: print settings not offered\nrelease report.pdf: refused: Printing is not allowed.", shown);
             Assert.Equal(0, Convert.ToInt32(Printed(job)));
-            panel.End();
         }
 
         [Fact]
         public void BrowserSessionTakesOnlyAUserTheDeviceAuthenticated()
         {
-            PullPanel browser = new PullPanel(ip, port, true);
-            Assert.False(browser.LoginExternal("7", "ann").Result);
-
-            device.RelayAuthentication = true;
-            var accepted = browser.LoginExternal("7", "ann");
-            Assert.True(accepted.Result);
-            Assert.Equal("ann", accepted.UserName);
-            browser.End();
+            Assert.StartsWith("device-login: refused", DradevioMfpStandIn.Panel(ip, "browser", "127.0.0.1:" + port, "device-login ann 7"));
+            Assert.StartsWith("device-login: accepted ann\n", DradevioMfpStandIn.Panel(relayIp, "browser", "127.0.0.1:" + port, "device-login ann 7", "close"));
         }
     }
 }

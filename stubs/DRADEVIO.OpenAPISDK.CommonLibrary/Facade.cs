@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
 
 // Stand-in for the server side of the DRADEVIO OpenAPI SDK's common library (a device SDK that can't be
-// had here). In the real SDK an application's OpenAPI server listens on a TCP port and the MFP calls it
-// over HTTP(S). Here a started server opens its port in DevServices.DeviceRequestReceivers instead, and
-// the simulated panels of the in-memory devices (CommonLibrary.DeviceModel.MfpDevice) find it there and
-// hand it their requests in-process. Only the members the callers use.
+// had here). An application's OpenAPI server listens on its receive port (DevServices.DeviceRequestReceivers)
+// and the MFP calls it over HTTP: here the MFP stand-in (stubs/DradevioMfp) posts each panel request as an
+// MfpMessage. Only the members the callers use.
 namespace DRADEVIO.OpenAPISDK.CommonLibrary.Facade
 {
     /// <summary>An application server the MFPs call back.</summary>
@@ -105,42 +106,101 @@ namespace DRADEVIO.OpenAPISDK.CommonLibrary.Facade.DevServices
 {
     using DRADEVIO.OpenAPISDK.CommonLibrary.Facade.Exceptions;
 
+    /// <summary>A started server that takes the requests of one device function.</summary>
+    public interface IDeviceRequestReceiver
+    {
+        /// <summary>The event data of a device request of this name, its answer empty; null for a request the server does not know.</summary>
+        EventArgs CreateRequest(string name);
+
+        /// <summary>Raises the request's event, whose handler fills the answer; false when the server does not take it.</summary>
+        bool Receive(EventArgs e);
+    }
+
     /// <summary>
-    /// The receive ports of the started servers in this process, by port and device function type (3
-    /// PullPrint, 5 Authentication, 9 PullPrint Browser...): where a device's request for that function
-    /// on that port arrives.
+    /// The receive ports of the started servers in this process. Each port listens on HTTP while a server
+    /// receives there; a device posts its request for a function (3 PullPrint, 5 Authentication, 9 PullPrint
+    /// Browser...) to /&lt;function&gt;/&lt;request name&gt;, as an MfpMessage of the request's event data, and
+    /// gets the event data back with the application's answer. The device's address is the caller's.
     /// </summary>
     public static class DeviceRequestReceivers
     {
-        private static readonly Dictionary<string, object> s_Receivers = new Dictionary<string, object>();
-
-        public static void Open(int port, int functionType, object server)
+        private class ReceivePort
         {
-            lock (s_Receivers)
+            public MfpHttpServer Listener;
+            public readonly Dictionary<int, IDeviceRequestReceiver> Servers = new Dictionary<int, IDeviceRequestReceiver>();
+        }
+
+        private static readonly Dictionary<int, ReceivePort> s_Ports = new Dictionary<int, ReceivePort>();
+
+        public static void Open(int port, int functionType, IDeviceRequestReceiver server)
+        {
+            lock (s_Ports)
             {
-                if (s_Receivers.ContainsKey(port + "/" + functionType))
+                ReceivePort open;
+                if (s_Ports.TryGetValue(port, out open) && open.Servers.ContainsKey(functionType))
                     throw new ReceivePortInUseException("Port " + port + " already receives function " + functionType + ".");
-                s_Receivers[port + "/" + functionType] = server;
+                if (open == null)
+                {
+                    open = new ReceivePort();
+                    ReceivePort answering = open;
+                    open.Listener = new MfpHttpServer(new string[] { "http://*:" + port + "/" }, (request, body) => Answer(answering, request, body));
+                    open.Listener.Start();
+                    s_Ports[port] = open;
+                }
+                open.Servers[functionType] = server;
             }
         }
 
-        public static void Close(int port, int functionType, object server)
+        public static void Close(int port, int functionType, IDeviceRequestReceiver server)
         {
-            lock (s_Receivers)
+            lock (s_Ports)
             {
-                object open;
-                if (s_Receivers.TryGetValue(port + "/" + functionType, out open) && open == server)
-                    s_Receivers.Remove(port + "/" + functionType);
+                ReceivePort open;
+                IDeviceRequestReceiver receiving;
+                if (!s_Ports.TryGetValue(port, out open) || !open.Servers.TryGetValue(functionType, out receiving) || receiving != server)
+                    return;
+                open.Servers.Remove(functionType);
+                if (open.Servers.Count > 0)
+                    return;
+                open.Listener.Stop();
+                s_Ports.Remove(port);
             }
         }
 
-        /// <summary>The server receiving the function on the port, or null when none does.</summary>
-        public static object Find(int port, int functionType)
+        private static string Answer(ReceivePort port, HttpListenerRequest request, string body)
         {
-            object server;
-            lock (s_Receivers)
-                s_Receivers.TryGetValue(port + "/" + functionType, out server);
-            return server;
+            string[] path = request.Url.AbsolutePath.Trim('/').Split('/');
+            int functionType;
+            IDeviceRequestReceiver server = null;
+            lock (s_Ports)
+                if (path.Length == 2 && int.TryParse(path[0], out functionType))
+                    port.Servers.TryGetValue(functionType, out server);
+            EventArgs e = server == null ? null : server.CreateRequest(path[1]);
+            MfpMessage answer = new MfpMessage();
+            if (e == null)
+                return Refuse(answer, "No application receives " + request.Url.AbsolutePath + ".");
+            MfpMessage.Parse(body).ReadInto(string.Empty, e);
+            System.Reflection.FieldInfo address = e.GetType().GetField("IPAddress");
+            if (address != null)
+                address.SetValue(e, request.RemoteEndPoint.Address.ToString());
+            try
+            {
+                if (!server.Receive(e))
+                    return Refuse(answer, "The application does not take " + path[1] + " from " + request.RemoteEndPoint.Address + ".");
+            }
+            catch (Exception ex)
+            {
+                return Refuse(answer, ex.Message);
+            }
+            answer["result"] = "Ack";
+            return answer.Write(string.Empty, e).ToString();
+        }
+
+        private static string Refuse(MfpMessage answer, string description)
+        {
+            answer["result"] = "Refused";
+            answer["description"] = description;
+            return answer.ToString();
         }
     }
 }

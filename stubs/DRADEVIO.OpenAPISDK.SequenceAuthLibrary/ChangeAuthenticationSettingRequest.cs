@@ -1,10 +1,11 @@
 using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
+using SDKServicePointManager = DRADEVIO.OpenAPISDK.CommonLibrary.Facade.SDKServicePointManager;
 using DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ApplicationSettingNS;
 
 // Stand-in for the authentication-mode request of the DRADEVIO OpenAPI SDK's authentication library
-// (a device SDK that can't be had here). Send switches the in-memory device
-// (CommonLibrary.DeviceModel.MfpDevice) into or out of relay authentication instead of sending
-// OpenAPI SOAP. Only the members the callers use.
+// (a device SDK that can't be had here). Send switches the device, an MFP of the MFP stand-in
+// (stubs/DradevioMfp) on the SDK's client port (CommonLibrary SDKServicePointManager.Client), into or
+// out of relay authentication instead of sending OpenAPI SOAP. Only the members the callers use.
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.AppRequests
 {
     /// <summary>Switches the device's user authentication to an external application, or back.</summary>
@@ -43,28 +44,18 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.AppRequests
         /// </summary>
         public bool Send(string ipAddress, string adminPassword)
         {
-            MfpDevice device = MfpDevice.Find(ipAddress);
-            if (device == null)
-                return Refuse("No answer from " + ipAddress + ".");
-            if (!device.IsAdmin(adminPassword))
-                return Refuse("The administrator password is wrong.");
-            lock (device)
-            {
-                if (device.RelayAuthentication == RelayAuthentication)
-                    return Refuse("Relay authentication is Already " + (RelayAuthentication ? "on." : "off."));
-                if (RelayAuthentication)
-                {
-                    bool registered = false;
-                    string type = ((int)ClientProtocol.FunctionVersion.ApplicationType).ToString();
-                    foreach (MfpApplication application in device.Applications)
-                        registered |= application.ApplicationType == type;
-                    if (!registered)
-                        return Refuse("No " + ClientProtocol.FunctionVersion.ApplicationType + " application is registered.");
-                }
-                device.RelayAuthentication = RelayAuthentication;
-                device.AllowBoxAdmin = AllowBoxAdmin;
-                device.AllowPublicUser = AllowPublicUser;
-            }
+            MfpConnection connection = new MfpConnection(ipAddress, SDKServicePointManager.Client.Port, SDKServicePointManager.Client.Ssl);
+            connection.Timeout = SDKServicePointManager.Client.RequestTimeout;
+            connection.UserName = "Admin";
+            connection.Password = adminPassword;
+            MfpMessage request = new MfpMessage();
+            request["relay"] = RelayAuthentication.ToString();
+            request["allowBoxAdmin"] = AllowBoxAdmin.ToString();
+            request["allowPublicUser"] = AllowPublicUser.ToString();
+            request["type"] = ((int)ClientProtocol.FunctionVersion.ApplicationType).ToString();
+            MfpMessage answer = connection.Call("SetAuthentication", request);
+            if (answer["result"] != "Ack")
+                return Refuse(answer["description"]);
             NackError = string.Empty;
             return true;
         }

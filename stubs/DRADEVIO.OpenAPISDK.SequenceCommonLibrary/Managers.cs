@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Threading;
 using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
+using DRADEVIO.OpenAPISDK.CommonLibrary.Facade;
 using DRADEVIO.OpenAPISDK.SequenceCommonLibrary.IF.SearchDeviceSettingNS;
 using DRADEVIO.OpenAPISDK.SequenceCommonLibrary.IF.DeviceDescriptionSettingNS;
 using DRADEVIO.OpenAPISDK.SequenceCommonLibrary.IF.DeviceDescriptionNS;
@@ -13,8 +14,10 @@ using DRADEVIO.OpenAPISDK.SequenceCommonLibrary.IF.ResAESDecryptDataNS;
 using DRADEVIO.OpenAPISDK.SequenceCommonLibrary.IF.ResultStatusNS;
 
 // Stand-in for the managers of the DRADEVIO OpenAPI SDK's common sequence library (a device SDK that
-// can't be had here). Searching, describing and power events act on the in-memory devices
-// (CommonLibrary.DeviceModel.MfpDevice) instead of UPnP/SNMP on the network; decryption is real
+// can't be had here). A device's description is asked of the MFP stand-in (stubs/DradevioMfp) at the
+// device's address on the SDK's client port (SDKServicePointManager.Client) instead of over UPnP; an SNMP
+// ping search asks each address of its range the same way, while the UPnP and broadcast searches and the
+// advertise/bye-bye events find no device (the MFP stand-in sends no multicast); decryption is real
 // AES-256-CBC.
 namespace DRADEVIO.OpenAPISDK.SequenceCommonLibrary
 {
@@ -49,13 +52,13 @@ namespace DRADEVIO.OpenAPISDK.SequenceCommonLibrary
             {
                 try
                 {
-                    foreach (string address in MfpDevice.Addresses())
-                    {
-                        if (m_Cancel)
-                            break;
-                        if (InRange(setting, address))
-                            Raise(false, address);
-                    }
+                    if (setting.Protocol == 2 && setting.SnmpSetting != null && setting.SnmpSetting.SearchType == 2 && setting.SnmpSetting.PingSetting != null)
+                        for (uint address = ToNumber(setting.SnmpSetting.PingSetting.StartIPAddress); address <= ToNumber(setting.SnmpSetting.PingSetting.EndIPAddress) && !m_Cancel; address++)
+                        {
+                            string text = new IPAddress(new byte[] { (byte)(address >> 24), (byte)(address >> 16), (byte)(address >> 8), (byte)address }).ToString();
+                            if (DeviceDescriptionManager.Describe(text, 2000) != null)
+                                Raise(false, text);
+                        }
                 }
                 finally
                 {
@@ -63,15 +66,6 @@ namespace DRADEVIO.OpenAPISDK.SequenceCommonLibrary
                     Raise(true, null);
                 }
             });
-        }
-
-        /// <summary>An SNMP ping search finds only the addresses from its start to its end address.</summary>
-        private static bool InRange(SearchDeviceSetting setting, string address)
-        {
-            if (setting.Protocol != 2 || setting.SnmpSetting == null || setting.SnmpSetting.SearchType != 2 || setting.SnmpSetting.PingSetting == null)
-                return true;
-            uint value = ToNumber(address);
-            return value >= ToNumber(setting.SnmpSetting.PingSetting.StartIPAddress) && value <= ToNumber(setting.SnmpSetting.PingSetting.EndIPAddress);
         }
 
         private static uint ToNumber(string address)
@@ -107,23 +101,31 @@ namespace DRADEVIO.OpenAPISDK.SequenceCommonLibrary
     /// <summary>Asks a device for its description.</summary>
     public class DeviceDescriptionManager
     {
+        /// <summary>The device's answer to a description request, or null when nothing answers.</summary>
+        internal static MfpMessage Describe(string ipAddress, int timeout)
+        {
+            MfpMessage answer = MfpLink.Post(null, ipAddress, SDKServicePointManager.Client.Port, "/Describe", new MfpMessage(), timeout);
+            return answer != null && answer["result"] == "Ack" ? answer : null;
+        }
+
         public ResultStatus GetDeviceDescription(DeviceDescriptionSetting setting, ref DeviceDescription description)
         {
-            MfpDevice device = MfpDevice.Find(setting.IPAddress);
-            if (device == null)
+            MfpMessage answer = Describe(setting.IPAddress, SDKServicePointManager.Client.RequestTimeout);
+            if (answer == null)
                 return new ResultStatus("2");
             description = new DeviceDescription();
-            description.Configuration.DeviceConfiguration.ProductName = device.ProductName;
-            description.Configuration.OpenApiConfiguration.Ssl = device.Ssl;
-            description.Configuration.OpenApiConfiguration.PortNo = (uint)device.OpenApiPort;
+            description.Configuration.DeviceConfiguration.ProductName = answer["product"];
+            description.Configuration.OpenApiConfiguration.Ssl = bool.Parse(answer["ssl"]);
+            description.Configuration.OpenApiConfiguration.PortNo = uint.Parse(answer["port"]);
             description.External = new External();
             List<FunctionInfo> functions = new List<FunctionInfo>();
-            foreach (int[] function in device.Functions)
+            foreach (string function in answer.Read<List<string>>("functions"))
             {
+                string[] parts = function.Split('.');
                 FunctionInfo info = new FunctionInfo();
-                info.Type = function[0];
-                info.FunctionVersion.Major = function[1];
-                info.FunctionVersion.Minor = function[2];
+                info.Type = int.Parse(parts[0]);
+                info.FunctionVersion.Major = int.Parse(parts[1]);
+                info.FunctionVersion.Minor = int.Parse(parts[2]);
                 functions.Add(info);
             }
             description.External.FunctionInfoList.FunctionInfo = functions.ToArray();
@@ -153,29 +155,10 @@ namespace DRADEVIO.OpenAPISDK.SequenceCommonLibrary
 
         public void StartReceiveEventControl()
         {
-            MfpDevice.PowerChanged -= OnPowerChanged;
-            MfpDevice.PowerChanged += OnPowerChanged;
         }
 
         public void StopReceiveEventControl()
         {
-            MfpDevice.PowerChanged -= OnPowerChanged;
-        }
-
-        private void OnPowerChanged(string address, bool on)
-        {
-            if (on && EventAdvertise != null)
-            {
-                AdvertiseEventArgs e = new AdvertiseEventArgs();
-                e.SearchDeviceInfo.IPAddress = address;
-                EventAdvertise(this, e);
-            }
-            else if (!on && EventByeBye != null)
-            {
-                ByeByeEventArgs e = new ByeByeEventArgs();
-                e.SearchDeviceInfo.IPAddress = address;
-                EventByeBye(this, e);
-            }
         }
     }
 

@@ -6,8 +6,8 @@ using DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ResConfirmNS;
 using DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.StatusInfoNS;
 
 // Stand-in for the request layer of the DRADEVIO OpenAPI SDK's job sequence library (a device SDK
-// that can't be had here). It acts on the in-memory device (CommonLibrary.DeviceModel.MfpDevice)
-// at its address instead of sending OpenAPI SOAP.
+// that can't be had here). It sends its request as an operation of the MFP stand-in (stubs/DradevioMfp)
+// to the device at its address instead of OpenAPI SOAP.
 namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary
 {
     public class MainControlManager
@@ -41,21 +41,21 @@ namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary
             DeviceCommunicationSetting setting = m_DeviceCommunicationSetting;
             if (setting == null || setting.SendSetting == null)
                 return StatusInfo.Failed("2", "Confirm", "NotInitialized", "The device communication setting is not initialized.");
-            MfpDevice device = MfpDevice.Find(m_IPAddress);
-            if (device == null || !device.Accepts(setting.SendSetting.Port, setting.SendSetting.Ssl))
-                return StatusInfo.Failed("2", "Confirm", "Timeout", "No answer from " + m_IPAddress + ":" + setting.SendSetting.Port + ".");
-            if (setting.DeviceLoginSetting == null || setting.DeviceLoginSetting.OperatorInfo == null
-                || setting.DeviceLoginSetting.OperatorInfo.UserName != "LogAdmin" || !device.IsAdmin(setting.DeviceLoginSetting.OperatorInfo.UserPassword))
-                return StatusInfo.Failed("1", "Confirm", "AuthenticationError", "The log administrator password is wrong.");
-            int no;
-            MfpApplication application;
-            lock (device)
-                application = int.TryParse(request.ApplicationRegistration.No, out no) ? device.FindApplication(no) : null;
-            if (application == null || application.ApplicationType != "4")
-                return StatusInfo.Failed("1", "Confirm", "NotRegistered", "No job-management application is registered as No " + request.ApplicationRegistration.No + ".");
+            MfpConnection connection = new MfpConnection(m_IPAddress, setting.SendSetting.Port, setting.SendSetting.Ssl);
+            if (setting.SendSetting.Timeout > 0)
+                connection.Timeout = setting.SendSetting.Timeout;
+            bool login = setting.DeviceLoginSetting != null && setting.DeviceLoginSetting.OperatorInfo != null;
+            connection.UserName = login ? setting.DeviceLoginSetting.OperatorInfo.UserName : string.Empty;
+            connection.Password = login ? setting.DeviceLoginSetting.OperatorInfo.UserPassword : null;
+            MfpMessage ask = new MfpMessage();
+            ask["no"] = request.ApplicationRegistration.No;
+            ask["item"] = request.Item;
+            MfpMessage answer = connection.Call("Confirm", ask);
+            if (answer["result"] != "Ack")
+                return StatusInfo.Failed(answer["result"] == "Nack" ? "1" : "2", "Confirm", answer["code"], answer["description"]);
             response = new ResConfirm();
-            response.Item = request.Item;
-            response.JobLogCount = device.JobLogCount;
+            response.Item = answer["item"];
+            response.JobLogCount = int.Parse(answer["jobLogCount"]);
             return new StatusInfo();
         }
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 // Stand-in for the pull-print screens and controls of the DRADEVIO OpenAPI SDK's panel library (a
 // device SDK that can't be had here): the screens a pull-print application asks the MFP panel to show,
 // the documents in its list, and the values the user typed. Only the members the callers use; the
-// simulated panel (SequencePullLibrary.DeviceModel.PullPanel) reads them.
+// MFP stand-in's panel (stubs/DradevioMfp/PullPanel.cs) reads them.
 namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
 {
     public enum ColorType { Black, Blue }
@@ -50,7 +50,7 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
     }
 
     /// <summary>The entered values by control ID; null for a control the screen did not have.</summary>
-    public class InputControlValueCollection
+    public class InputControlValueCollection : IEnumerable<InputControlValue>
     {
         private readonly Dictionary<string, InputControlValue> m_Values = new Dictionary<string, InputControlValue>();
 
@@ -67,6 +67,16 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
         public void Add(InputControlValue value)
         {
             m_Values[value.ID] = value;
+        }
+
+        public IEnumerator<InputControlValue> GetEnumerator()
+        {
+            return m_Values.Values.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }

@@ -9,10 +9,10 @@ using DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.PrintSettings;
 
 // Stand-in for the facade of the DRADEVIO OpenAPI SDK's pull-print library (a device SDK that can't be
 // had here): the pull-print servers an application starts, whose events the MFP panel raises during a
-// session, and what the application answers. In the real SDK the MFP calls the server over HTTP(S);
-// here a started server opens its port in CommonLibrary's DevServices.DeviceRequestReceivers and the
-// simulated panel of an in-memory device (DeviceModel.PullPanel) hands it each request in-process. A
-// request with no handler is refused as the SDK does ("The event handler is not registered").
+// session, and what the application answers. A started server receives on its port through
+// CommonLibrary's DevServices.DeviceRequestReceivers, where the panel of an MFP of the MFP stand-in
+// (stubs/DradevioMfp) posts each request over HTTP (without SSL). A request with no handler is refused as
+// the SDK does ("The event handler is not registered").
 // Only the members the callers use.
 namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade
 {
@@ -138,7 +138,7 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade
     /// What both pull-print servers share: the MFP they serve ("_@_ANY_DEVICE_@_" for every one), the
     /// receive port, start and stop, and the hand-over of a device request to its event.
     /// </summary>
-    public abstract class PullServerBase : IOpenAPIServer
+    public abstract class PullServerBase : IOpenAPIServer, IDeviceRequestReceiver
     {
         public const string AnyDevice = "_@_ANY_DEVICE_@_";
 
@@ -183,12 +183,21 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade
         /// <summary>The handler registered for this kind of request, or null.</summary>
         protected abstract Delegate HandlerOf(EventArgs e);
 
-        /// <summary>
-        /// Raises the event of a device request on the handler's thread of control. Without a handler the
-        /// request is refused; a handler that throws leaves the answer refused with the error.
-        /// </summary>
-        public void Receive(EventArgs e)
+        /// <summary>The event data of a pull-print request by its name (SessionBegin, JobStart...), or null.</summary>
+        public EventArgs CreateRequest(string name)
         {
+            Type type = typeof(PullServerBase).Assembly.GetType(typeof(PullServerBase).Namespace + "." + name + "EventArgs");
+            return type == null || !typeof(EventArgs).IsAssignableFrom(type) || type.IsAbstract ? null : (EventArgs)Activator.CreateInstance(type);
+        }
+
+        /// <summary>
+        /// Raises the event of a request of a served device. Without a handler the request is refused; a
+        /// handler that throws leaves the answer refused with the error.
+        /// </summary>
+        public bool Receive(EventArgs e)
+        {
+            if (!IsStarted || !Serves((string)e.GetType().GetField("IPAddress").GetValue(e)))
+                return false;
             PullDevResponse response = ResponseOf(e);
             Delegate handler = HandlerOf(e);
             if (handler == null)
@@ -197,7 +206,7 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade
                     throw new SDKLibraryException("The event handler is not registered.:" + e.GetType().Name.Replace("EventArgs", string.Empty) + " event");
                 response.Result = false;
                 response.ErrorMessage = "The event handler is not registered.:" + e.GetType().Name.Replace("EventArgs", string.Empty) + " event";
-                return;
+                return true;
             }
             try
             {
@@ -210,6 +219,7 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade
                 response.Result = false;
                 response.ErrorMessage = ex.InnerException.Message;
             }
+            return true;
         }
 
         private static PullDevResponse ResponseOf(EventArgs e)

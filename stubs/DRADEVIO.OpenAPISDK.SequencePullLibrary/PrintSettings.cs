@@ -1,7 +1,7 @@
 // Stand-in for the print settings of the DRADEVIO OpenAPI SDK's pull-print library (a device SDK that
 // can't be had here): what a pull-print application offers on the MFP's print-setting screen (each
 // item: shown or not, editable or not, its default and its selectable values) and what the user chose
-// there. Only the members the callers use; the simulated panel (DeviceModel.PullPanel) holds a choice to them.
+// there. Only the members the callers use; the MFP stand-in's panel (stubs/DradevioMfp/PullPanel.cs) holds a choice to them.
 namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.PrintSettings
 {
     public enum PrintDuplexType { Simplex, DuplexLeftBinding }

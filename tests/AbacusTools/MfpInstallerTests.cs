@@ -4,15 +4,14 @@ using System.Linq;
 using System.Windows.Forms;
 using AbacusMFPCommonLib;
 using AbacusMFPInstaller;
-using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
 using Xunit;
 
 namespace Backend.Tests
 {
     /// <summary>
     /// AbacusMFPInstaller (009): the Konica devices of the Abacus database (SQL Server stand-in) in its
-    /// grid, and the Abacus app installed on and removed from an in-memory MFP of the DRADEVIO SDK
-    /// stand-in, through the form's own handlers.
+    /// grid, and the Abacus app installed on and removed from MFPs of the DRADEVIO MFP stand-in process,
+    /// through the form's own handlers.
     /// </summary>
     [Collection("AbacusToolsWinForms")]
     public class MfpInstallerTests
@@ -56,41 +55,35 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void InstallsAndUninstallsTheAppOnTheTickedDevice()
+        public void InstallsOnTheTickedDevicesAndShowsTheRefusalOfAWrongAdministratorPassword()
         {
-            // The form collects no administrator password.
-            MfpDevice mfp = MfpDevice.Add("127.0.0.41", string.Empty);
-            string id = AddKonica("127.0.0.41");
+            // The form collects no administrator password: the first two devices have none, the third refuses.
+            string[] ips = { DradevioMfpStandIn.Address(), DradevioMfpStandIn.Address(), DradevioMfpStandIn.Address() };
+            string[] ids = ips.Select(AddKonica).ToArray();
+            using (new DradevioMfpStandIn(ips[0], ips[1], ips[2] + " password=secret"))
             using (MainFrm form = new MainFrm())
             {
-                DataGridViewRow row = Tick(form, id);
-                Assert.Equal("127.0.0.41", row.Cells[3].Value);
+                DataGridViewRow[] rows = ids.Select(id => Tick(form, id)).ToArray();
+                Assert.Equal(ips[0], rows[0].Cells[3].Value);
 
                 Assert.Empty(FormDriver.Click(form, "btnInstaller_Click"));
-                Assert.Equal("Success", row.Cells[5].Value);
-                Assert.Equal("Abacus", Assert.Single(mfp.Applications).Name);
-                Assert.True(mfp.RelayAuthentication);
+                Assert.Equal(new[] { "Success", "Success" }, rows.Take(2).Select(r => r.Cells[5].Value));
+                Assert.StartsWith("Failed:", (string)rows[2].Cells[5].Value);
+                Assert.Contains("The administrator password is wrong.", (string)rows[2].Cells[5].Value);
+                foreach (string ip in ips.Take(2))
+                {
+                    string status = DradevioMfpStandIn.Status(ip);
+                    Assert.Contains("\napplication 1: Abacus (ID ", status);
+                    Assert.Contains("\nrelay authentication on ", status);
+                }
+                Assert.DoesNotContain("\napplication ", DradevioMfpStandIn.Status(ips[2]));
 
+                rows[2].Cells[0].Value = false;
                 Assert.Empty(FormDriver.Click(form, "btnUnInstall_Click"));
-                Assert.Equal("Success", row.Cells[5].Value);
-                Assert.Empty(mfp.Applications);
-                Assert.False(mfp.RelayAuthentication);
-            }
-        }
-
-        [Fact]
-        public void DeviceWithAnAdministratorPasswordShowsTheFailure()
-        {
-            MfpDevice mfp = MfpDevice.Add("127.0.0.42", "secret");
-            string id = AddKonica("127.0.0.42");
-            using (MainFrm form = new MainFrm())
-            {
-                DataGridViewRow row = Tick(form, id);
-                Assert.Empty(FormDriver.Click(form, "btnInstaller_Click"));
-
-                Assert.StartsWith("Failed:", (string)row.Cells[5].Value);
-                Assert.Contains("administrator password", (string)row.Cells[5].Value);
-                Assert.Empty(mfp.Applications);
+                Assert.Equal("Success", rows[0].Cells[5].Value);
+                string removed = DradevioMfpStandIn.Status(ips[0]);
+                Assert.DoesNotContain("\napplication ", removed);
+                Assert.Contains("\nrelay authentication off ", removed);
             }
         }
 

@@ -27,9 +27,9 @@ using DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResGetControlDataNS;
 
 // Stand-in for the core of the DRADEVIO OpenAPI SDK's authentication library (a device SDK that can't
 // be had here): MainControlManager receives the devices' authentication requests and reports and raises
-// one event for each. In the real SDK it listens on HTTP(S); here it opens its receive port in
-// CommonLibrary's DevServices.DeviceRequestReceivers, and a simulated device hands it each request
-// in-process through Receive. Only the members the callers (061's AuthServerBase) use.
+// one event for each. It listens on its receive port through CommonLibrary's
+// DevServices.DeviceRequestReceivers (HTTP, without SSL), where an MFP of the MFP stand-in
+// (stubs/DradevioMfp) posts each request. Only the members the callers (061's AuthServerBase) use.
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary
 {
     public class AuthenticateEventArgs : EventArgs { public FunctionVersion FunctionVersion; public string IPAddress; public ReqAuthenticate Request; public ResAuthenticate Response; }
@@ -82,7 +82,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary
     }
 
     /// <summary>Receives the authentication requests of the device at its address ("_@_ANY_DEVICE_@_" for every one).</summary>
-    public class MainControlManager : IDisposable
+    public class MainControlManager : IDisposable, IDeviceRequestReceiver
     {
         private readonly string m_IPAddress;
         private IF.DeviceCommunicationSettingNS.DeviceCommunicationSetting m_Setting;
@@ -150,6 +150,13 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary
         public void Dispose()
         {
             StopReceiveEventControl();
+        }
+
+        /// <summary>The event data of a device request or report by its name (Authenticate, NotifyLogout...), or null.</summary>
+        public EventArgs CreateRequest(string name)
+        {
+            Type type = typeof(MainControlManager).Assembly.GetType(typeof(MainControlManager).Namespace + "." + name + "EventArgs");
+            return type == null || type.GetField("FunctionVersion") == null ? null : (EventArgs)Activator.CreateInstance(type);
         }
 
         /// <summary>

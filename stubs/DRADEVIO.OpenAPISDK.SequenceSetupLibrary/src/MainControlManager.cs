@@ -15,10 +15,10 @@ using DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ResGetDeviceSettingNS;
 using DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.StatusInfoNS;
 
 // Stand-in for the request layer of the DRADEVIO OpenAPI SDK's setup sequence library (a device SDK
-// that can't be had here). Instead of sending OpenAPI SOAP to the MFP it acts on the in-memory
-// device (CommonLibrary.DeviceModel.MfpDevice) at the manager's address, with the checks a device
-// makes: it must answer on the port and SSL choice, speak the function version, and accept the
-// administrator's password.
+// that can't be had here). Instead of OpenAPI SOAP it sends each request as an operation of the MFP
+// stand-in (stubs/DradevioMfp) to the device at the manager's address, on the port and with the SSL
+// choice, function version and administrator login of its settings; the device makes the checks.
+// What the device keeps of an SDK object (a registration, a setting) is the object as an MfpMessage.
 namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
 {
     public class MainControlManager
@@ -43,112 +43,111 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         }
 
         /// <summary>
-        /// Reaches the device as the settings say. Returns null and the device when it answers, else
-        /// the status telling why not. A request that changes the device needs the administrator.
+        /// Sends an operation to the device as the settings say, logged in as the administrator when asked.
+        /// Returns null and the answer when the device does it, else the status telling why not.
         /// </summary>
-        internal StatusInfo Connect(string processName, bool asAdministrator, out MfpDevice device)
+        internal StatusInfo Call(string processName, string operation, MfpMessage request, bool asAdministrator, out MfpMessage answer)
         {
-            device = null;
+            answer = null;
             DeviceCommunicationSetting setting = m_DeviceCommunicationSetting;
             if (setting == null || setting.SendSetting == null)
                 return StatusInfo.Fault(processName, "NotInitialized", "The device communication setting is not initialized.");
-            device = MfpDevice.Find(m_IPAddress);
-            if (device == null || !device.Accepts(setting.SendSetting.Port, setting.SendSetting.Ssl))
-            {
-                device = null;
-                return StatusInfo.Fault(processName, "Timeout", "No answer from " + m_IPAddress + ":" + setting.SendSetting.Port + ".");
-            }
+            MfpConnection connection = new MfpConnection(m_IPAddress, setting.SendSetting.Port, setting.SendSetting.Ssl);
+            if (setting.SendSetting.Timeout > 0)
+                connection.Timeout = setting.SendSetting.Timeout;
             if (setting.FunctionVersionSetting != null && setting.FunctionVersionSetting.FunctionVersion != null)
             {
                 IF.Common.FunctionVersionNS.FunctionVersion version = setting.FunctionVersionSetting.FunctionVersion;
-                if (!Supports(device, version.ApplicationType, version.Major, version.Minor))
-                    return StatusInfo.Nack(processName, "FunctionVersionError", "Setup function version " + version.Major + "." + version.Minor + " is not supported.");
+                connection.FunctionVersion = version.ApplicationType + "." + version.Major + "." + version.Minor;
             }
             if (asAdministrator)
             {
                 IF.Common.DeviceLoginSettingNS.OperatorInfo login = setting.DeviceLoginSetting == null ? null : setting.DeviceLoginSetting.OperatorInfo;
-                if (login == null || login.UserName != "Admin" || !device.IsAdmin(login.UserPassword))
-                    return StatusInfo.Nack(processName, "AuthenticationError", "The administrator password is wrong.");
+                connection.UserName = login == null ? string.Empty : login.UserName;
+                connection.Password = login == null ? null : login.UserPassword;
             }
-            return null;
+            answer = connection.Call(operation, request);
+            if (answer["result"] == "Ack")
+                return null;
+            return answer["result"] == "Nack" ? StatusInfo.Nack(processName, answer["code"], answer["description"])
+                : StatusInfo.Fault(processName, answer["code"], answer["description"]);
         }
 
-        internal static bool Supports(MfpDevice device, string type, string major, string minor)
+        /// <summary>An SDK object as the device keeps it.</summary>
+        internal static string Keep(object value)
         {
-            int t, ma, mi;
-            return int.TryParse(type, out t) && int.TryParse(major, out ma) && int.TryParse(minor, out mi) && device.Supports(t, ma, mi);
+            return new MfpMessage().Write(string.Empty, value, true).ToString();
+        }
+
+        /// <summary>An SDK object the device kept, or null.</summary>
+        internal static object Restore(string kept)
+        {
+            return kept == null ? null : MfpMessage.Parse(kept).Read<object>(string.Empty);
         }
 
         /// <summary>Registers an application described by a registration request.</summary>
         public StatusInfo SetApplication(ReqApplicationRegistration request, ref ResApplicationRegistration response)
         {
-            MfpDevice device;
-            StatusInfo status = Connect("SetApplication", true, out device);
-            if (status != null)
-                return status;
             IF.ReqApplicationRegistrationNS.ApplicationRegistration registration = request.ApplicationRegistration;
-            if (!Supports(device, registration.FunctionVersion.ApplicationType, registration.FunctionVersion.Major, registration.FunctionVersion.Minor))
-                return StatusInfo.Nack("SetApplication", "FunctionVersionError", "Function " + registration.FunctionVersion.ApplicationType + " version " + registration.FunctionVersion.Major + "." + registration.FunctionVersion.Minor + " is not supported.");
-            int no = 0;
-            if (request.RegistrationType != null && request.RegistrationType.Type == "3" && !int.TryParse(registration.No, out no))
-                return StatusInfo.Nack("SetApplication", "ParameterError", "Registration number " + registration.No + " is not a number.");
             MfpApplication application = new MfpApplication();
+            if (request.RegistrationType != null && request.RegistrationType.Type == "3" && !int.TryParse(registration.No, out application.No))
+                return StatusInfo.Nack("SetApplication", "ParameterError", "Registration number " + registration.No + " is not a number.");
             application.ID = registration.ID;
             application.Name = registration.Name;
             application.Node = registration.Node;
             application.ApplicationType = registration.FunctionVersion.ApplicationType;
             application.Major = registration.FunctionVersion.Major;
             application.Minor = registration.FunctionVersion.Minor;
-            application.Setting = request;
-            string refusal = device.Register(application, no);
-            if (refusal != null)
-                return StatusInfo.Nack("SetApplication", "RegistrationError", refusal);
+            application.Setting = Keep(request);
+            MfpMessage answer;
+            StatusInfo status = Call("SetApplication", "Register", new MfpMessage().Write("application", application), true, out answer);
+            if (status != null)
+                return status;
+            application.No = int.Parse(answer["no"]);
             WriteRegistration(application);
             response = new ResApplicationRegistration();
-            response.No = application.No.ToString();
+            response.No = answer["no"];
             return new StatusInfo();
         }
 
         /// <summary>Reads back a registered application.</summary>
         public StatusInfo GetApplicationDetails(ReqGetApplicationDetails request, ref ResGetApplicationDetails response)
         {
-            MfpDevice device;
-            StatusInfo status = Connect("GetApplicationDetails", true, out device);
+            MfpMessage ask = new MfpMessage();
+            ask["no"] = request.ApplicationRegistration.No;
+            MfpMessage answer;
+            StatusInfo status = Call("GetApplicationDetails", "Application", ask, true, out answer);
             if (status != null)
                 return status;
-            int no;
-            MfpApplication application = int.TryParse(request.ApplicationRegistration.No, out no) ? device.FindApplication(no) : null;
-            if (application == null || application.ID != request.ApplicationRegistration.ID)
+            MfpApplication application = answer.Read<MfpApplication>("application");
+            if (application.ID != request.ApplicationRegistration.ID)
                 return StatusInfo.Nack("GetApplicationDetails", "NotRegistered", "Application " + request.ApplicationRegistration.ID + " No " + request.ApplicationRegistration.No + " is not registered.");
             response = new ResGetApplicationDetails();
-            response.Registration = application.Setting as ReqApplicationRegistration;
+            response.Registration = Restore(application.Setting) as ReqApplicationRegistration;
             return new StatusInfo();
         }
 
         public StatusInfo SetDeviceSetting(ReqSetDeviceSetting request)
         {
-            MfpDevice device;
-            StatusInfo status = Connect("SetDeviceSetting", true, out device);
-            if (status != null)
-                return status;
-            lock (device)
-                device.Settings["DeviceSetting:" + request.SettingType] = request;
-            return new StatusInfo();
+            MfpMessage ask = new MfpMessage();
+            ask["name"] = "DeviceSetting:" + request.SettingType;
+            ask["value"] = Keep(request);
+            MfpMessage answer;
+            return Call("SetDeviceSetting", "SetSetting", ask, true, out answer) ?? new StatusInfo();
         }
 
         public StatusInfo GetDeviceSetting(ReqGetDeviceSetting request, ref ResGetDeviceSetting response)
         {
-            MfpDevice device;
-            StatusInfo status = Connect("GetDeviceSetting", true, out device);
+            MfpMessage ask = new MfpMessage();
+            ask["name"] = "DeviceSetting:" + request.SettingType;
+            MfpMessage answer;
+            StatusInfo status = Call("GetDeviceSetting", "GetSetting", ask, true, out answer);
             if (status != null)
                 return status;
-            object setting;
-            lock (device)
-                device.Settings.TryGetValue("DeviceSetting:" + request.SettingType, out setting);
-            if (setting == null)
+            if (answer["value"] == null)
                 return StatusInfo.Nack("GetDeviceSetting", "NotSet", "Setting " + request.SettingType + " is not set.");
             response = new ResGetDeviceSetting();
-            response.DeviceSetting = (ReqSetDeviceSetting)setting;
+            response.DeviceSetting = (ReqSetDeviceSetting)Restore(answer["value"]);
             return new StatusInfo();
         }
 

@@ -15,8 +15,9 @@ using DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ResGetLanguageDataNS;
 using DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.StatusInfoNS;
 
 // Stand-in for the one-call-per-job front of the DRADEVIO OpenAPI SDK's setup sequence library (a
-// device SDK that can't be had here). Each call acts on the in-memory device at the facade's
-// address through MainControlManager's checks; a refusal is kept in LastConnectionError.
+// device SDK that can't be had here). Each call sends operations of the MFP stand-in
+// (stubs/DradevioMfp) to the device at the facade's address through MainControlManager; a refusal is
+// kept in LastConnectionError.
 namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
 {
     public class MainControlManagerFacade
@@ -80,13 +81,19 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
             m_MainControlManager.InitDeviceCommunicationSetting(setting);
         }
 
-        /// <summary>Reaches the device; on failure keeps the error and gives the result to return.</summary>
-        private ConnectionResult Connect(string processName, bool asAdministrator, out MfpDevice device)
+        /// <summary>Sends an operation to the device; on failure keeps the error and gives the result to return.</summary>
+        private ConnectionResult Call(string processName, string operation, MfpMessage request, bool asAdministrator, out MfpMessage answer)
         {
-            StatusInfo status = m_MainControlManager.Connect(processName, asAdministrator, out device);
+            StatusInfo status = m_MainControlManager.Call(processName, operation, request, asAdministrator, out answer);
             if (status == null)
                 return ConnectionResult.Success;
             return Fail(status);
+        }
+
+        private ConnectionResult Call(string processName, string operation, MfpMessage request, bool asAdministrator)
+        {
+            MfpMessage answer;
+            return Call(processName, operation, request, asAdministrator, out answer);
         }
 
         private ConnectionResult Fail(StatusInfo status)
@@ -100,28 +107,41 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
             return Fail(StatusInfo.Nack(processName, code, description));
         }
 
+        /// <summary>The application registered under the number, or null when none is.</summary>
+        private ConnectionResult FindApplication(string processName, int applicationNo, out MfpApplication application)
+        {
+            application = null;
+            MfpMessage request = new MfpMessage();
+            request["no"] = applicationNo.ToString();
+            MfpMessage answer;
+            StatusInfo status = m_MainControlManager.Call(processName, "Application", request, true, out answer);
+            if (status == null)
+                application = answer.Read<MfpApplication>("application");
+            else if (status.ErrorInfoList.StatusErrorInfo[0].Result.ErrorInfo.Code != "NotRegistered")
+                return Fail(status);
+            return ConnectionResult.Success;
+        }
+
         public ConnectionResult IsDeviceAlive()
         {
-            MfpDevice device;
-            return Connect("IsDeviceAlive", false, out device);
+            return Call("IsDeviceAlive", "Describe", new MfpMessage(), false);
         }
 
         public ConnectionResult GetDeviceInfo()
         {
-            MfpDevice device;
-            ConnectionResult result = Connect("GetDeviceInfo", false, out device);
+            MfpMessage answer;
+            ConnectionResult result = Call("GetDeviceInfo", "Describe", new MfpMessage(), false, out answer);
             if (result != ConnectionResult.Success)
                 return result;
             m_DeviceInfo = new DeviceInfo();
-            m_DeviceInfo.IPAddress = device.IPAddress;
-            m_DeviceInfo.ProductName = device.ProductName;
+            m_DeviceInfo.IPAddress = m_IPAddress;
+            m_DeviceInfo.ProductName = answer["product"];
             return result;
         }
 
         public ConnectionResult Login()
         {
-            MfpDevice device;
-            ConnectionResult result = Connect("Login", true, out device);
+            ConnectionResult result = Call("Login", "Login", new MfpMessage(), true);
             m_LoggedIn = result == ConnectionResult.Success;
             return result;
         }
@@ -137,25 +157,22 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         public ConnectionResult GetApplicationList(out ApplicationInfoCollection applicationList)
         {
             applicationList = null;
-            MfpDevice device;
-            ConnectionResult result = Connect("GetApplicationList", false, out device);
+            MfpMessage answer;
+            ConnectionResult result = Call("GetApplicationList", "Applications", new MfpMessage(), false, out answer);
             if (result != ConnectionResult.Success)
                 return result;
             applicationList = new ApplicationInfoCollection();
-            lock (device)
+            foreach (MfpApplication application in answer.Read<List<MfpApplication>>("applications"))
             {
-                foreach (MfpApplication application in device.Applications)
-                {
-                    ApplicationInfo info = new ApplicationInfo();
-                    info.No = application.No;
-                    info.Name = application.Name;
-                    info.ID = application.ID;
-                    info.FunctionVersion = new FunctionVersion();
-                    info.FunctionVersion.ApplicationType = application.ApplicationType;
-                    info.FunctionVersion.Major = application.Major;
-                    info.FunctionVersion.Minor = application.Minor;
-                    applicationList.Add(info);
-                }
+                ApplicationInfo info = new ApplicationInfo();
+                info.No = application.No;
+                info.Name = application.Name;
+                info.ID = application.ID;
+                info.FunctionVersion = new FunctionVersion();
+                info.FunctionVersion.ApplicationType = application.ApplicationType;
+                info.FunctionVersion.Major = application.Major;
+                info.FunctionVersion.Minor = application.Minor;
+                applicationList.Add(info);
             }
             return result;
         }
@@ -164,16 +181,13 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         private ConnectionResult GetApplication<T>(int applicationNo, string applicationId, ApplicationType type, out T setting) where T : ApplicationSetting, new()
         {
             setting = null;
-            MfpDevice device;
-            ConnectionResult result = Connect("GetApplication", true, out device);
+            MfpApplication application;
+            ConnectionResult result = FindApplication("GetApplication", applicationNo, out application);
             if (result != ConnectionResult.Success)
                 return result;
-            MfpApplication application;
-            lock (device)
-                application = device.FindApplication(applicationNo);
             if (application == null || application.ID != applicationId || application.ApplicationType != ((int)type).ToString())
                 return Refuse("GetApplication", "NotRegistered", "No " + type + " application " + applicationId + " is registered as No " + applicationNo + ".");
-            setting = application.Setting as T;
+            setting = MainControlManager.Restore(application.Setting) as T;
             if (setting == null)
             {
                 setting = new T();
@@ -241,14 +255,8 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         public ConnectionResult SetAuthApplication(AuthApplicationSetting setting, out int registerNo)
         {
             registerNo = 0;
-            MfpDevice device;
-            ConnectionResult result = Connect("SetAuthApplication", true, out device);
-            if (result != ConnectionResult.Success)
-                return result;
             string[] versions = { "1.0", "2.0", "2.1", "2.5", "3.5", "3.6" };
             string[] version = versions[(int)setting.FunctionVersionType].Split('.');
-            if (!device.Supports((int)ApplicationType.Authentication, int.Parse(version[0]), int.Parse(version[1])))
-                return Refuse("SetAuthApplication", "FunctionVersionError", "Authentication version " + version[0] + "." + version[1] + " is not supported.");
             MfpApplication application = new MfpApplication();
             application.ID = setting.ID;
             application.Name = setting.Name;
@@ -256,19 +264,20 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
             application.ApplicationType = ((int)ApplicationType.Authentication).ToString();
             application.Major = version[0];
             application.Minor = version[1];
-            application.Setting = setting;
-            string refusal = device.Register(application, 0);
-            if (refusal != null)
-                return Refuse("SetAuthApplication", "RegistrationError", refusal);
-            registerNo = application.No;
+            application.Setting = MainControlManager.Keep(setting);
+            MfpMessage answer;
+            ConnectionResult result = Call("SetAuthApplication", "Register", new MfpMessage().Write("application", application), true, out answer);
+            if (result != ConnectionResult.Success)
+                return result;
+            application.No = registerNo = int.Parse(answer["no"]);
             MainControlManager.WriteRegistration(application);
-            bool iconsSent = SendIcon(device, application.No, setting.LogoIcon);
+            bool iconsSent = SendIcon(application.No, setting.LogoIcon);
             foreach (IconRegistrationItem icon in setting.CommonIcons)
-                iconsSent &= SendIcon(device, application.No, icon);
+                iconsSent &= SendIcon(application.No, icon);
             return iconsSent ? ConnectionResult.Success : ConnectionResult.PartialSucceeded;
         }
 
-        private static bool SendIcon(MfpDevice device, int applicationNo, IconRegistrationItem icon)
+        private bool SendIcon(int applicationNo, IconRegistrationItem icon)
         {
             if (icon == null || string.IsNullOrEmpty(icon.IconFilePath))
                 return true;
@@ -277,62 +286,50 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
                 icon.IconRegistrationStatus = StatusInfo.Nack("SetIcon", "FileNotFound", "Icon file " + icon.IconFilePath + " can't be read.");
                 return false;
             }
-            lock (device)
-                device.Settings["Icon" + icon.IconNumber + "#" + applicationNo] = File.ReadAllBytes(icon.IconFilePath);
-            icon.IconRegistrationStatus = new StatusInfo();
-            return true;
+            MfpMessage request = new MfpMessage();
+            request["name"] = "Icon" + icon.IconNumber + "#" + applicationNo;
+            request["value"] = MainControlManager.Keep(File.ReadAllBytes(icon.IconFilePath));
+            MfpMessage answer;
+            icon.IconRegistrationStatus = m_MainControlManager.Call("SetIcon", "SetSetting", request, true, out answer) ?? new StatusInfo();
+            return icon.IconRegistrationStatus.TotalStatus == "1";
         }
 
         public ConnectionResult DeleteApplication(int applicationNo)
         {
-            MfpDevice device;
-            ConnectionResult result = Connect("DeleteApplication", true, out device);
-            if (result != ConnectionResult.Success)
-                return result;
-            string refusal = device.Delete(applicationNo);
-            return refusal == null ? result : Refuse("DeleteApplication", "NotRegistered", refusal);
+            MfpMessage request = new MfpMessage();
+            request["no"] = applicationNo.ToString();
+            return Call("DeleteApplication", "Delete", request, true);
         }
 
         /// <summary>Restarts the device, asked in the name of a registered application.</summary>
         public ConnectionResult Reboot(int applicationNo, string applicationId)
         {
-            MfpDevice device;
-            ConnectionResult result = Connect("Reboot", true, out device);
-            if (result != ConnectionResult.Success)
-                return result;
-            MfpApplication application;
-            lock (device)
-                application = device.FindApplication(applicationNo);
-            if (application == null || application.ID != applicationId)
-                return Refuse("Reboot", "NotRegistered", "Application " + applicationId + " No " + applicationNo + " is not registered.");
-            device.Reboot();
-            return result;
+            MfpMessage request = new MfpMessage();
+            request["no"] = applicationNo.ToString();
+            request["id"] = applicationId;
+            return Call("Reboot", "Reboot", request, true);
         }
 
         /// <summary>Keeps a device setting under its name.</summary>
         private ConnectionResult SetSetting(string name, object setting)
         {
-            MfpDevice device;
-            ConnectionResult result = Connect("Set" + name, true, out device);
-            if (result != ConnectionResult.Success)
-                return result;
-            lock (device)
-                device.Settings[name] = setting;
-            return result;
+            MfpMessage request = new MfpMessage();
+            request["name"] = name;
+            request["value"] = MainControlManager.Keep(setting);
+            return Call("Set" + name, "SetSetting", request, true);
         }
 
         /// <summary>Reads a device setting; one never set reads as the device's default.</summary>
         private ConnectionResult GetSetting<T>(string name, out T setting, Func<T> defaultSetting) where T : class
         {
             setting = null;
-            MfpDevice device;
-            ConnectionResult result = Connect("Get" + name, true, out device);
+            MfpMessage request = new MfpMessage();
+            request["name"] = name;
+            MfpMessage answer;
+            ConnectionResult result = Call("Get" + name, "GetSetting", request, true, out answer);
             if (result != ConnectionResult.Success)
                 return result;
-            object value;
-            lock (device)
-                device.Settings.TryGetValue(name, out value);
-            setting = value as T ?? defaultSetting();
+            setting = MainControlManager.Restore(answer["value"]) as T ?? defaultSetting();
             return result;
         }
 
@@ -367,13 +364,10 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         /// <summary>Checks that an account map names a registered application.</summary>
         private ConnectionResult CheckApplication(string processName, int applicationNo, string applicationId)
         {
-            MfpDevice device;
-            ConnectionResult result = Connect(processName, true, out device);
+            MfpApplication application;
+            ConnectionResult result = FindApplication(processName, applicationNo, out application);
             if (result != ConnectionResult.Success)
                 return result;
-            MfpApplication application;
-            lock (device)
-                application = device.FindApplication(applicationNo);
             if (application == null || application.ID != applicationId)
                 return Refuse(processName, "NotRegistered", "Application " + applicationId + " No " + applicationNo + " is not registered.");
             return result;
@@ -417,30 +411,20 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         {
         }
 
-        /// <summary>Runs a web-contents request on the logged-in device.</summary>
-        private HttpResultInfo Contents(Func<MfpDevice, string> request)
+        /// <summary>Sends a web-contents operation to the logged-in device.</summary>
+        private HttpResultInfo Contents(string operation, MfpMessage request, out MfpMessage answer)
         {
             HttpResultInfo info = new HttpResultInfo();
-            MfpDevice device = MfpDevice.Find(m_IPAddress);
-            string error = !m_LoggedIn ? "Not logged in." : device == null ? "No answer from " + m_IPAddress + "." : null;
-            if (error == null)
-                lock (device)
-                    error = request(device);
-            if (error != null)
+            answer = null;
+            StatusInfo status = m_LoggedIn ? m_MainControlManager.Call(operation, operation, request, false, out answer) : null;
+            if (!m_LoggedIn || status != null)
             {
+                StatusErrorInfo error = m_LoggedIn ? status.ErrorInfoList.StatusErrorInfo[0] : null;
                 info.TotalStatus = false;
-                info.ErrorInfomation.ErrorMessage = error;
+                info.ErrorInfomation.ErrorMessage = error == null ? "Not logged in." : error.StatusID == "1" ? error.Result.ErrorInfo.Description : error.Fault.detail.Result.ErrorDescription;
                 info.ErrorInfomation.ErrorResource = m_IPAddress;
             }
             return info;
-        }
-
-        private static uint FreeSpace(MfpDevice device)
-        {
-            long used = 0;
-            foreach (byte[] content in device.Contents.Values)
-                used += content.Length;
-            return (uint)Math.Max(0, device.ContentsCapacity - used);
         }
 
         public HttpResultInfo UploadContent(string applicationId, string contextPath, string fileName)
@@ -452,49 +436,36 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         {
             MemoryStream copy = new MemoryStream();
             content.CopyTo(copy);
-            return Contents(device =>
-            {
-                if (copy.Length > FreeSpace(device))
-                    return "Not enough space for " + fileName + ".";
-                device.Contents[applicationId + "/" + contextPath + "/" + fileName] = copy.ToArray();
-                return null;
-            });
+            MfpMessage request = new MfpMessage();
+            request["path"] = applicationId + "/" + contextPath + "/" + fileName;
+            request.Write("data", copy.ToArray());
+            MfpMessage answer;
+            return Contents("UploadContent", request, out answer);
         }
 
         public HttpResultInfo DeleteContent(string applicationId, string contextPath)
         {
-            return Contents(device =>
-            {
-                string prefix = applicationId + "/" + contextPath;
-                int removed = 0;
-                foreach (string key in new List<string>(device.Contents.Keys))
-                    if (key == prefix || key.StartsWith(prefix + "/"))
-                    {
-                        device.Contents.Remove(key);
-                        removed++;
-                    }
-                return removed > 0 ? null : "Nothing at " + prefix + ".";
-            });
+            MfpMessage request = new MfpMessage();
+            request["path"] = applicationId + "/" + contextPath;
+            MfpMessage answer;
+            return Contents("DeleteContent", request, out answer);
         }
 
         public HttpResultInfo GetContentsList(string applicationId, string contextPath, out ContentsPropertyList contentsList, out uint freeSpace, out string version)
         {
-            ContentsPropertyList list = new ContentsPropertyList();
-            uint free = 0;
-            string deviceVersion = string.Empty;
-            HttpResultInfo info = Contents(device =>
+            MfpMessage request = new MfpMessage();
+            request["path"] = applicationId + "/" + contextPath;
+            MfpMessage answer;
+            HttpResultInfo info = Contents("Contents", request, out answer);
+            contentsList = new ContentsPropertyList();
+            freeSpace = 0;
+            version = string.Empty;
+            if (info.TotalStatus)
             {
-                string prefix = applicationId + "/" + contextPath + "/";
-                foreach (string key in device.Contents.Keys)
-                    if (key.StartsWith(prefix))
-                        list.Add(key.Substring(prefix.Length));
-                free = FreeSpace(device);
-                deviceVersion = device.ContentsVersion;
-                return null;
-            });
-            contentsList = list;
-            freeSpace = free;
-            version = deviceVersion;
+                contentsList.AddRange(answer.Read<List<string>>("contents"));
+                freeSpace = uint.Parse(answer["free"]);
+                version = answer["version"];
+            }
             return info;
         }
     }

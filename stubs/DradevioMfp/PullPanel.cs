@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
-using DRADEVIO.OpenAPISDK.CommonLibrary.Facade.DevServices;
 using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls;
 using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Screens;
 using DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade;
@@ -9,15 +8,16 @@ using DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.DevRequests;
 using DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.PrintSettings;
 
 // Stand-in for the pull-print panel of a DRADEVIO (Konica) MFP (a device that can't be had here): one
-// user session at an in-memory device (CommonLibrary.DeviceModel.MfpDevice), sending the requests the
-// MFP sends to the pull-print application at the port it was registered with, in the order the panel
-// needs them, and keeping what the application answered (the screen shown, the logged-in user, the
-// print settings offered). Tests and tools drive it.
-namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.DeviceModel
+// user session at a device of the MFP stand-in, sending the requests the MFP sends to the pull-print
+// application's receive port, from the device's address, in the order the panel needs them, and
+// keeping what the application answered (the screen shown, the logged-in user, the print settings
+// offered). PanelSteps drives it.
+namespace DradevioMfp
 {
     public class PullPanel
     {
         private readonly MfpDevice m_Device;
+        private readonly string m_Server;
         private readonly int m_Port;
         private readonly int m_FunctionType;
 
@@ -30,12 +30,11 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.DeviceModel
         /// <summary>The print settings the application offered last.</summary>
         public PrintSetting PrintSetting;
 
-        /// <summary>A panel of the device at ipAddress that calls the application at port; browser for the PullPrint Browser function.</summary>
-        public PullPanel(string ipAddress, int port, bool browser)
+        /// <summary>A panel of the device that calls the application at server:port; browser for the PullPrint Browser function.</summary>
+        public PullPanel(MfpDevice device, string server, int port, bool browser)
         {
-            m_Device = MfpDevice.Find(ipAddress);
-            if (m_Device == null)
-                throw new InvalidOperationException("No device answers at " + ipAddress + ".");
+            m_Device = device;
+            m_Server = server;
             m_Port = port;
             m_FunctionType = browser ? 9 : 3;
         }
@@ -43,9 +42,6 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.DeviceModel
         /// <summary>Sends one request to the application and returns it with the application's answer.</summary>
         public T Send<T>(T e) where T : EventArgs
         {
-            PullServerBase server = DeviceRequestReceivers.Find(m_Port, m_FunctionType) as PullServerBase;
-            if (server == null || !server.Serves(m_Device.IPAddress))
-                throw new InvalidOperationException("No pull-print application answers on port " + m_Port + ".");
             foreach (System.Reflection.FieldInfo field in e.GetType().GetFields())
             {
                 if (field.Name == "IPAddress")
@@ -64,7 +60,12 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.DeviceModel
                     request.UserName = UserName;
                 }
             }
-            server.Receive(e);
+            string name = e.GetType().Name.Substring(0, e.GetType().Name.Length - "EventArgs".Length);
+            MfpMessage answer = MfpLink.Post(m_Device.IPAddress, m_Server, m_Port, "/" + m_FunctionType + "/" + name, new MfpMessage().Write(string.Empty, e), 60000);
+            if (answer == null || answer["result"] != "Ack")
+                throw new InvalidOperationException("No pull-print application answers on " + m_Server + ":" + m_Port
+                    + (answer == null ? "." : ": " + answer["description"]));
+            answer.ReadInto(string.Empty, e);
             return e;
         }
 
