@@ -11,7 +11,11 @@ namespace DradevioMfp
 {
     public class MfpDevice
     {
-        /// <summary>The device login each operation needs: empty for none, else the operator.</summary>
+        /// <summary>
+        /// The device login each operation needs: empty for none, else the operator. An operation is a row
+        /// here and a case of Answer, which reads its values from the request and writes its answer; an SDK
+        /// stand-in sends it with MfpConnection.Call("Name", request) and reads the answer's values.
+        /// </summary>
         private static readonly Dictionary<string, string> s_Logins = new Dictionary<string, string>
         {
             { "Describe", "" }, { "Applications", "" }, { "Login", "Admin" }, { "Register", "Admin" }, { "Application", "Admin" },
