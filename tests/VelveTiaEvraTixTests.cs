@@ -140,6 +140,7 @@ namespace Backend.Tests
             ServiceHost host = new ServiceHost(new PrintUsageServer.PlugInService(server), new Uri("http://127.0.0.1:8127/PlugInService"));
             host.AddServiceEndpoint(typeof(VelveTia.Contracts.IPlugInService), new BasicHttpBinding(), "");
             host.Open();
+            System.Transactions.Transaction.Current = null; // Mono's ServiceHost.Open leaves an ambient transaction on the thread
             AppDomain domain = AppDomain.CreateDomain("EvraTix", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
             {

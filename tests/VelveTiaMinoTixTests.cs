@@ -74,6 +74,7 @@ namespace Backend.Tests
             host = new ServiceHost(new PrintUsageServer.PlugInService(server), new Uri("http://127.0.0.1:8126/PlugInService"));
             host.AddServiceEndpoint(typeof(VelveTia.Contracts.IPlugInService), new BasicHttpBinding(), "");
             host.Open();
+            System.Transactions.Transaction.Current = null; // Mono's ServiceHost.Open leaves an ambient transaction on the thread
 
             ProcessStartInfo start = new ProcessStartInfo("mono-service", "--no-daemon -l:" + Path.Combine(Run, "service.lock") + " -d:" + bin + " VelveTia.MinoTix.exe")
             {
