@@ -28,30 +28,36 @@ namespace Backend.Tests
     public class MpsClientMfpHostStartTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "mfphost-" + Guid.NewGuid().ToString("N"));
-        private readonly AppDomain _domain;
         private readonly HostRunner _host;
 
         public MpsClientMfpHostStartTests()
         {
+            _host = CreateHost<HostRunner>(_folder, FreePort());
+        }
+
+        /// <summary>A host runner in an AppDomain of its own, with the program's .config and data folder moved under
+        /// folder and the given HTTPS port.</summary>
+        internal static T CreateHost<T>(string folder, int httpsPort) where T : HostRunner
+        {
             var bin = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Path.Combine(_folder, "App_data", "Configuration"));
-            Directory.CreateDirectory(Path.Combine(_folder, "Obrefen"));
+            Directory.CreateDirectory(Path.Combine(folder, "App_data", "Configuration"));
+            Directory.CreateDirectory(Path.Combine(folder, "Obrefen"));
             File.Copy(Path.Combine(bin, "app_data_orig", "Configuration", "Communication.json"),
-                Path.Combine(_folder, "App_data", "Configuration", "Communication.json"));
-            File.Copy(Path.Combine(bin, "app_data_orig", "Obrefen", "ObrefenSettings.xml"), Path.Combine(_folder, "Obrefen", "ObrefenSettings.xml"));
+                Path.Combine(folder, "App_data", "Configuration", "Communication.json"));
+            File.Copy(Path.Combine(bin, "app_data_orig", "Obrefen", "ObrefenSettings.xml"), Path.Combine(folder, "Obrefen", "ObrefenSettings.xml"));
 
             var config = XDocument.Load(Path.Combine(bin, "Mps.Client.Mfp.Service.exe.config"));
             void Set(string section, string key, string value) =>
                 config.Root.Element(section).Elements("add").Single(e => (string)e.Attribute("key") == key).SetAttributeValue("value", value);
-            Set("generalSettings", "appdataLocation", Path.Combine(_folder, "App_data"));
-            Set("generalSettings", "httpsPort", FreePort().ToString());
-            Set("ObrefenSettings", "configPath", Path.Combine(_folder, "Obrefen"));
-            Set("LoggingSettings", "LogPath", Path.Combine(_folder, "Logs"));
-            config.Save(Path.Combine(_folder, "host.config"));
+            Set("generalSettings", "appdataLocation", Path.Combine(folder, "App_data"));
+            Set("generalSettings", "httpsPort", httpsPort.ToString());
+            Set("ObrefenSettings", "configPath", Path.Combine(folder, "Obrefen"));
+            Set("LoggingSettings", "LogPath", Path.Combine(folder, "Logs"));
+            config.Save(Path.Combine(folder, "host.config"));
 
-            _domain = AppDomain.CreateDomain("MpsClientMfpHost", null,
-                new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(_folder, "host.config") });
-            _host = (HostRunner)_domain.CreateInstanceAndUnwrap(typeof(HostRunner).Assembly.FullName, typeof(HostRunner).FullName);
+            var domain = AppDomain.CreateDomain("MpsClientMfpHost", null,
+                new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(folder, "host.config") });
+            return (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
         }
 
         /// <summary>The domain is not unloaded: on Mono a closed WCF host can leave a pool thread waiting in it for
@@ -61,7 +67,7 @@ namespace Backend.Tests
             Directory.Delete(_folder, true);
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -89,7 +95,7 @@ namespace Backend.Tests
 
             var started = _host.StartBehindTheCheck();
 
-            Assert.Equal("MfpDeploymentServiceHostInitializer |  | CloudSettingsChangeNotificationObserverService QueueListeningService", started);
+            Assert.Equal("MfpDeploymentServiceHostInitializer | WebApp | CloudSettingsChangeNotificationObserverService QueueListeningService", started);
             Assert.Contains("Starting Other Child Services...", RuntimeLog());
             _host.Stop();
             // The queue listener sees the stop on a pool thread.
@@ -106,7 +112,7 @@ namespace Backend.Tests
 
         public class HostRunner : MarshalByRefObject
         {
-            private ServiceBootstrapper _bootstrapper;
+            protected ServiceBootstrapper _bootstrapper;
 
             public void Start()
             {

@@ -83,10 +83,12 @@ namespace Backend.Tests
         [Fact]
         public void EnvironmentService_reads_settings_and_encrypts_plain_obrefen_secrets_in_place()
         {
-            var domain = AppDomain.CreateDomain("EnvironmentService", null, AppDomain.CurrentDomain.SetupInformation);
+            // Loaded from the test folder as the host's domains load it (not shadow-copied): Mono shares an assembly
+            // between domains, and a domain mixing shadow copies with shared ones sees two LogLevel types.
+            var domain = AppDomain.CreateDomain("EnvironmentService", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
             try
             {
-                ((EnvironmentServiceRun)domain.CreateInstanceFromAndUnwrap(typeof(EnvironmentServiceRun).Assembly.Location, typeof(EnvironmentServiceRun).FullName)).Run();
+                ((EnvironmentServiceRun)domain.CreateInstanceAndUnwrap(typeof(EnvironmentServiceRun).Assembly.FullName, typeof(EnvironmentServiceRun).FullName)).Run();
             }
             finally
             {
@@ -118,7 +120,7 @@ namespace Backend.Tests
 
                 Assert.Equal("https://printhost.example:4433/", environment.BaseUrl);
                 Assert.Equal("https://printhost.example:4433/obrefen/ca/ca.svc", environment.ConvAuthServiceAddress);
-                Assert.Equal("https://127.0.0.1:5001/imfp/", environment.ImfpDataServiceUri);
+                Assert.Equal("http://127.0.0.1:5001/imfp/", environment.ImfpDataServiceUri);
                 Assert.Equal("ldap-secret", environment.LdapPassword);
                 var stored = XDocument.Load(obrefenFile).Root;
                 Assert.Equal("true", stored.Element("LdapPasswordEncrypted").Value);

@@ -1,4 +1,4 @@
-namespace Mps.Client.Mfp.WebHost
+namespace Mps.Client.Mfp.WebHost.Resources
 {
     public static class Constants
     {

@@ -24,6 +24,13 @@ namespace Evritro.Mfp.Services.Lib.Session
         public string HomeFolder { get; set; }
         public AccessToken AccessToken { get; set; }
         public string AuthErrorMessage { get; set; }
+        public UserFeatureSettings UserFeatureSettings { get; set; } = new UserFeatureSettings();
+    }
+
+    /// <summary>The choices a user made for the features of the panel.</summary>
+    public class UserFeatureSettings
+    {
+        public bool TouchlessPrintUserOptOut { get; set; }
     }
 
     public class DeviceInformation : IDeviceInformation
@@ -31,6 +38,7 @@ namespace Evritro.Mfp.Services.Lib.Session
         public Guid AssetId { get; set; }
         public Vendor Vendor { get; set; }
         public IAuthenticationWorkflows AuthWorkflows { get; set; }
+        public string AttestationToken { get; set; }
     }
 
     public class Session : ISession

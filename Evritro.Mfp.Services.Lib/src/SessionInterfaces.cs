@@ -21,6 +21,7 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         string HomeFolder { get; set; }
         AccessToken AccessToken { get; set; }
         string AuthErrorMessage { get; set; }
+        UserFeatureSettings UserFeatureSettings { get; set; }
     }
 
     /// <summary>The device a session belongs to.</summary>
@@ -29,6 +30,8 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         Guid AssetId { get; set; }
         Vendor Vendor { get; set; }
         IAuthenticationWorkflows AuthWorkflows { get; set; }
+        /// <summary>The token the device attested itself with, handed on to its panel.</summary>
+        string AttestationToken { get; set; }
     }
 
     /// <summary>The state of one device's sign-in, keyed by the device's asset id.</summary>

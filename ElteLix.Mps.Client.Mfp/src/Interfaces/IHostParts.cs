@@ -19,6 +19,12 @@ namespace ElteLix.Mps.Client.Mfp.Interfaces
         void Shutdown();
     }
 
+    /// <summary>The address a self-hosted web app listens on.</summary>
+    public interface IWebEnvironment
+    {
+        string WebAddress { get; }
+    }
+
     public interface IWebServiceEnvironment
     {
         string BaseUrl { get; }

@@ -9,7 +9,7 @@ namespace Evritro.Mps.SecurePullPrint.iMFP.DataService.Models
         public string Identifier { get; set; }
         public string DocumentName { get; set; }
         public string Owner { get; set; }
-        public int? TotalPages { get; set; }
+        public int TotalPages { get; set; }
         public DateTime? SubmittedTime { get; set; }
     }
 

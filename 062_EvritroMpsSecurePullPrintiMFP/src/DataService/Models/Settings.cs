@@ -29,6 +29,15 @@ namespace Evritro.Mps.SecurePullPrint.iMFP.DataService.Models
     /// <summary>Settings of one secured printer.</summary>
     public class SecurePrinterSettingsResponse
     {
+        public SecurePrinterSupportedFinishingOptions SupportedFinishingOptions { get; set; }
+    }
+
+    /// <summary>Which finishing options a secured printer offers; null when it did not say.</summary>
+    public class SecurePrinterSupportedFinishingOptions
+    {
+        public bool? Copies { get; set; }
+        public bool? Duplex { get; set; }
+        public bool? Mono { get; set; }
     }
 
     /// <summary>A named look of the device panel pages.</summary>

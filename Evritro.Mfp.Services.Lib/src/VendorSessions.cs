@@ -1,0 +1,27 @@
+using Evritro.Mfp.Services.Lib.Session.Interfaces;
+
+namespace Evritro.Mfp.Services.Lib.Session
+{
+    /// <summary>A device session with the state of the HP authentication agent at the device.</summary>
+    public class HpSession : Session
+    {
+        public string AuthenticationContextId { get; set; }
+        public bool IsUnlocked { get; set; }
+        public string CardReaderAttachedEvent { get; set; }
+        public string CardReaderAttachedMessageId { get; set; }
+
+        /// <summary>The session itself when it is an HP one; else an HP session over its customer, device and user.</summary>
+        public static HpSession Convert(ISession session) =>
+            session as HpSession ?? new HpSession { CustomerId = session.CustomerId, Device = session.Device, User = session.User };
+    }
+
+    /// <summary>A device session with the state of a DradeVio (KM) panel.</summary>
+    public class KmSession : Session
+    {
+        public bool IsUnlocked { get; set; }
+
+        /// <summary>The session itself when it is a KM one; else a KM session over its customer, device and user.</summary>
+        public static KmSession Convert(ISession session) =>
+            session as KmSession ?? new KmSession { CustomerId = session.CustomerId, Device = session.Device, User = session.User };
+    }
+}

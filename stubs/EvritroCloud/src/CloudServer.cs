@@ -1,0 +1,229 @@
+// Stand-in for the Evritro cloud that the MpsClientMfpHost calls (its Communication.json names the
+// addresses): the identity service (/login/: discovery, the token endpoint for the site service's
+// client-credentials grant and the users' password grant), the iMFP data service (/imfp/: settings,
+// themes, printer settings, and the held print jobs, listed, released and deleted for their owner's
+// bearer token) and the Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
+// read at start from a JSON file (see CloudData) and then kept in memory; tokens are random and live
+// an hour. Usage: EvritroCloud.exe <port> [data.json]; it serves http://127.0.0.1:<port>/.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace EvritroCloud
+{
+    public class CloudServer : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly CloudData _data;
+        private readonly Dictionary<string, IssuedToken> _tokens = new Dictionary<string, IssuedToken>();
+        private readonly object _lock = new object();
+
+        public CloudServer(int port, CloudData data)
+        {
+            _data = data;
+            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        }
+
+        public static void Main(string[] args)
+        {
+            var port = args.Length > 0 ? int.Parse(args[0]) : 5001;
+            var data = args.Length > 1 ? JsonConvert.DeserializeObject<CloudData>(File.ReadAllText(args[1])) : new CloudData();
+            using (var server = new CloudServer(port, data))
+            {
+                server.Start();
+                Console.WriteLine("Evritro cloud stand-in at http://127.0.0.1:" + port + "/");
+                Thread.Sleep(Timeout.Infinite);
+            }
+        }
+
+        public void Start()
+        {
+            _listener.Start();
+            new Thread(() =>
+            {
+                while (_listener.IsListening)
+                {
+                    try
+                    {
+                        var context = _listener.GetContext();
+                        ThreadPool.QueueUserWorkItem(_ => Serve(context));
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Dispose() => _listener.Close();
+
+        private void Serve(HttpListenerContext context)
+        {
+            var request = context.Request;
+            var path = request.Url.AbsolutePath.TrimEnd('/');
+            object answer;
+            int status = 200;
+            try
+            {
+                lock (_lock)
+                    answer = Answer(request, path, ref status);
+            }
+            catch (Exception ex)
+            {
+                status = 500;
+                answer = new { error = ex.Message };
+            }
+            Console.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery} -> {status}");
+            var body = Encoding.UTF8.GetBytes(answer == null ? "" : JsonConvert.SerializeObject(answer));
+            context.Response.StatusCode = status;
+            context.Response.ContentType = "application/json";
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        private object Answer(HttpListenerRequest request, string path, ref int status)
+        {
+            var segments = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            var route = request.HttpMethod + " " + path;
+            if (route == "GET /login/.well-known/openid-configuration")
+            {
+                var authority = "http://" + request.Url.Authority + "/login";
+                return new JObject { ["issuer"] = authority, ["token_endpoint"] = authority + "/connect/token" };
+            }
+            if (route == "POST /login/connect/token")
+                return Token(request, ref status);
+            if (route == "GET /secure-print-dashboard/state/health")
+                return new { IsHealthy = true };
+            if (segments.FirstOrDefault() != "imfp")
+            {
+                status = 404;
+                return null;
+            }
+
+            var token = Bearer(request);
+            if (token == null)
+            {
+                status = 401;
+                return new { error = "invalid_token" };
+            }
+            var customer = _data.Customers.TryGetValue(token.CustomerId, out var found) ? found : new Customer();
+            switch (request.HttpMethod + " " + string.Join("/", segments.Skip(1).Select((s, i) => i == 1 && segments[1] != "jobs" ? "{id}" : s)))
+            {
+                case "GET settings":
+                    return customer.Settings;
+                case "GET themes/{id}":
+                    return Found(customer.Themes.TryGetValue(segments[2], out var theme) ? theme : null, ref status);
+                case "GET securePrinters/{id}/settings":
+                    return Found(Guid.TryParse(segments[2], out var assetId) && customer.Printers.TryGetValue(assetId, out var printer) ? printer : null, ref status);
+            }
+
+            // The jobs are those of the token's user.
+            if (token.User == null)
+            {
+                status = 403;
+                return new { error = "A user's token is needed for jobs." };
+            }
+            var owned = _data.Jobs.Where(j => j.CustomerId == token.CustomerId && j.Owner == token.User.Username).ToList();
+            switch (route)
+            {
+                case "GET /imfp/jobs":
+                    var limit = int.TryParse(request.QueryString["limit"], out var l) && l > 0 ? l : int.MaxValue;
+                    return new { Items = owned.OrderByDescending(j => j.SubmittedTime).Take(limit), Count = owned.Count };
+                case "POST /imfp/jobs/actions/release":
+                case "POST /imfp/jobs/actions/releaseAll":
+                    var release = Body(request);
+                    var ids = path.EndsWith("releaseAll") ? owned.Select(j => j.Identifier).ToList() : JobIds(release);
+                    var results = ids.Select(id => new { Identifier = id, ReleaseStatus = Take(owned, id) != null ? "Success" : "Failed" }).ToList();
+                    Console.WriteLine($"Released at asset {release["AssetId"]} (download: {release["IsDownload"]}): {string.Join(", ", results.Where(r => r.ReleaseStatus == "Success").Select(r => r.Identifier))}");
+                    return new { Jobs = results };
+                case "POST /imfp/jobs/actions/delete":
+                    return new { Jobs = JobIds(Body(request)).Where(id => Take(owned, id) != null).ToList() };
+            }
+            status = 404;
+            return null;
+        }
+
+        private static object Found(JObject value, ref int status)
+        {
+            if (value == null)
+                status = 404;
+            return value;
+        }
+
+        /// <summary>Removes the owned job from the held jobs; null when the user holds no such job.</summary>
+        private HeldJob Take(List<HeldJob> owned, string id)
+        {
+            var job = owned.FirstOrDefault(j => string.Equals(j.Identifier, id, StringComparison.OrdinalIgnoreCase));
+            if (job != null)
+                _data.Jobs.Remove(job);
+            return job;
+        }
+
+        private static List<string> JobIds(JObject body) => body["JobIds"]?.Values<string>().ToList() ?? new List<string>();
+
+        private static JObject Body(HttpListenerRequest request)
+        {
+            var text = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
+            return string.IsNullOrWhiteSpace(text) ? new JObject() : JObject.Parse(text);
+        }
+
+        private IssuedToken Bearer(HttpListenerRequest request)
+        {
+            var header = request.Headers["Authorization"] ?? "";
+            if (!header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
+                return null;
+            return _tokens.TryGetValue(header.Substring(7).Trim(), out var token) && token.Expires > DateTime.UtcNow ? token : null;
+        }
+
+        /// <summary>The token endpoint (a form post): client credentials for the customer in "customer-id", or a user's password.</summary>
+        private object Token(HttpListenerRequest request, ref int status)
+        {
+            var form = System.Web.HttpUtility.ParseQueryString(new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd());
+            var clientId = form["client_id"];
+            var clientSecret = form["client_secret"];
+            var basic = request.Headers["Authorization"];
+            if (basic != null && basic.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
+            {
+                var pair = Encoding.UTF8.GetString(Convert.FromBase64String(basic.Substring(6).Trim())).Split(new[] { ':' }, 2);
+                clientId = Uri.UnescapeDataString(pair[0]);
+                clientSecret = pair.Length > 1 ? Uri.UnescapeDataString(pair[1]) : null;
+            }
+            var client = _data.Clients.FirstOrDefault(c => c.ClientId == clientId && c.ClientSecret == clientSecret);
+            IssuedToken issued;
+            switch (form["grant_type"])
+            {
+                case "client_credentials":
+                    if (client == null || !Guid.TryParse(request.QueryString["customer-id"], out var customerId) || customerId != client.CustomerId)
+                        return Error("invalid_client", ref status);
+                    issued = new IssuedToken { ClientId = clientId, CustomerId = customerId };
+                    break;
+                case "password":
+                    var user = _data.Users.FirstOrDefault(u => u.Username == form["username"] && u.Password == form["password"]);
+                    if (user == null)
+                        return Error("invalid_grant", ref status);
+                    issued = new IssuedToken { ClientId = clientId, User = user, CustomerId = user.CustomerId };
+                    break;
+                default:
+                    return Error("unsupported_grant_type", ref status);
+            }
+            issued.Expires = DateTime.UtcNow.AddHours(1);
+            var value = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
+            _tokens[value] = issued;
+            return new JObject { ["access_token"] = value, ["token_type"] = "Bearer", ["expires_in"] = 3600 };
+        }
+
+        private static object Error(string error, ref int status)
+        {
+            status = 400;
+            return new JObject { ["error"] = error };
+        }
+    }
+}
