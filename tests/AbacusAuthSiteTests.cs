@@ -38,7 +38,7 @@ namespace Backend.Tests
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "scripts", "start-abacusauth"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             Root = dir;
-            do Port = FreePort(); while (!Free(Port + 1));
+            do Port = FreePort(); while (!Free(Port + 1) || !Free(Port + 2) || !Free(Port + 3));
             ConnectionString = "server=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433") + ";uid=sa;pwd=stand-in;database=Abacus;";
             var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + Port) { WorkingDirectory = Root, UseShellExecute = false };
             site = Process.Start(start);
@@ -54,7 +54,7 @@ namespace Backend.Tests
             catch { Dispose(); throw; }
         }
 
-        static bool Free(int port)
+        public static bool Free(int port)
         {
             try { var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, port); l.Start(); l.Stop(); return true; }
             catch (System.Net.Sockets.SocketException) { return false; }
@@ -119,7 +119,7 @@ namespace Backend.Tests
     }
 
     [Collection("SqlServer")]
-    public class AbacusAuthSiteTests : IClassFixture<AbacusAuthSiteFixture>
+    public partial class AbacusAuthSiteTests : IClassFixture<AbacusAuthSiteFixture>
     {
         readonly AbacusAuthSiteFixture site;
         public AbacusAuthSiteTests(AbacusAuthSiteFixture site) { this.site = site; }
@@ -236,26 +236,16 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void SatelliteServiceStoresLooksUpDeletesAndRegistersWithTheCentralServer()
+        public void SatelliteCopiesTheMainServersUsersAndDevicesThenStoresLooksUpDeletesAndRegisters()
         {
-            // The same site, set up as a satellite (ServerMode=satellite), beside the one the fixture started.
-            string copy = Path.Combine(Path.GetTempPath(), Unique("satellite"));
-            Directory.CreateDirectory(copy);
-            foreach (string f in Directory.GetFiles(Path.Combine(site.Root, "011_AbacusAuth", "site"), "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(copy, f.Substring(Path.Combine(site.Root, "011_AbacusAuth", "site").Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
-            string config = Path.Combine(copy, "web.config");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("key=\"ServerMode\" value=\"server\"", "key=\"ServerMode\" value=\"satellite\""));
-            int port = AbacusAuthSiteFixture.FreePort();
-            var start = new ProcessStartInfo("setsid", "bash scripts/serve-aspnet " + copy + " /AbacusAuth " + port) { WorkingDirectory = site.Root, UseShellExecute = false };
-            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(site.Root, "out", "abacusauth", site.Port.ToString(), "registry");
+            // A satellite of the fixture's main server, with its own database (scripts/start-abacusauth <port> <main port>).
+            int port;
+            do port = AbacusAuthSiteFixture.FreePort(); while (!AbacusAuthSiteFixture.Free(port + 2) || !AbacusAuthSiteFixture.Free(port + 3));
+            var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + port + " " + site.Port) { WorkingDirectory = site.Root, UseShellExecute = false };
             Process satellite = Process.Start(start);
             try
             {
-                string url = site.Url("AbacusSatelliteServer.asmx", port);
+                string url = site.Url("AbacusSatelliteServer.asmx", port), satelliteDb = site.ConnectionString.Replace("database=Abacus;", "database=AbacusSatellite;");
                 Func<string, string, XmlElement> call = (op, args) =>
                 {
                     for (int i = 0; ; i++)
@@ -264,31 +254,36 @@ namespace Backend.Tests
                         catch (WebException) when (i < 240) { System.Threading.Thread.Sleep(500); }
                     }
                 };
-                string user = User();
+                Func<string, string, int> count = (cs, table) => Convert.ToInt32(SqlHelper.ExecuteDataset(cs, CommandType.Text, "select count(*) from " + table).Tables[0].Rows[0][0]);
+                string user = User(), serial = Device();
+
+                // The main server's devices (a HostPort left NULL among them) and users, copied into the satellite's database.
+                Assert.Equal("true", call("UpdateCache", "").InnerText);
+                string counts = "Devices=" + count(site.ConnectionString, "TR_Devices") + ":Users=" + count(site.ConnectionString, "TR_Users");
+                for (int i = 0; i < 120 && call("CheckStatus", "<strdata/>").GetAttribute("info") != counts; i++)
+                    System.Threading.Thread.Sleep(500);
+                Assert.Equal(counts, call("CheckStatus", "<strdata/>").GetAttribute("info"));
+                Assert.Equal("true", call("LookupData", "<VerifyCacheRequest datattype=\"User_Name\" sourcetype=\"Source_Database\" value=\"" + user + "\"/>").GetAttribute("status"));
+                Assert.Equal("true", call("LookupData", "<VerifyCacheRequest datattype=\"Device_Serial\" sourcetype=\"Source_Database\" value=\"" + serial + "\"/>").GetAttribute("status"));
+                Assert.Equal("false", call("LookupData", "<VerifyCacheRequest datattype=\"User_Name\" sourcetype=\"Source_Database\" value=\"" + Unique("none") + "\"/>").GetAttribute("status"));
+
                 Guid storeid = Guid.NewGuid();
                 XmlElement saved = call("SaveDocument", "<jobstore storeid=\"" + storeid + "\" username=\"" + user + "\" docname=\"sat.pdf\" copies=\"1\" pages=\"2\" colorpages=\"0\" duplex=\"0\" collate=\"0\" width=\"8.5\" length=\"11\" submitdate=\"2026-12-13 10:00:00\" machinename=\"PC1\" application=\"Word\" jobidentifier=\"1\" printerdriver=\"PCL\" filepath=\"/spool/1.prn\" filesize=\"100\" language=\"0\" entrytype=\"0\" createdate=\"2026-12-13 10:00:00\" trackmodule=\"" + user + "\" printed=\"0\" clientmoduleport=\"9091\" processed=\"0\"/>");
                 Assert.Equal("true", saved.GetAttribute("status"));
-                Func<int> stored = () => SqlHelper.ExecuteDataset(site.ConnectionString, CommandType.Text,
+                Func<string, int> stored = cs => SqlHelper.ExecuteDataset(cs, CommandType.Text,
                     "select StoreID from TR_JobStore where UserName=@p0", new SqlParameter("@p0", user)).Tables[0].Rows.Count;
-                Assert.Equal(1, stored());
+                Assert.Equal(1, stored(satelliteDb));
+                Assert.Equal(0, stored(site.ConnectionString));
 
-                Assert.Equal("true", call("LookupData", "<VerifyCacheRequest datattype=\"User_Name\" sourcetype=\"Source_Database\" value=\"" + user + "\"/>").GetAttribute("status"));
-                Assert.Equal("false", call("LookupData", "<VerifyCacheRequest datattype=\"User_Name\" sourcetype=\"Source_Database\" value=\"" + Unique("none") + "\"/>").GetAttribute("status"));
-                Assert.Equal("true", call("CheckStatus", "<strdata/>").GetAttribute("status"));
-
-                string id = (string)SqlHelper.ExecuteDataset(site.ConnectionString, CommandType.Text,
+                string id = SqlHelper.ExecuteDataset(satelliteDb, CommandType.Text,
                     "select StoreID from TR_JobStore where UserName=@p0", new SqlParameter("@p0", user)).Tables[0].Rows[0][0].ToString();
                 Assert.Equal("true", call("DeleteDocuments", "<id><string>" + id + "</string></id>").GetAttribute("status"));
-                Assert.Equal(0, stored());
+                Assert.Equal(0, stored(satelliteDb));
 
                 Assert.Equal("true", call("Register", "").GetAttribute("status"));
-                Assert.Contains("\t" + site.Port + "\t", File.ReadAllText("/tmp/AbacusSyncServices/satellites.txt"));
+                Assert.Contains("\t" + port + "\t", File.ReadAllText("/tmp/AbacusSyncServices/satellites.txt"));
             }
-            finally
-            {
-                AbacusAuthSiteFixture.Stop(satellite);
-                Directory.Delete(copy, true);
-            }
+            finally { AbacusAuthSiteFixture.Stop(satellite); }
         }
 
         [Fact]

@@ -7,8 +7,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Npgsql;
+using NpgsqlTypes;
 
 namespace SqlServerStandIn
 {
@@ -328,6 +330,7 @@ namespace SqlServerStandIn
                 {
                     foreach (NpgsqlParameter p in parameters)
                         cmd.Parameters.Add(p.Clone());
+                    BlankStringsToZero(cmd);
                     using (NpgsqlDataReader reader = cmd.ExecuteReader())
                     {
                         if (reader.FieldCount > 0 && returns != "void" && returns != "integer")
@@ -379,6 +382,33 @@ namespace SqlServerStandIn
                 if (inProc)
                     response.Done(TdsResponse.TokenDoneProc, TdsResponse.DoneError, CmdOther, 0);
                 return false;
+            }
+        }
+
+        // SQL Server converts a blank string to 0 where a number is expected ('' into an integer column
+        // stores 0); PostgreSQL refuses it. When a string parameter is blank, the statement's parameter
+        // types are asked first, and a blank one that stands for a number becomes 0.
+        private void BlankStringsToZero(NpgsqlCommand cmd)
+        {
+            Func<NpgsqlParameter, bool> blank = p => p.NpgsqlDbType == NpgsqlDbType.Unknown && p.Value is string && ((string)p.Value).Trim().Length == 0;
+            if (!cmd.Parameters.Any(blank))
+                return;
+            using (NpgsqlCommand probe = new NpgsqlCommand(cmd.CommandText, pg, transaction))
+            {
+                NpgsqlCommandBuilder.DeriveParameters(probe);
+                foreach (NpgsqlParameter derived in probe.Parameters)
+                {
+                    NpgsqlDbType type = derived.NpgsqlDbType;
+                    if (!cmd.Parameters.Contains(derived.ParameterName) || !(type == NpgsqlDbType.Smallint || type == NpgsqlDbType.Integer
+                        || type == NpgsqlDbType.Bigint || type == NpgsqlDbType.Real || type == NpgsqlDbType.Double))
+                        continue;
+                    NpgsqlParameter p = cmd.Parameters[derived.ParameterName];
+                    if (blank(p))
+                    {
+                        p.NpgsqlDbType = NpgsqlDbType.Integer;
+                        p.Value = 0;
+                    }
+                }
             }
         }
 
