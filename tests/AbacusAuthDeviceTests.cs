@@ -1,8 +1,12 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using MirrorPlus.FrameWork.DataAccess;
 using Xunit;
 
 namespace Backend.Tests
@@ -12,6 +16,81 @@ namespace Backend.Tests
     public partial class AbacusAuthSiteTests
     {
         string Run(string file) { return Path.Combine(site.Root, "out", "abacusauth", site.Port.ToString(), file); }
+
+        // Starts a device stand-in (stubs/<name>) as its own process; it is killed when the test ends.
+        Process StartDevice(string name, string arguments)
+        {
+            string exe = Path.Combine(site.Root, "stubs", name, "bin", "Debug", "net48", name + ".exe");
+            return Process.Start(new ProcessStartInfo("mono", exe + " " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+        }
+
+        static void Stop(Process device) { device.Kill(); device.WaitForExit(); }
+
+        [Fact]
+        public void ObrefenProximityCardOfAKnownUserIsAllowedAndAnUnknownCardSelfRegisters()
+        {
+            const string sa = "http://www.obrefen.com/webservices/office/smart_auth/1";
+            string card = Unique("C"), user = User(card), newCard = Unique("C"), other = User(), records = Path.GetTempFileName();
+            // The device calls from 127.0.0.1: its row names that address.
+            site.Sql("delete from TR_Devices where IPAddress=@p0", "127.0.0.1");
+            site.Sql("insert into TR_Devices (DeviceID, DeviceName, Status, DeviceType, SerialNumber, IPAddress, ConfigData) values (@p0, 'Obrefen', 0, 2, @p1, @p2, @p3)",
+                Guid.NewGuid(), Unique("SN"), "127.0.0.1", "<config mode=\"user\" enableproxcard=\"1\" authenticatebycardid=\"1\" allowcardselfregistration=\"1\"/>");
+            int port = AbacusAuthSiteFixture.FreePort();
+            Process device = StartDevice("ObrefenSmartAuthDevice", port + " https " + records);
+            try
+            {
+                Assert.StartsWith("smart authentication device service", device.StandardOutput.ReadLine());
+                string url = site.Url("ObrefenAuthService.asmx");
+                site.Soap(url, "", "<request xmlns=\"http://www.obrefen.com/webservices/office/smart_auth_ext/1\"><bIsSecure>true</bIsSecure><iPortNum>" + port + "</iPortNum></request>");
+                // A swipe: the card reader's payload, then the site's call-back that the device records.
+                Func<string, XmlElement> swipe = id =>
+                {
+                    int before = File.ReadAllLines(records).Length;
+                    string payload = "<cardDataPayload><schemaVersion><MajorVersion>1</MajorVersion><MinorVersion>0</MinorVersion><Revision>0</Revision></schemaVersion>"
+                        + "<cardReaderType>Proximity</cardReaderType><cardData><proxCardData><dataSize>" + id.Length + "</dataSize><data> " + id + " </data></proxCardData></cardData></cardDataPayload>";
+                    Assert.Equal("VoidResponse", site.Soap(url, "", "<InitAuthenticationSessionRequest xmlns=\"" + sa + "\"><AuthDetailXml>"
+                        + System.Security.SecurityElement.Escape(payload) + "</AuthDetailXml></InitAuthenticationSessionRequest>").LocalName);
+                    for (int i = 0; i < 100 && File.ReadAllLines(records).Length == before; i++) System.Threading.Thread.Sleep(100);
+                    var call = new XmlDocument();
+                    call.LoadXml(File.ReadAllLines(records).Last());
+                    return call.DocumentElement;
+                };
+                Func<string, string, string, XmlElement> validate = (session, field, value) => (XmlElement)site.Soap(url, "", "<ValidateAndContinueRequest xmlns=\"" + sa + "\"><SessionID>"
+                    + session + "</SessionID><LastFieldID>" + field + "</LastFieldID><LastFieldValue>" + value + "</LastFieldValue></ValidateAndContinueRequest>").FirstChild;
+
+                XmlElement login = swipe(card);
+                Assert.Equal("InitiateLogin", login.GetAttribute("operation"));
+                string session = login.InnerText;
+                XmlElement allowed = validate(session, "", "");
+                Assert.Equal("AccessAllowed", allowed.LocalName);
+                Assert.Equal(user, allowed["NetworkUserName", sa].InnerText);
+
+                // The next swipe ends the open session on the device, the one after starts a new login.
+                XmlElement logout = swipe(newCard);
+                Assert.Equal("ForceLogout", logout.GetAttribute("operation"));
+                Assert.Equal(session, logout.GetElementsByTagName("SessionID", sa)[0].InnerText);
+                session = swipe(newCard).InnerText;
+                Assert.Equal("UserName", validate(session, "", "")["FieldID", sa].InnerText);
+                Assert.Equal("Password", validate(session, "UserName", other)["FieldID", sa].InnerText);
+                Assert.Equal(other, validate(session, "Password", "pw-" + other)["NetworkUserName", sa].InnerText);
+                Assert.Equal(newCard, SqlHelper.ExecuteDataset(site.ConnectionString, CommandType.Text, "select CardID from TR_Users where UserName=@p0",
+                    new SqlParameter("@p0", other)).Tables[0].Rows[0][0]);
+            }
+            finally
+            {
+                Stop(device);
+                File.Delete(records);
+            }
+        }
+
+        [Fact]
+        public void FujiRestartIsSubmittedToTheDevice()
+        {
+            var reply = new XmlDocument();
+            reply.LoadXml(site.Post("AJAXHandler.aspx?tp=fuji", "type=restart&pip=127.0.0.1&deviceport=" + AbacusAuthSiteFixture.FreePort() + "&user=admin&password=x"));
+            Assert.Equal("Success", reply.DocumentElement.GetAttribute("status"));
+            Assert.Equal("Restart Device request submitted", ((XmlElement)reply.SelectSingleNode("/response/uidata")).GetAttribute("value"));
+        }
 
         [Fact]
         public void ScansToEmailAreStoredAndHandedToTheEmailProcessor()

@@ -313,6 +313,10 @@ namespace Backend.Tests
                 .GetElementsByTagName("UserID", ui)[0].InnerText;
             Assert.Equal(user, userId(user.Substring(1, 8), "pin"));
             Assert.Equal(user, userId(card, "card"));
+            XmlElement unknown = site.Soap(site.Url("XFUserInformationService.asmx"), ui + "#GetUserInformation",
+                "<GetUserInformation xmlns=\"" + ui + "\"><UserID>" + Unique("p") + "</UserID></GetUserInformation>", "pin");
+            Assert.Equal("Fault", unknown.LocalName);
+            Assert.Equal("UserUnknown", unknown.GetElementsByTagName("UnauthorizedReason", "http://www.fujixerox.co.jp/2003/12/ssm/management/fault")[0].InnerText);
 
             const string sc = "http://www.fujixerox.co.jp/2003/12/ssm/management/statusConfig";
             const string realms = "urn:fujixerox:names:ssm:1.0:management:AuthenticationAgentRealmCollection";

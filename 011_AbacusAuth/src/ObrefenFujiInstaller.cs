@@ -240,6 +240,7 @@ public class ObrefenFujiInstaller : AbacusAuth.BaseAjaxHandler
 
             _aami.RebootDevice();
             __response = "Restart Device request submitted";
+            Status = true;
             return true;
         }
         catch (Exception e)

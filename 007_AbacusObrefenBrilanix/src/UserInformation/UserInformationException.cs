@@ -2,7 +2,8 @@ using System;
 using System.Xml;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using System.Management;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using Abacus.Obrefen.Brilanix.UserInformationStub;
 
 namespace Abacus.Obrefen.Brilanix.UserInformation
@@ -92,20 +93,16 @@ namespace Abacus.Obrefen.Brilanix.UserInformation
 		{
 			String retValue = "";
 			    
-			ManagementScope scope = new ManagementScope(@"root\cimv2");
-	                
-			scope.Connect();
-	                
-			ObjectQuery query = new ObjectQuery("Select IPAddress from Win32_NetworkAdapterConfiguration where IPEnabled=TRUE");
-	                
-			ManagementObjectSearcher objectSearcher = new ManagementObjectSearcher(scope, query);
-	                
-			ManagementObjectCollection paths = objectSearcher.Get();
-
-			foreach(ManagementObject m in paths)
+			// The first IPv4 address of an adapter that is up (Windows' WMI adapter query is not in Mono).
+			foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
 			{
-				retValue = ((String[])(m.Properties["IPAddress"].Value))[0];
-				break;
+				if (adapter.OperationalStatus != OperationalStatus.Up || adapter.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+					continue;
+				foreach (UnicastIPAddressInformation address in adapter.GetIPProperties().UnicastAddresses)
+				{
+					if (address.Address.AddressFamily == AddressFamily.InterNetwork)
+						return address.Address.ToString();
+				}
 			}
 	
 			return retValue;

@@ -295,12 +295,7 @@ namespace Abacus.BEEB
 							case cardReaderType.Proximity:
 								{
 									DebugLog("card type : Proximity");
-									XmlElement cardElement = (XmlElement)payload.cardData.Item;
-									proxCardData proxData = new proxCardData();
-									proxData.data = cardElement.ChildNodes[3].InnerXml;
-									long dataSize = 0L;
-									long.TryParse(cardElement.ChildNodes[2].InnerXml, out dataSize);
-									proxData.dataSize = dataSize;
+									proxCardData proxData = (proxCardData)payload.cardData.Item;
 									proxData.data = proxData.data.TrimStart(s_cardDataTrimChars);
 									proxData.data = proxData.data.TrimEnd(s_cardDataTrimChars);
 									sharedState.setCardID(proxData.data);
