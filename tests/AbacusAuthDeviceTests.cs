@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using System.Xml.Serialization;
 using MirrorPlus.FrameWork.DataAccess;
 using Xunit;
 
@@ -81,6 +82,61 @@ namespace Backend.Tests
                 Stop(device);
                 File.Delete(records);
             }
+        }
+
+        const string Torvalix = "urn:schemas-sc-jp:mfp:torvalix-1-1";
+
+        // A call of the Sink service as the Sharp MFP makes it, its parameters written from the device's own types.
+        XmlElement Sink(string operation, params object[] parameters)
+        {
+            var body = new StringBuilder("<" + operation + " xmlns=\"" + Torvalix + "\" generic=\"1\">");
+            for (int i = 0; i < parameters.Length; i += 2)
+                using (XmlWriter writer = XmlWriter.Create(body, new XmlWriterSettings { OmitXmlDeclaration = true }))
+                    new XmlSerializer(parameters[i + 1].GetType(), new XmlRootAttribute((string)parameters[i]) { Namespace = Torvalix }).Serialize(writer, parameters[i + 1]);
+            return site.Soap(site.Url("Sink.asmx"), Torvalix + "/" + operation, body + "</" + operation + ">");
+        }
+
+        [Fact]
+        public void SharpAuthorizeAnswersTheDeviceLimitsAJobEventUploadsItsActivityAndALogoutEndsTheSession()
+        {
+            string user = User(), serial = Unique("SN"), document = Unique("doc") + ".pdf";
+            site.Sql("delete from TR_Devices where IPAddress=@p0", "127.0.0.1");
+            site.Sql("insert into TR_Devices (DeviceID, DeviceName, Status, DeviceType, SerialNumber, IPAddress, ConfigData) values (@p0, 'Sharp', 0, 2, @p1, @p2, @p3)",
+                Guid.NewGuid(), serial, "127.0.0.1", "<config mode=\"pin\"/>");
+            var device = new MFPWebService.DEVICE_INFO_TYPE { serialnumber = serial, network_address = "127.0.0.1", uuid = serial };
+            var job = new MFPWebService.MFP_JOB_ID_TYPE { Item = new MFPWebService.TORVALIX_JOB_ID_TYPE { jobtype = MFPWebService.E_MFP_JOB_TYPE.E_MFP_JOB_TYPE_PRINT, uid = "1" } };
+
+            XmlElement limits = Sink("Authorize", "mfp-job-id", job, "user-info", new MFPWebService.CREDENTIALS_BASE_TYPE { accountid = "1" }, "device-info", device);
+            Assert.Equal(9, limits.GetElementsByTagName("limits").Count);
+            var copy = (XmlElement)limits.SelectSingleNode("//*[local-name()='limits'][@sys-name='COPY']");
+            Assert.Equal("99999999", copy.SelectSingleNode(".//*[local-name()='limit'][@sys-name='FULL-COLOR']").InnerText);
+
+            // The finished print job, 2 copies of 3 pages on 6 A4 sheets.
+            Func<string, string, MFPWebService.PROPERTY_SET_TYPE> property = (name, value) => new MFPWebService.PROPERTY_SET_TYPE { sysname = name, Value = value };
+            Func<string, MFPWebService.JOB_COUNT_TYPE[]> count = n => new[] { new MFPWebService.JOB_COUNT_TYPE { Value = n } };
+            var printed = new MFPWebService.JOB_RESULTS_PRINT_TYPE
+            {
+                jobstatus = new MFPWebService.JOB_STATUS_TYPE { status = MFPWebService.E_JOB_STATUS_TYPE.FINISHED },
+                properties = new[] { property("login-name", user), property("filename", document), property("computer-name", "PC7") },
+                resources = new MFPWebService.RESOURCE_LIST_COPY_TYPE { paperout = new[] { new MFPWebService.RESOURCE_PAPER_TYPE
+                    { copiescount = count("2"), pagecount = count("3"), sheetcount = "6", property = new[] { property("papersize", "A4"), property("color-mode", "MONOCHROME") } } } }
+            };
+            Sink("Event", "event-data", new MFPWebService.EVENT_DATA_TYPE { deviceinfo = device, details = new MFPWebService.DETAILS_ON_JOB_COMPLETED_TYPE { JobResults = printed } });
+            var upload = new XmlDocument();
+            upload.LoadXml(File.ReadAllLines(Run("activities.txt")).Single(line => line.Contains(document)));
+            var activity = (XmlElement)upload.SelectSingleNode("/activities/activity/document");
+            Assert.Equal(user, activity.GetAttribute("username"));
+            Assert.Equal("2", activity.GetAttribute("copies"));
+            Assert.Equal("3", activity.GetAttribute("pages"));
+
+            // The user logged in at the panel (here through the site's card and PIN look-up of the calling address),
+            // then the MFP's logout event.
+            const string ui = "http://www.fujixerox.co.jp/2003/12/ssm/management/user/information";
+            site.Soap(site.Url("XFUserInformationService.asmx"), ui + "#GetUserInformation", "<GetUserInformation xmlns=\"" + ui + "\"><UserID>" + user.Substring(1, 8) + "</UserID></GetUserInformation>", "pin");
+            Func<XmlElement> userInfo = () => Sink("GetUserInfo", "arg", new MFPWebService.GETUSERINFO_ARG_TYPE { deviceinfo = device });
+            Assert.Contains(user, userInfo().InnerXml);
+            Sink("Event", "event-data", new MFPWebService.EVENT_DATA_TYPE { deviceinfo = device, details = new MFPWebService.DETAILS_ON_USER_LOGOUT_TYPE() });
+            Assert.DoesNotContain(user, userInfo().InnerXml);
         }
 
         [Fact]

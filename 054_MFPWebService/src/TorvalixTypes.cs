@@ -57,7 +57,8 @@ namespace MFPWebService
     {
         JSTATUS_Running,
         JSTATUS_Paused,
-        ABORTED
+        ABORTED,
+        FINISHED
     }
 
     [Serializable]
