@@ -18,10 +18,10 @@ namespace Backend.Tests
     {
         string Run(string file) { return Path.Combine(site.Root, "out", "abacusauth", site.Port.ToString(), file); }
 
-        // Starts a device stand-in (stubs/<name>) as its own process; it is killed when the test ends.
-        Process StartDevice(string name, string arguments)
+        // Starts a device stand-in (stubs/<folder>, program <name>.exe) as its own process; it is killed when the test ends.
+        Process StartDevice(string folder, string name, string arguments)
         {
-            string exe = Path.Combine(site.Root, "stubs", name, "bin", "Debug", "net48", name + ".exe");
+            string exe = Path.Combine(site.Root, "stubs", folder, "bin", "Debug", "net48", name + ".exe");
             return Process.Start(new ProcessStartInfo("mono", exe + " " + arguments) { UseShellExecute = false, RedirectStandardOutput = true });
         }
 
@@ -37,7 +37,7 @@ namespace Backend.Tests
             site.Sql("insert into TR_Devices (DeviceID, DeviceName, Status, DeviceType, SerialNumber, IPAddress, ConfigData) values (@p0, 'Obrefen', 0, 2, @p1, @p2, @p3)",
                 Guid.NewGuid(), Unique("SN"), "127.0.0.1", "<config mode=\"user\" enableproxcard=\"1\" authenticatebycardid=\"1\" allowcardselfregistration=\"1\"/>");
             int port = AbacusAuthSiteFixture.FreePort();
-            Process device = StartDevice("ObrefenSmartAuthDevice", port + " https " + records);
+            Process device = StartDevice("ObrefenSmartAuthDevice", "ObrefenSmartAuthDevice", port + " https " + records);
             try
             {
                 Assert.StartsWith("smart authentication device service", device.StandardOutput.ReadLine());
@@ -137,6 +137,38 @@ namespace Backend.Tests
             Assert.Contains(user, userInfo().InnerXml);
             Sink("Event", "event-data", new MFPWebService.EVENT_DATA_TYPE { deviceinfo = device, details = new MFPWebService.DETAILS_ON_USER_LOGOUT_TYPE() });
             Assert.DoesNotContain(user, userInfo().InnerXml);
+        }
+
+        [Fact]
+        public void EipSwipeSetsTheDevicesConvenienceAuthenticationOverSnmp()
+        {
+            // The device's agent on port 161 of an address of its own, its MIB in a file: the model, the hrDeviceTable
+            // (processor at index 7) and the convenience authentication settings of masterConfig.xml for that index.
+            string address = "127.0." + new Random().Next(1, 250) + "." + new Random().Next(2, 250), mib = Path.GetTempFileName();
+            const string auth = "1.3.6.1.4.1.253.8.90.1.1.";
+            File.WriteAllLines(mib, new[] { "1.3.6.1.2.1.1.2.0 oid 1.3.6.1.4.1.253.8.62.1", "1.3.6.1.2.1.25.3.2.1.1.7 int 7",
+                "1.3.6.1.2.1.25.3.2.1.2.7 oid 1.3.6.1.2.1.25.3.1.3", "1.3.6.1.2.1.25.3.2.1.3.7 string Controller",
+                auth + "1.7 int 2", auth + "2.7 string", auth + "3.7 string", auth + "4.7 string", auth + "5.7 string" });
+            Process agent = StartDevice("Snmp/Agent", "SnmpAgent", address + " " + mib);
+            try
+            {
+                Assert.StartsWith("SNMP agent", agent.StandardOutput.ReadLine());
+                var reply = new XmlDocument();
+                reply.LoadXml(site.Post("AJAXHandler.aspx?tp=eip", "type=swipe&pip=" + address + "&user=admin&password=x&serverport=" + site.Port));
+                Assert.Equal("Success", reply.DocumentElement.GetAttribute("status"));
+
+                string[] set = File.ReadAllLines(mib);
+                Assert.Contains(auth + "1.7 int 1", set);
+                Assert.Single(set, line => line.StartsWith(auth + "2.7 string ") && line.EndsWith("." + site.Port));
+                Assert.Contains(auth + "3.7 string /AbacusAuth/ObrefenAuthService.asmx", set);
+                Assert.Contains(auth + "4.7 string Abacus Login", set);
+                Assert.Contains(auth + "5.7 string Please swipe your card.", set);
+            }
+            finally
+            {
+                Stop(agent);
+                File.Delete(mib);
+            }
         }
 
         [Fact]

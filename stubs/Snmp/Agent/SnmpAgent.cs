@@ -1,7 +1,7 @@
 // Stand-in for a device's SNMP agent (no printer exists here): answers SNMP v1/v2c GET, GETNEXT and
 // SET on UDP from a small in-memory MIB that its user fills. Requests with a wrong community get no
 // answer; a SET needs the write community and an existing object of the same type. Used by the tests
-// of the Obrefen SNMP set-up and job monitor.
+// of the Obrefen SNMP set-up and job monitor, and as a device's agent process (Program.cs).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -39,6 +39,34 @@ namespace SnmpAgent
         public void SetOid(string oid, string value)
         {
             Put(oid, new BerValue(BerValue.Oid, Ber.EncodeOid(Ber.ParseOid(value))));
+        }
+
+        /// <summary>Called after each SET that the agent took.</summary>
+        public event Action Changed;
+
+        /// <summary>The MIB as lines "oid type value" (type int, string or oid), in OID order.</summary>
+        public string[] Lines()
+        {
+            List<string> lines = new List<string>();
+            lock (mib)
+                foreach (KeyValuePair<uint[], BerValue> o in mib)
+                    lines.Add(Ber.OidToString(o.Key) + " " + (o.Value.Tag == BerValue.Integer ? "int" : o.Value.Tag == BerValue.Oid ? "oid" : "string") + " " + o.Value);
+            return lines.ToArray();
+        }
+
+        /// <summary>Fills the MIB from lines as Lines() gives them.</summary>
+        public void Load(string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                string[] parts = line.Split(new[] { ' ' }, 3);
+                if (parts.Length < 2)
+                    continue;
+                string value = parts.Length > 2 ? parts[2] : "";
+                if (parts[1] == "int") SetInteger(parts[0], int.Parse(value));
+                else if (parts[1] == "oid") SetOid(parts[0], value);
+                else SetString(parts[0], value);
+            }
         }
 
         /// <summary>The object's value as text, or null when the MIB lacks it.</summary>
@@ -169,6 +197,8 @@ namespace SnmpAgent
                     foreach (KeyValuePair<uint[], BerValue> b in request.Bindings)
                         mib[b.Key] = b.Value;
             }
+            if (request.PduType == SnmpMessage.SetRequest && response.ErrorStatus == SnmpMessage.NoError && Changed != null)
+                Changed();
             return response;
         }
 
