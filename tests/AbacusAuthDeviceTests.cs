@@ -172,12 +172,36 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void FujiRestartIsSubmittedToTheDevice()
+        public void FujiInstallSetsTheAuthenticationAgentAndRestartReachesTheDevice()
         {
-            var reply = new XmlDocument();
-            reply.LoadXml(site.Post("AJAXHandler.aspx?tp=fuji", "type=restart&pip=127.0.0.1&deviceport=" + AbacusAuthSiteFixture.FreePort() + "&user=admin&password=x"));
-            Assert.Equal("Success", reply.DocumentElement.GetAttribute("status"));
-            Assert.Equal("Restart Device request submitted", ((XmlElement)reply.SelectSingleNode("/response/uidata")).GetAttribute("value"));
+            int port = AbacusAuthSiteFixture.FreePort();
+            Process device = StartDevice("FujiDevice", "FujiDevice", port + " admin secret");
+            try
+            {
+                Assert.StartsWith("Fuji device", device.StandardOutput.ReadLine());
+                Func<string, XmlElement> fuji = request =>
+                {
+                    var reply = new XmlDocument();
+                    reply.LoadXml(site.Post("AJAXHandler.aspx?tp=fuji", "pip=127.0.0.1&deviceport=" + port + "&user=admin&password=secret&serverport=" + site.Port + "&" + request));
+                    return reply.DocumentElement;
+                };
+                XmlElement installed = fuji("type=install&apptype=ct&cardmode=1");
+                Assert.Equal("Success", installed.GetAttribute("status"));
+                Assert.Contains("Device status: needReboot", installed.InnerXml);
+
+                XmlElement restarted = fuji("type=restart");
+                Assert.Equal("Success", restarted.GetAttribute("status"));
+                Assert.Equal("Restart Device request submitted", ((XmlElement)restarted.SelectSingleNode("uidata")).GetAttribute("value"));
+                using (var web = new System.Net.WebClient { Credentials = new System.Net.NetworkCredential("admin", "secret") })
+                {
+                    var state = new XmlDocument();
+                    state.LoadXml(web.DownloadString("http://127.0.0.1:" + port + "/ssm/Management/"));
+                    Assert.Equal("System restart in 30 s", state.SelectSingleNode("/device/Operation").InnerText);
+                    Assert.Contains("/AbacusAuth/XFUserInformationService.asmx", state.OuterXml);
+                }
+                Assert.Equal("Failed", fuji("type=restart&password=wrong").GetAttribute("status"));
+            }
+            finally { Stop(device); }
         }
 
         [Fact]

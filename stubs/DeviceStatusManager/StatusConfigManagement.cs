@@ -1,11 +1,15 @@
 // Stand-in for the Fuji device-management client SDK (namespace DeviceStatusManager), which is not in
-// the repo and no registry serves; no device exists here either. Its calls act on a small in-memory
-// device per host and port (SimulatedDevice): SetAttribute stores the objects' attributes and answers
-// what the device now holds (status needReboot when a value changed), OperateService records the
-// operation. Only the members 056
-// AuthenticationAgentManager calls.
+// the repo and no registry serves. Its calls go to the device's management service at
+// http(s)://<host>:<port>/ssm/Management/ (a Fuji device; stubs/FujiDevice stands in for one here) as
+// SOAP requests: SetAttribute stores the objects' attributes and answers what the device now holds (status
+// needReboot when a value changed), OperateService asks for an operation such as a restart. The
+// credentials go as HTTP basic authentication. Only the members 056 AuthenticationAgentManager calls.
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Security;
+using System.Text;
+using System.Xml;
 
 namespace DeviceStatusManager
 {
@@ -68,11 +72,11 @@ namespace DeviceStatusManager
 
     public class StatusConfigManagement
     {
-        private readonly SimulatedDevice device;
+        private readonly DeviceConnection device;
 
         public StatusConfigManagement(string host, int port, bool useSSL)
         {
-            device = SimulatedDevice.Get(host, port);
+            device = new DeviceConnection(host, port, useSSL);
         }
 
         /// <summary>Without a port the device's default web port is used: 443 with SSL, else 80.</summary>
@@ -83,7 +87,7 @@ namespace DeviceStatusManager
 
         public void SetCredential(string user, string password)
         {
-            device.User = user;
+            device.Credential = new NetworkCredential(user, password);
         }
 
         /// <summary>Pairs name, value, name, value, ... into attributes.</summary>
@@ -102,28 +106,28 @@ namespace DeviceStatusManager
 
         public StatusConfig.SetAttributeResult SetAttribute(StatusConfig.Object[] objects)
         {
-            List<object> reported = new List<object>();
-            bool changed = false;
-            lock (device)
+            StringBuilder request = new StringBuilder("<SetAttribute xmlns=\"" + DeviceConnection.Namespace + "\">");
+            foreach (StatusConfig.Object o in objects)
             {
-                foreach (StatusConfig.Object o in objects)
-                {
-                    Dictionary<string, string> stored;
-                    if (!device.Objects.TryGetValue(o.name, out stored))
-                        device.Objects[o.name] = stored = new Dictionary<string, string>();
-                    foreach (StatusConfig.Attribute a in o.attributes)
-                    {
-                        string old;
-                        changed |= !stored.TryGetValue(a.Name, out old) || old != a.Value;
-                        stored[a.Name] = a.Value;
-                    }
-                    List<StatusConfig.Attribute> now = new List<StatusConfig.Attribute>();
-                    foreach (KeyValuePair<string, string> a in stored)
-                        now.Add(new StatusConfig.Attribute { Name = a.Key, Value = a.Value });
-                    reported.Add(new StatusConfig.ObjectInformation { name = o.name, attributes = now.ToArray() });
-                }
+                request.Append("<Object name=\"" + SecurityElement.Escape(o.name) + "\">");
+                foreach (StatusConfig.Attribute a in o.attributes)
+                    request.Append("<Attribute name=\"" + SecurityElement.Escape(a.Name) + "\">" + SecurityElement.Escape(a.Value) + "</Attribute>");
+                request.Append("</Object>");
             }
-            return new StatusConfig.SetAttributeResult { Object = reported.ToArray(), status = changed ? StatusConfig.StatusType.needReboot : StatusConfig.StatusType.success };
+            XmlElement reply = device.Call("StatusConfig", request.Append("</SetAttribute>").ToString());
+            List<object> reported = new List<object>();
+            foreach (XmlElement o in reply.SelectNodes("*[local-name()='Object']"))
+            {
+                List<StatusConfig.Attribute> attributes = new List<StatusConfig.Attribute>();
+                foreach (XmlElement a in o.SelectNodes("*[local-name()='Attribute']"))
+                    attributes.Add(new StatusConfig.Attribute { Name = a.GetAttribute("name"), Value = a.InnerText });
+                reported.Add(new StatusConfig.ObjectInformation { name = o.GetAttribute("name"), attributes = attributes.ToArray() });
+            }
+            return new StatusConfig.SetAttributeResult
+            {
+                Object = reported.ToArray(),
+                status = (StatusConfig.StatusType)Enum.Parse(typeof(StatusConfig.StatusType), reply.GetAttribute("status"))
+            };
         }
 
         /// <summary>The attributes of the named object in a reply, or null.</summary>
@@ -149,11 +153,11 @@ namespace DeviceStatusManager
 
     public class ServiceStateManagement
     {
-        private readonly SimulatedDevice device;
+        private readonly DeviceConnection device;
 
         public ServiceStateManagement(string host, int port, bool useSSL)
         {
-            device = SimulatedDevice.Get(host, port);
+            device = new DeviceConnection(host, port, useSSL);
         }
 
         public ServiceStateManagement(string host, bool useSSL)
@@ -163,34 +167,40 @@ namespace DeviceStatusManager
 
         public void SetCredential(string user, string password)
         {
-            device.User = user;
+            device.Credential = new NetworkCredential(user, password);
         }
 
-        /// <summary>Records the operation (e.g. a system restart after delay seconds).</summary>
+        /// <summary>Asks the device for the operation (e.g. a system restart after delay seconds).</summary>
         public void OperateService(int delay, ServiceState.StateTypeEnum target)
         {
-            lock (device)
-                device.Operations.Add(target + " restart in " + delay + " s");
+            device.Call("ServiceState", "<OperateService xmlns=\"" + DeviceConnection.Namespace + "\" delay=\"" + delay + "\" target=\"" + target + "\"/>");
         }
     }
 
-    /// <summary>The in-memory device behind one host and port.</summary>
-    public class SimulatedDevice
+    /// <summary>One service of the device's management web services: a SOAP request, the body of the answer.</summary>
+    internal class DeviceConnection
     {
-        private static readonly Dictionary<string, SimulatedDevice> devices = new Dictionary<string, SimulatedDevice>();
+        public const string Namespace = "http://www.fujixerox.co.jp/2003/12/ssm/management/statusConfig";
+        private const string SoapNamespace = "http://schemas.xmlsoap.org/soap/envelope/";
+        private readonly string url;
 
-        public readonly Dictionary<string, Dictionary<string, string>> Objects = new Dictionary<string, Dictionary<string, string>>();
-        public readonly List<string> Operations = new List<string>();
-        public string User;
-
-        public static SimulatedDevice Get(string host, int port)
+        public DeviceConnection(string host, int port, bool useSSL)
         {
-            lock (devices)
+            url = (useSSL ? "https" : "http") + "://" + host + ":" + port + "/ssm/Management/";
+        }
+
+        public NetworkCredential Credential;
+
+        /// <summary>The first element of the answer's body; a fault or a refused request throws.</summary>
+        public XmlElement Call(string service, string body)
+        {
+            using (WebClient web = new WebClient())
             {
-                SimulatedDevice device;
-                if (!devices.TryGetValue(host + ":" + port, out device))
-                    devices[host + ":" + port] = device = new SimulatedDevice();
-                return device;
+                web.Credentials = Credential;
+                web.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
+                XmlDocument reply = new XmlDocument();
+                reply.LoadXml(web.UploadString(url + service, "<soap:Envelope xmlns:soap=\"" + SoapNamespace + "\"><soap:Body>" + body + "</soap:Body></soap:Envelope>"));
+                return (XmlElement)reply.GetElementsByTagName("Body", SoapNamespace)[0].SelectSingleNode("*");
             }
         }
     }
