@@ -54,6 +54,12 @@ namespace Backend.Tests
             catch { Dispose(); throw; }
         }
 
+        public static bool Answers(string url)
+        {
+            try { using (var web = new WebClient()) web.DownloadString(url); return true; }
+            catch (WebException) { return false; }
+        }
+
         public static bool Free(int port)
         {
             try { var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, port); l.Start(); l.Stop(); return true; }

@@ -1,9 +1,13 @@
 using System;
 using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using AbacusMFPCommonLib;
 using AbacusSatelliteServerSettings;
+using MirrorPlus.FrameWork.DataAccess;
 using Xunit;
 
 namespace Backend.Tests
@@ -57,6 +61,46 @@ namespace Backend.Tests
             var messages = FormDriver.Click(form, "btnRefresh_Click");
 
             Assert.Contains("not Running in Satellite Mode", Assert.Single(messages));
+        }
+
+        [Fact]
+        public void OnASatelliteDownloadCopiesTheMainServersUsersThatVerifyFinds()
+        {
+            string user = "sat" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            SqlHelper.ExecuteNonQuery(site.ConnectionString, CommandType.Text, "insert into TR_Users (UserID, UserName, Status) values (@p0, @p1, 0)",
+                new SqlParameter("@p0", Guid.NewGuid()), new SqlParameter("@p1", user));
+            // A satellite of the fixture's main server (scripts/start-abacusauth <port> <main port>), which the form now manages.
+            int port;
+            do port = AbacusAuthSiteFixture.FreePort(); while (!AbacusAuthSiteFixture.Free(port + 2) || !AbacusAuthSiteFixture.Free(port + 3));
+            Process satellite = Process.Start(new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + port + " " + site.Port) { WorkingDirectory = site.Root, UseShellExecute = false });
+            var settings = (ApplicationSettingsBase)typeof(MainFrm).Assembly
+                .GetType("AbacusSatelliteServerSettings.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["AbacusSatelliteServerSettings_AbacusSatelliteServerWS_AbacusSatelliteServer"] = site.Url("AbacusSatelliteServer.asmx", port);
+            try
+            {
+                for (int i = 0; i < 240 && !AbacusAuthSiteFixture.Answers(site.Url("AJAXHandler.aspx?tp=notifyevent", port)); i++)
+                    System.Threading.Thread.Sleep(500);
+                Assert.Equal("Download Cache request submitted to satellite server status=True", Assert.Single(FormDriver.Click(form, "button1_Click")));
+
+                using (var verify = new VerifySatelliteData())
+                {
+                    FormDriver.Field<TextBox>(verify, "txtValue").Text = user;
+                    Label result = FormDriver.Field<Label>(verify, "lblResult");
+                    for (int i = 0; i < 120 && !result.Text.StartsWith("Found"); i++)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                        FormDriver.Click(verify, "btnLookup_Click");
+                    }
+                    Assert.StartsWith("Found, ID=", result.Text);
+                }
+                Assert.Empty(FormDriver.Click(form, "btnRefresh_Click"));
+                Assert.NotEqual("0", FormDriver.Field<Label>(form, "txtUsers").Text);
+            }
+            finally
+            {
+                settings["AbacusSatelliteServerSettings_AbacusSatelliteServerWS_AbacusSatelliteServer"] = site.Url("AbacusSatelliteServer.asmx");
+                AbacusAuthSiteFixture.Stop(satellite);
+            }
         }
 
         [Fact]

@@ -86,7 +86,7 @@ namespace AbacusSatelliteServerSettings.AbacusSatelliteServerWS {
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/LookupData", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("response", IsNullable=true)]
-        public SatelliteWSResponse LookupData(LookupDataRequest oRequest) {
+        public SatelliteWSResponse LookupData([System.Xml.Serialization.XmlElementAttribute("VerifyCacheRequest", IsNullable=true)] LookupDataRequest oRequest) {
             object[] results = this.Invoke("LookupData", new object[] {
                         oRequest});
             return ((SatelliteWSResponse)(results[0]));
