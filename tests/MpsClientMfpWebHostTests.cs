@@ -31,6 +31,7 @@ namespace Backend.Tests
         public static readonly Guid Asset = Guid.Parse("7f0c2a9e-61b4-4a8e-b3a9-0c5f8e2d4b21");
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "mfpwebhost-" + Guid.NewGuid().ToString("N"));
         private readonly Process _cloud;
+        private readonly StringBuilder _cloudLog = new StringBuilder();
         private readonly string _certificate;
 
         public WebHostFixture()
@@ -71,7 +72,7 @@ namespace Backend.Tests
             }.ToString());
             _cloud = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "EvritroCloud.exe")}\" {cloudPort} \"{Path.Combine(_folder, "cloud.json")}\"")
             { UseShellExecute = false, RedirectStandardOutput = true });
-            _cloud.OutputDataReceived += (sender, e) => { };
+            _cloud.OutputDataReceived += (sender, e) => { lock (_cloudLog) _cloudLog.AppendLine(e.Data); };
             _cloud.BeginOutputReadLine();
 
             Process.Start(new ProcessStartInfo("bash", "scripts/make-certificate " + HttpsPort) { WorkingDirectory = root, UseShellExecute = false }).WaitForExit();
@@ -95,6 +96,12 @@ namespace Backend.Tests
         public string UserToken { get; }
 
         public string RuntimeLog => File.ReadAllText(Path.Combine(_folder, "Logs", "Runtime.log"));
+
+        /// <summary>What the cloud stand-in printed (the requests it answered, the transactions it recorded).</summary>
+        public string CloudLog
+        {
+            get { lock (_cloudLog) return _cloudLog.ToString(); }
+        }
 
         /// <summary>Asks the cloud's token endpoint, waiting for the stand-in to answer.</summary>
         private static JObject Cloud(int port, string form)
@@ -143,7 +150,7 @@ namespace Backend.Tests
     }
 
     /// <summary>The host's runner, with the device session and client credentials the tests give it.</summary>
-    public class WebHostRunner : MpsClientMfpHostStartTests.HostRunner
+    public partial class WebHostRunner : MpsClientMfpHostStartTests.HostRunner
     {
         private ILifetimeScope Container => (ILifetimeScope)typeof(Mps.Client.Mfp.Service.ServiceBootstrapper)
             .GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_bootstrapper);

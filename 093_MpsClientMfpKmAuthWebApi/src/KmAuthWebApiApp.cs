@@ -81,6 +81,17 @@ namespace Mps.Client.Mfp.Km.Auth.WebApi
             }
         }
 
+        public void Start()
+        {
+            if (_isEnabled)
+            {
+                Console.WriteLine("ServiceHost running on " + _url);
+                _server = Microsoft.Owin.Hosting.WebApp.Start(
+                    new Microsoft.Owin.Hosting.StartOptions(_url) { ServerFactory = "Microsoft.Owin.Host.HttpListener" },
+                    _startup.Configuration);
+            }
+        }
+
         public void Shutdown()
         {
             if (_isEnabled)

@@ -14,6 +14,9 @@ namespace ElteLix.Mps.Client.Mfp.Web.Commons.Interface
 
         /// <summary>The token; throws ApplicationException when the request carries none.</summary>
         string TryRetrieveTokenFromHeader(HttpRequestHeaders headers);
+
+        /// <summary>The bearer token; null when the request carries none.</summary>
+        string GetBearerTokenFromAuthorizationHeader(HttpRequestHeaders headers);
     }
 }
 
@@ -38,6 +41,9 @@ namespace ElteLix.Mps.Client.Mfp.Web.Commons.Implementation
                 throw new ApplicationException("No Authorization header in request.");
             return TokenOf(headers.Authorization);
         }
+
+        public string GetBearerTokenFromAuthorizationHeader(HttpRequestHeaders headers) =>
+            BearerScheme.Equals(headers?.Authorization?.Scheme, StringComparison.OrdinalIgnoreCase) ? headers.Authorization.Parameter : null;
 
         private static string TokenOf(AuthenticationHeaderValue header)
         {

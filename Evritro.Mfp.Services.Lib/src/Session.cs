@@ -39,11 +39,12 @@ namespace Evritro.Mfp.Services.Lib.Session
         public Vendor Vendor { get; set; }
         public IAuthenticationWorkflows AuthWorkflows { get; set; }
         public string AttestationToken { get; set; }
+        public string MACAddress { get; set; }
     }
 
     public class Session : ISession
     {
-        public Guid CustomerId { get; set; }
+        public virtual Guid CustomerId { get; set; }
         public IDeviceInformation Device { get; set; } = new DeviceInformation();
         public IUserInformation User { get; set; } = new UserInformation();
 

@@ -30,6 +30,7 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         Guid AssetId { get; set; }
         Vendor Vendor { get; set; }
         IAuthenticationWorkflows AuthWorkflows { get; set; }
+        string MACAddress { get; set; }
         /// <summary>The token the device attested itself with, handed on to its panel.</summary>
         string AttestationToken { get; set; }
     }

@@ -16,7 +16,7 @@ namespace Evritro.Mfp.Services.Lib.Session
     }
 
     /// <summary>A device session with the state of a DradeVio (KM) panel.</summary>
-    public class KmSession : Session
+    public partial class KmSession : Session
     {
         public bool IsUnlocked { get; set; }
 

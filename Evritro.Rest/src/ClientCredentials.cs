@@ -26,8 +26,8 @@ namespace Evritro.Rest
         public string TokenType { get; set; }
     }
 
-    /// <summary>An OAuth access token with what came with it.</summary>
-    public class AccessToken : TokenFields
+    /// <summary>An OAuth access token with what came with it: a token answer as it is kept.</summary>
+    public class AccessToken : AccessTokenResponse
     {
     }
 }

@@ -15,7 +15,7 @@ namespace Evritro.Rest
     }
 
     /// <summary>The answer of a token request.</summary>
-    public class AccessTokenResponse : AccessToken
+    public class AccessTokenResponse : TokenFields
     {
     }
 

@@ -20,7 +20,8 @@ namespace DradevioMfp
         {
             { "Describe", "" }, { "Applications", "" }, { "Login", "Admin" }, { "Register", "Admin" }, { "Application", "Admin" },
             { "Delete", "Admin" }, { "Reboot", "Admin" }, { "SetSetting", "Admin" }, { "GetSetting", "Admin" },
-            { "SetAuthentication", "Admin" }, { "UploadContent", "" }, { "DeleteContent", "" }, { "Contents", "" }, { "Confirm", "LogAdmin" }
+            { "SetAuthentication", "Admin" }, { "UploadContent", "" }, { "DeleteContent", "" }, { "Contents", "" }, { "Confirm", "LogAdmin" },
+            { "PanelLogin", "Admin" }, { "PanelLogout", "Admin" }, { "ShowMenu", "Admin" }
         };
 
         /// <summary>The device's names of its function type codes.</summary>
@@ -47,6 +48,9 @@ namespace DradevioMfp
         public bool RelayAuthentication;
         public bool AllowBoxAdmin;
         public bool AllowPublicUser;
+        /// <summary>The user an authentication application logged in at the panel (null: the panel is locked), and what it shows.</summary>
+        public string PanelUser;
+        public string PanelScreen;
         public int RebootCount;
         /// <summary>Job-log records held for the job-log application.</summary>
         public int JobLogCount;
@@ -165,6 +169,23 @@ namespace DradevioMfp
                     return null;
                 case "SetAuthentication":
                     return SetAuthentication(request);
+                case "PanelLogin":
+                    if (!RelayAuthentication)
+                        return Refuse("NotRelayAuthentication", "Only relay authentication lets an application log a user in.");
+                    PanelUser = request["userName"];
+                    PanelScreen = "the application";
+                    return null;
+                case "PanelLogout":
+                case "ShowMenu":
+                    if (PanelUser == null)
+                        return Refuse("NotLoggedIn", "No user is logged in at the panel.");
+                    if (operation == "PanelLogout")
+                        PanelUser = PanelScreen = null;
+                    else if (string.IsNullOrEmpty(request["session"]))
+                        return Refuse("NoSession", "The request names no browser session.");
+                    else
+                        PanelScreen = "the menu (browser session " + request["session"] + ")";
+                    return null;
                 case "UploadContent":
                     byte[] content = request.Read<byte[]>("data");
                     if (content.Length > FreeSpace())
@@ -253,6 +274,7 @@ namespace DradevioMfp
                     Ssl ? "on" : "off", AdminPassword.Length > 0 ? "set" : "empty", RebootCount);
                 status.AppendFormat("relay authentication {0} (box administrator {1}, public user {2})\n", RelayAuthentication ? "on" : "off",
                     AllowBoxAdmin ? "allowed" : "not allowed", AllowPublicUser ? "allowed" : "not allowed");
+                status.AppendLine(PanelUser == null ? "panel locked" : "panel unlocked for " + PanelUser + ", showing " + PanelScreen);
                 foreach (MfpApplication application in Applications)
                 {
                     string function;

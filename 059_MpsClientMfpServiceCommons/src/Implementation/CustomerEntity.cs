@@ -51,5 +51,7 @@ namespace Mps.Client.Mfp.Service.Commons.Implementation
 
         public ICustomerContext BeginCustomerContext(string customerId, string assetId, string userId) =>
             BeginCustomerContext(Guid.Parse(customerId), assetId, userId);
+
+        public void SetCustomerInfo(Guid customerId) => _factory.Create(_customerFactory(customerId, null, null), true);
     }
 }

@@ -13,5 +13,8 @@ namespace Mps.Client.Mfp.Service.Commons.Interfaces
         ICustomerContext BeginCustomerContext(string customerId);
         ICustomerContext BeginCustomerContext(Guid customerId, string assetId, string userId);
         ICustomerContext BeginCustomerContext(string customerId, string assetId, string userId);
+
+        /// <summary>Makes the customer the current one for the rest of the call.</summary>
+        void SetCustomerInfo(Guid customerId);
     }
 }

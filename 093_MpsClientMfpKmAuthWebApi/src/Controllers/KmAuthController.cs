@@ -22,7 +22,6 @@ using ElteLix.Mps.Client.Mfp.Constants;
 using ElteLix.Mps.Client.Mfp.Interfaces;
 using ElteLix.Mps.Client.Mfp.Types;
 using ElteLix.Mps.Client.Mfp.Web.Commons.Interface;
-using ElteLix.Mps.Core.Utility.Web.Extensions;
 using ElteLix.Mps.Web.Commons.Extensions;
 
 namespace Mps.Client.Mfp.Km.Auth.WebApi.Controllers

@@ -14,6 +14,7 @@ namespace Mps.Client.Mfp.Km.Auth.WebApi.Controllers
     using Evritro.Mfp.Services.Lib.Session;
     using Evritro.Mfp.Services.Lib.Session.Interfaces;
     using ElteLix.Mps.Client.Mfp.Interfaces;
+    using ICustomerIdResolver = Mps.Client.Mfp.Service.Commons.Interfaces.ICustomerIdResolver;
     using System;
     using System.Net.Http;
     using System.Threading.Tasks;

@@ -2,7 +2,9 @@
 // addresses): the identity service (/login/: discovery, the token endpoint for the site service's
 // client-credentials grant and the users' password grant), the iMFP data service (/imfp/: settings,
 // themes, printer settings, and the held print jobs, listed, released and deleted for their owner's
-// bearer token) and the Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
+// bearer token, and the copy, scan and fax transactions a user's device reports, which it prints) and the
+// Secure Print Dashboard's health state (/secure-print-dashboard/). The user-info endpoint tells a user
+// token's user; a card signs in through the external-login grant once a password sign-in registered it. Its data is
 // read at start from a JSON file (see CloudData) and then kept in memory; tokens are random and live
 // an hour. Usage: EvritroCloud.exe <port> [data.json]; it serves http://127.0.0.1:<port>/.
 using System;
@@ -96,10 +98,27 @@ namespace EvritroCloud
             if (route == "GET /login/.well-known/openid-configuration")
             {
                 var authority = "http://" + request.Url.Authority + "/login";
-                return new JObject { ["issuer"] = authority, ["token_endpoint"] = authority + "/connect/token" };
+                return new JObject
+                {
+                    ["issuer"] = authority, ["token_endpoint"] = authority + "/connect/token", ["userinfo_endpoint"] = authority + "/connect/userinfo"
+                };
             }
             if (route == "POST /login/connect/token")
                 return Token(request, ref status);
+            if (route == "GET /login/connect/userinfo")
+            {
+                var user = Bearer(request)?.User;
+                if (user == null)
+                {
+                    status = 401;
+                    return new { error = "invalid_token" };
+                }
+                return new JObject
+                {
+                    ["sub"] = user.Username, ["urn:mps:claim:network-id"] = user.Username,
+                    ["urn:mps:claim:preferred_username"] = user.Username, ["urn:mps:claim:user-email"] = user.Email
+                };
+            }
             if (route == "GET /secure-print-dashboard/state/health")
                 return new { IsHealthy = true };
             if (segments.FirstOrDefault() != "imfp")
@@ -146,6 +165,11 @@ namespace EvritroCloud
                     return new { Jobs = results };
                 case "POST /imfp/jobs/actions/delete":
                     return new { Jobs = JobIds(Body(request)).Where(id => Take(owned, id) != null).ToList() };
+                case "POST /imfp/transactions/copy":
+                case "POST /imfp/transactions/scan":
+                case "POST /imfp/transactions/fax":
+                    Console.WriteLine($"Transaction {segments[2]} of {token.User.Username}: {Body(request).ToString(Formatting.None)}");
+                    return null;
             }
             status = 404;
             return null;
@@ -210,6 +234,17 @@ namespace EvritroCloud
                     if (user == null)
                         return Error("invalid_grant", ref status);
                     issued = new IssuedToken { ClientId = clientId, User = user, CustomerId = user.CustomerId };
+                    var card = form["urn:mps:claim:subject:hash:card"];
+                    if (!string.IsNullOrEmpty(card) && !user.Cards.Contains(card))
+                        user.Cards.Add(card);
+                    break;
+                case "urn:mps:oauth:grant-type:external-login-authentication":
+                    var cardUser = form["urn:mps:oauth:external-login-authentication:provider"] == "managed-print-solutions:card"
+                        ? _data.Users.FirstOrDefault(u => u.Cards.Contains(form["urn:mps:oauth:external-login-authentication:provider-id"]))
+                        : null;
+                    if (cardUser == null)
+                        return Error("invalid_grant", ref status);
+                    issued = new IssuedToken { ClientId = clientId, User = cardUser, CustomerId = cardUser.CustomerId };
                     break;
                 default:
                     return Error("unsupported_grant_type", ref status);

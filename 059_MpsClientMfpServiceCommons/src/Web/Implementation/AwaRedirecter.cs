@@ -3,8 +3,11 @@ using System;
 using System.Collections.Specialized;
 using System.Net;
 using System.Net.Http;
+using System.Threading.Tasks;
 using System.Web;
 using ElteLix.Mps.Client.Mfp.Interfaces;
+using Evritro.Mfp.Services.Lib.Session;
+using Evritro.Mfp.Services.Lib.Session.Interfaces;
 
 namespace Mps.Client.Mfp.Service.Commons.Web.Implementation
 {
@@ -12,11 +15,24 @@ namespace Mps.Client.Mfp.Service.Commons.Web.Implementation
     {
         private readonly IWebServiceEnvironment _webServiceEnvironment;
         private readonly IGatewayEnvironment _gatewayEnvironment;
+        private readonly ISessionService _sessionService;
 
-        public AwaRedirecter(IWebServiceEnvironment webServiceEnvironment, IGatewayEnvironment gatewayEnvironment)
+        public AwaRedirecter(IWebServiceEnvironment webServiceEnvironment, IGatewayEnvironment gatewayEnvironment, ISessionService sessionService)
         {
             _webServiceEnvironment = webServiceEnvironment;
             _gatewayEnvironment = gatewayEnvironment;
+            _sessionService = sessionService;
+        }
+
+        public async Task<HttpResponseMessage> GetRedirectResponse(ISession session)
+        {
+            await _sessionService.SaveSessionAsync(session).ConfigureAwait(false);
+            var redirectData = new AwaRedirectData(new HttpRequestMessage(HttpMethod.Get, _webServiceEnvironment.BaseUrl))
+            {
+                SessionId = session.Device.AssetId.ToString(),
+                Vendor = (session.Device as SessionDevice)?.DeviceType ?? session.Device.Vendor.ToString().ToLowerInvariant()
+            };
+            return GenerateRedirect(new HttpResponseMessage(), redirectData);
         }
         public HttpResponseMessage GenerateRedirect(HttpResponseMessage response, IAwaRedirectData redirectData)
         {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Threading.Tasks;
+using Evritro.Mfp.Services.Lib.Session.Interfaces;
 
 namespace Mps.Client.Mfp.Service.Commons.Web.Interfaces
 {
@@ -20,5 +22,8 @@ namespace Mps.Client.Mfp.Service.Commons.Web.Interfaces
         /// Builds the redirect on the given response from the supplied redirect data.
         /// </summary>
         HttpResponseMessage GenerateRedirect(HttpResponseMessage response, IAwaRedirectData redirectData);
+
+        /// <summary>Keeps the device's new session and redirects its browser to the session's page.</summary>
+        Task<HttpResponseMessage> GetRedirectResponse(ISession session);
     }
 }

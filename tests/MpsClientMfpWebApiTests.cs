@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using Autofac;
+using Evritro.Mfp.Services.Lib.Session;
+using Evritro.Mfp.Services.Lib.Session.Interfaces;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>What the Web API apps' tests ask of the host's session store.</summary>
+    public partial class WebHostRunner
+    {
+        /// <summary>
+        /// The KM session of the device as a licensed site leaves it: the customer its key names (on this site there is
+        /// no key, so the session's customer is empty) and the device's administrator password.
+        /// </summary>
+        public void LicenseKmSession(Guid assetId, Guid customerId, string devicePassword)
+        {
+            var sessions = Container.Resolve<ISessionService>();
+            var session = KmSession.Convert(sessions.GetSessionAsync(assetId).Result);
+            session.CustomerId = customerId;
+            session.DevicePassword = devicePassword;
+            sessions.SaveSessionAsync(session).Wait();
+        }
+
+        /// <summary>The device's session as "customer user card", or null.</summary>
+        public string Session(Guid assetId)
+        {
+            var session = Container.Resolve<ISessionService>().GetSessionAsync(assetId).Result;
+            return session == null ? null : $"{session.CustomerId} {session.User.Username} {session.User.CardId}".TrimEnd();
+        }
+    }
+
+    /// <summary>The self-hosted Web API apps that the host starts beside its web host, on the same HTTPS port.</summary>
+    [Collection("MpsClientMfpHost")]
+    public class MpsClientMfpWebApiTests : IClassFixture<WebHostFixture>
+    {
+        private readonly WebHostFixture _host;
+
+        public MpsClientMfpWebApiTests(WebHostFixture host)
+        {
+            _host = host;
+        }
+
+        private static string Text(HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
+
+        private static HttpResponseMessage Post(HttpClient client, string path, object body) =>
+            client.PostAsync(path, new StringContent(body is string s ? s : JToken.FromObject(body).ToString(), Encoding.UTF8, "application/json")).Result;
+
+        /// <summary>A client of a device with the asset id in its requests' headers; it does not follow redirects.</summary>
+        private HttpClient Device(Guid assetId)
+        {
+            var client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => true, AllowAutoRedirect = false })
+                { BaseAddress = new Uri(_host.BaseUrl) };
+            client.DefaultRequestHeaders.Add("X-Evritro-AssetId", assetId.ToString());
+            return client;
+        }
+
+        [Fact]
+        public void Km_sign_in_unlocks_the_mfp_shows_its_menu_and_logout_locks_it()
+        {
+            var asset = Guid.NewGuid();
+            using (var mfp = new DradevioMfpStandIn("127.0.0.1", "password=12345678", "relay=on"))
+            using (var client = Device(asset))
+            {
+                var redirect = client.GetAsync($"km/api/authsession/{asset}/lobby/{Guid.NewGuid()}/Card_UserPassword").Result;
+                Assert.Equal(HttpStatusCode.Found, redirect.StatusCode);
+                Assert.StartsWith($"{_host.BaseUrl}?token={asset}&vendorApi=", redirect.Headers.Location.ToString());
+                Assert.EndsWith("&vendor=km", redirect.Headers.Location.ToString());
+                Assert.Equal(Guid.Empty.ToString(), _host.Host.Session(asset));
+                _host.Host.LicenseKmSession(asset, WebHostFixture.Customer, "12345678");
+
+                var refused = Post(client, "km/api/auth", new { Username = "alice", Password = "wrong" });
+                Assert.Equal(HttpStatusCode.Forbidden, refused.StatusCode);
+                var signIn = Post(client, "km/api/auth", new { Username = "alice", Password = "pw", CardId = "04A1B2C3" });
+                Assert.Equal(HttpStatusCode.OK, signIn.StatusCode);
+                Assert.Equal("km", signIn.Headers.GetValues("CYVIREN-Vendor").Single());
+                var token = (string)JObject.Parse(Text(signIn))["AccessToken"]["AccessToken"];
+                Assert.Equal($"{WebHostFixture.Customer} alice 04A1B2C3", _host.Host.Session(asset));
+                Assert.Equal(HttpStatusCode.OK, Post(client, "km/api/auth/register", new { Username = "alice", Password = "pw" }).StatusCode);
+
+                Assert.Equal(HttpStatusCode.Forbidden, Post(client, "km/api/auth/unlock", "\"\"").StatusCode);
+                var unlock = Post(client, "km/api/auth/unlock", $"\"{token}\"");
+                Assert.Equal("Successfully unlocked MFP", (string)JObject.Parse(Text(unlock))["message"]);
+                Assert.Contains("panel unlocked for alice, showing the application", DradevioMfpStandIn.Status("127.0.0.1"));
+
+                var menu = new HttpRequestMessage(HttpMethod.Post, "km/api/auth/showmenu") { Content = new StringContent($"\"{token}\"", Encoding.UTF8, "application/json") };
+                menu.Headers.TryAddWithoutValidation("User-Agent", "Mozilla/5.0 (OAP=S-17)");
+                Assert.Equal(HttpStatusCode.OK, client.SendAsync(menu).Result.StatusCode);
+                Assert.Contains("showing the menu (browser session S-17)", DradevioMfpStandIn.Status("127.0.0.1"));
+
+                var logout = Post(client, "km/api/auth/logout", "");
+                Assert.Equal("Successfully locked the MFP", (string)JObject.Parse(Text(logout))["message"]);
+                Assert.Contains("panel locked", DradevioMfpStandIn.Status("127.0.0.1"));
+                Assert.Equal(WebHostFixture.Customer.ToString(), _host.Host.Session(asset));
+            }
+        }
+    }
+}
