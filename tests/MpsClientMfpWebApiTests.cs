@@ -99,5 +99,47 @@ namespace Backend.Tests
                 Assert.Equal(WebHostFixture.Customer.ToString(), _host.Host.Session(asset));
             }
         }
+
+        [Fact]
+        public void Lexmark_sign_in_card_login_email_setting_and_job_tracking_reach_the_cloud()
+        {
+            var asset = Guid.NewGuid();
+            using (var client = Device(asset))
+            {
+                client.DefaultRequestHeaders.Add("X-Evritro-CustomerId", WebHostFixture.Customer.ToString());
+                var refused = Post(client, "lexmark/api/auth", new { Username = "alice", Password = "wrong" });
+                Assert.Equal(HttpStatusCode.Forbidden, refused.StatusCode);
+                Assert.NotNull((string)JObject.Parse(Text(refused))["error"]);
+                var register = Post(client, "lexmark/api/auth/register", new { Username = "alice", Password = "pw", CardId = "LX-9" });
+                Assert.Equal(HttpStatusCode.OK, register.StatusCode);
+                Assert.Equal($"{WebHostFixture.Customer} alice LX-9", _host.Host.Session(asset));
+                Assert.Equal("alice", (string)JObject.Parse(Text(Post(client, "lexmark/api/auth", new { Username = "alice", Password = "pw" })))["credentials"]["Username"]);
+
+                // A card login asks the cloud with the customer of the site's customer key: behind the licence check there is none.
+                Assert.Equal(HttpStatusCode.BadRequest, client.GetAsync("lexmark/api/authSession?token=device-7&cardId=LX-9&workflow=Card").Result.StatusCode);
+                var card = client.GetAsync($"lexmark/api/authSession?token={asset}&cardId=LX-9&workflow=Card").Result;
+                Assert.Equal(HttpStatusCode.Forbidden, card.StatusCode);
+                Assert.StartsWith("Customer Id must not be null or empty", (string)JObject.Parse(Text(card))["error"]);
+
+                Assert.Equal("\"false\"", Text(client.GetAsync($"lexmark/api/checkEmailPinWorkflow?customerId={WebHostFixture.Customer}").Result));
+                Assert.Contains("GET /imfp/settings -> 200", _host.CloudLog);
+
+                client.DefaultRequestHeaders.Add("Authorization", $"Bearer {asset}_{Guid.NewGuid()}");
+                object Job(string type) => new
+                {
+                    Id = "e-" + type, Date = "2026-01-01T10:00:00Z",
+                    Data = new
+                    {
+                        JobType = type,
+                        Events = new[] { new { colorMode = "Color", duplexMode = "Duplex", paperSize = "A4", count = 2 }, new { colorMode = "Mono", duplexMode = "Duplex", paperSize = "A4", count = 3 } }
+                    }
+                };
+                Assert.Equal(HttpStatusCode.OK, Post(client, "lexmark/api/tracking/jobData", Job("Copy")).StatusCode);
+                Assert.Equal(HttpStatusCode.OK, Post(client, "lexmark/api/tracking/jobData", Job("Scan")).StatusCode);
+                Assert.Equal(HttpStatusCode.InternalServerError, Post(client, "lexmark/api/tracking/jobData", Job("Print")).StatusCode);
+                Assert.Contains($"Transaction copy of alice: {{\"AssetId\":\"{asset}\",\"Counts\":{{\"Mono\":3,\"Color\":2}},\"Duplex\":true,\"PaperSize\":\"A4\"}}", _host.CloudLog);
+                Assert.Contains($"Transaction scan of alice: {{\"AssetId\":\"{asset}\",\"Counts\":{{\"Mono\":3,\"Color\":2}},\"Duplex\":true,\"PaperSize\":\"A4\",\"DestinationType\":0}}", _host.CloudLog);
+            }
+        }
     }
 }

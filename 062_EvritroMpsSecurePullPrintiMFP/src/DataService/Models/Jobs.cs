@@ -89,7 +89,12 @@ namespace Evritro.Mps.SecurePullPrint.iMFP.DataService.Models
         public DocumentTransactionCounts Counts { get; set; }
         public bool? Duplex { get; set; }
         public string PaperSize { get; set; }
-        public string DestinationType { get; set; }
-        public string ScanDestinationType { get; set; }
+        public ScanDestinationType? DestinationType { get; set; }
+
+        /// <summary>Where a scan went.</summary>
+        public enum ScanDestinationType
+        {
+            Email
+        }
     }
 }
