@@ -141,5 +141,24 @@ namespace Backend.Tests
                 Assert.Contains($"Transaction scan of alice: {{\"AssetId\":\"{asset}\",\"Counts\":{{\"Mono\":3,\"Color\":2}},\"Duplex\":true,\"PaperSize\":\"A4\",\"DestinationType\":0}}", _host.CloudLog);
             }
         }
+
+        [Fact]
+        public void Obrefen_mock_session_and_authsession_redirect_to_the_panel_page()
+        {
+            using (var client = Device(Guid.NewGuid()))
+            {
+                Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("obrefen/api/mock?vendor=obrefen").Result.StatusCode);
+                var mock = client.GetAsync($"obrefen/api/mock?id=2&vendor=obrefen&custid={WebHostFixture.Customer}").Result;
+                Assert.Equal(HttpStatusCode.Found, mock.StatusCode);
+                var token = Guid.Parse(mock.Headers.Location.Query.Split('&')[0].Substring("?token=".Length));
+                Assert.Equal($"{_host.BaseUrl}?token={token}&vendorApi=L29icmVmZW4v&vendor=obrefen", mock.Headers.Location.ToString());
+                Assert.Equal(WebHostFixture.Customer.ToString(), _host.Host.Session(token));
+
+                Assert.Equal(HttpStatusCode.BadRequest, client.GetAsync("obrefen/api/authsession/lobby").Result.StatusCode);
+                var redirect = client.GetAsync($"obrefen/api/authsession/lobby/{token}/Card").Result;
+                Assert.Equal(HttpStatusCode.Found, redirect.StatusCode);
+                Assert.Equal(mock.Headers.Location, redirect.Headers.Location);
+            }
+        }
     }
 }

@@ -44,6 +44,18 @@ namespace Mps.Client.Mfp.Obrefen.Auth.WebApi
             _startup.container = scope;
         }
 
+        public void Start()
+        {
+            if (!_isEnabled)
+            {
+                return;
+            }
+            Console.WriteLine("ServiceHost running on " + _url);
+            _server = Microsoft.Owin.Hosting.WebApp.Start(
+                new Microsoft.Owin.Hosting.StartOptions(_url) { ServerFactory = "Microsoft.Owin.Host.HttpListener" },
+                _startup.Configuration);
+        }
+
         public void Shutdown()
         {
             if (!_isEnabled)
@@ -60,8 +72,6 @@ namespace Mps.Client.Mfp.Obrefen.Auth.WebApi
                 return;
             }
             Console.WriteLine("Server shutting down");
-            // _server is only ever read here, so Stop must run after it has been assigned
-            // elsewhere or this throws.
             _server.Dispose();
             Console.WriteLine("ServiceHost stopped");
         }

@@ -75,7 +75,7 @@ namespace Mps.Client.Mfp.Obrefen.Auth.WebApi.Controllers
             {
                 SessionId = session.Device.AssetId.ToString(),
                 UI = null,
-                Vendor = "km"
+                Vendor = "obrefen"
             };
         }
     }

@@ -102,6 +102,12 @@ namespace Mps.Client.Mfp.Service.Commons.Profiling.Implementation
             }
         }
 
+        public void Log(string message)
+        {
+            if (_environment.IsProfilingEnabled ?? false)
+                _logProvider.Timing.Log(Vendor.Core, "[Profiling] {0}", message);
+        }
+
         /// <summary>The device's clock may differ from ours: TimeOffset (ms) is added to each of its times.</summary>
         public void BulkRecordCheckpoints(string deviceId, IBulkProfilingData data)
         {

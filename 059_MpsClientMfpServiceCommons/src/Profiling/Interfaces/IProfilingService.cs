@@ -60,5 +60,11 @@ namespace Mps.Client.Mfp.Service.Commons.Profiling.Interfaces
         /// <param name="deviceId">The IP of the device</param>
         /// <param name="data">The data being sent</param>
         void BulkRecordCheckpoints(string deviceId, IBulkProfilingData data);
+
+        /// <summary>
+        /// Log a message to the timing log while profiling is on
+        /// </summary>
+        /// <param name="message">The message</param>
+        void Log(string message);
     }
 }
