@@ -23,6 +23,7 @@ namespace Backend.Tests
         public readonly int Port;
         public readonly string ConnectionString;
         public readonly string Mfp = DradevioMfpStandIn.Address();
+        public readonly string[] HpDevices = { HpDeviceStandIn.Address(), HpDeviceStandIn.Address(), HpDeviceStandIn.Address() };
         readonly Process site;
 
         public static int FreePort()
@@ -39,10 +40,11 @@ namespace Backend.Tests
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "scripts", "start-abacusauth"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             Root = dir;
-            do Port = FreePort(); while (!Free(Port + 1) || !Free(Port + 2) || !Free(Port + 3));
+            do Port = FreePort(); while (!Free(Port + 1) || !Free(Port + 2) || !Free(Port + 3) || !Free(Port + 4));
             ConnectionString = "server=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433") + ";uid=sa;pwd=stand-in;database=Abacus;";
             var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + Port) { WorkingDirectory = Root, UseShellExecute = false };
             start.EnvironmentVariables["DRADEVIO_MFPS"] = Mfp + " password=secret";
+            start.EnvironmentVariables["HP_DEVICES"] = string.Join(" ", HpDevices.Select(d => d + " password=secret"));
             site = Process.Start(start);
             try
             {
