@@ -28,6 +28,17 @@ namespace Backend.Tests
             return "127.85." + random.Next(1, 255) + "." + random.Next(1, 255);
         }
 
+        /// <summary>A stand-in process of its own serving the devices ("address option...") on the port, once ready.</summary>
+        public static Process Serve(int port, params string[] devices)
+        {
+            var serving = Process.Start(new ProcessStartInfo("mono", "\"" + Exe + "\" serve " + port + " " + string.Join(" ", devices)) { UseShellExecute = false, RedirectStandardOutput = true });
+            string line;
+            while ((line = serving.StandardOutput.ReadLine()) != null && line != "HP device stand-in ready") { }
+            Assert.True(line != null, "the HP device stand-in did not start");
+            new Thread(() => serving.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+            return serving;
+        }
+
         /// <summary>Runs a command at a device (address:port), waiting for the stand-in to answer.</summary>
         public static string Run(params string[] args)
         {

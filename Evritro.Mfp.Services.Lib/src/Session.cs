@@ -20,6 +20,7 @@ namespace Evritro.Mfp.Services.Lib.Session
         public string PinCode { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }
+        public string DisplayName { get; set; }
         public string EmailAddress { get; set; }
         public string HomeFolder { get; set; }
         public AccessToken AccessToken { get; set; }
@@ -86,6 +87,12 @@ namespace Evritro.Mfp.Services.Lib.Session
             _sessions[session.Device.AssetId] = session;
             return Task.FromResult(session);
         }
+
+        public Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session)
+        {
+            session.User = new UserInformation();
+            return SaveSessionAsync(session);
+        }
     }
 
     /// <summary>Keeps the sessions of the cloud-hosted service in Redis, shared by all instances.</summary>
@@ -116,6 +123,12 @@ namespace Evritro.Mfp.Services.Lib.Session
             await _redis.Value.GetDatabase().StringSetAsync(Key(session.Device.AssetId), _serializer.Serialize(session))
                 .ConfigureAwait(false);
             return session;
+        }
+
+        public Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session)
+        {
+            session.User = new UserInformation();
+            return SaveSessionAsync(session);
         }
 
         private static string Key(Guid assetId) => "session:" + assetId;

@@ -17,6 +17,7 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         string PinCode { get; set; }
         string FirstName { get; set; }
         string LastName { get; set; }
+        string DisplayName { get; set; }
         string EmailAddress { get; set; }
         string HomeFolder { get; set; }
         AccessToken AccessToken { get; set; }
@@ -50,6 +51,8 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         ISession CreateSession(Guid customerId, Guid assetId);
         Task<ISession> GetSessionAsync(Guid assetId);
         Task<ISession> SaveSessionAsync(ISession session);
+        /// <summary>Saves the session without its user (the user signed out or cancelled).</summary>
+        Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session);
     }
 
     /// <summary>Where the shared (cloud) session store is.</summary>

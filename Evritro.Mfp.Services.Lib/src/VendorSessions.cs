@@ -6,6 +6,7 @@ namespace Evritro.Mfp.Services.Lib.Session
     public class HpSession : Session
     {
         public string AuthenticationContextId { get; set; }
+        public string ServerContextId { get; set; }
         public bool IsUnlocked { get; set; }
         public string CardReaderAttachedEvent { get; set; }
         public string CardReaderAttachedMessageId { get; set; }

@@ -1,6 +1,7 @@
 // Stand-in for the Evritro cloud that the MpsClientMfpHost calls (its Communication.json names the
 // addresses): the identity service (/login/: discovery, the token endpoint for the site service's
-// client-credentials grant and the users' password grant), the iMFP data service (/imfp/: settings,
+// client-credentials grant and the users' password grant, the access-token validation that checks a
+// device's attestation token), the iMFP data service (/imfp/: settings,
 // themes, printer settings, and the held print jobs, listed, released and deleted for their owner's
 // bearer token) and the Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
 // read at start from a JSON file (see CloudData) and then kept in memory; tokens are random and live
@@ -100,6 +101,8 @@ namespace EvritroCloud
             }
             if (route == "POST /login/connect/token")
                 return Token(request, ref status);
+            if (route == "POST /login/connect/accesstokenvalidation")
+                return Validation(request);
             if (route == "GET /secure-print-dashboard/state/health")
                 return new { IsHealthy = true };
             if (segments.FirstOrDefault() != "imfp")
@@ -218,6 +221,19 @@ namespace EvritroCloud
             var value = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
             _tokens[value] = issued;
             return new JObject { ["access_token"] = value, ["token_type"] = "Bearer", ["expires_in"] = 3600 };
+        }
+
+        /// <summary>The access-token validation (introspection form post of the token): active while a token this cloud issued lives.</summary>
+        private object Validation(HttpListenerRequest request)
+        {
+            var form = System.Web.HttpUtility.ParseQueryString(new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd());
+            if (!_tokens.TryGetValue(form["token"] ?? "", out var token) || token.Expires <= DateTime.UtcNow)
+                return new JObject { ["active"] = false };
+            return new JObject
+            {
+                ["active"] = true, ["client_id"] = token.ClientId, ["customer_id"] = token.CustomerId.ToString(),
+                ["exp"] = new DateTimeOffset(token.Expires).ToUnixTimeSeconds()
+            };
         }
 
         private static object Error(string error, ref int status)

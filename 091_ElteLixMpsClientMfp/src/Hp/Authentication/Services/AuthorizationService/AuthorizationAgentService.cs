@@ -88,7 +88,7 @@ namespace ElteLix.Mps.Client.Mfp.Hp.Authentication.Services.AuthorizationService
 
         private UserAuthorizationResult GetAuthorizeUserResult(UserAuthorizationData uad, string serverContextId)
         {
-            _metrics.Counter("MpsClientMfpHost", "AuthorizationSuccess", 1, 1, "HP");
+            _metrics.Counter("MpsClientMfpHost", "AuthorizationSuccess", 1, 1, new[] { "HP" });
 
             var authorizeResult = new UserAuthorizationResult
             {
