@@ -39,6 +39,14 @@ namespace Backend.Tests
             return serving;
         }
 
+        /// <summary>Removes the certificate the stand-in made for its port.</summary>
+        public static void RemoveCertificate(int port)
+        {
+            string certificate = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener", port.ToString());
+            File.Delete(certificate + ".cer");
+            File.Delete(certificate + ".pvk");
+        }
+
         /// <summary>Runs a command at a device (address:port), waiting for the stand-in to answer.</summary>
         public static string Run(params string[] args)
         {

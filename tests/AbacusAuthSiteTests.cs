@@ -105,7 +105,7 @@ namespace Backend.Tests
                 values.Select((v, i) => new SqlParameter("@p" + i, v)).ToArray());
         }
 
-        public void Dispose() { Stop(site); }
+        public void Dispose() { Stop(site); HpDeviceStandIn.RemoveCertificate(Port + 4); }
 
         // Stops a script started under setsid with its process group; the kill is repeated, since the group
         // exists only once setsid has run.

@@ -69,6 +69,7 @@ namespace Backend.Tests
             {
                 device.Kill();
                 device.WaitForExit();
+                HpDeviceStandIn.RemoveCertificate(port);
             }
         }
     }
