@@ -102,7 +102,7 @@ namespace Backend.Tests
             string user = User(), serial = Unique("SN"), document = Unique("doc") + ".pdf";
             site.Sql("delete from TR_Devices where IPAddress=@p0", "127.0.0.1");
             site.Sql("insert into TR_Devices (DeviceID, DeviceName, Status, DeviceType, SerialNumber, IPAddress, ConfigData) values (@p0, 'Sharp', 0, 2, @p1, @p2, @p3)",
-                Guid.NewGuid(), serial, "127.0.0.1", "<config mode=\"pin\"/>");
+                Guid.NewGuid(), serial, "127.0.0.1", "<config mode=\"pin\"><field type=\"PROJECT\" enabled=\"1\"/></config>");
             var device = new MFPWebService.DEVICE_INFO_TYPE { serialnumber = serial, network_address = "127.0.0.1", uuid = serial };
             var job = new MFPWebService.MFP_JOB_ID_TYPE { Item = new MFPWebService.TORVALIX_JOB_ID_TYPE { jobtype = MFPWebService.E_MFP_JOB_TYPE.E_MFP_JOB_TYPE_PRINT, uid = "1" } };
 
@@ -129,10 +129,12 @@ namespace Backend.Tests
             Assert.Equal("2", activity.GetAttribute("copies"));
             Assert.Equal("3", activity.GetAttribute("pages"));
 
-            // The user logged in at the panel (here through the site's card and PIN look-up of the calling address),
-            // then the MFP's logout event.
-            const string ui = "http://www.fujixerox.co.jp/2003/12/ssm/management/user/information";
-            site.Soap(site.Url("XFUserInformationService.asmx"), ui + "#GetUserInformation", "<GetUserInformation xmlns=\"" + ui + "\"><UserID>" + user.Substring(1, 8) + "</UserID></GetUserInformation>", "pin");
+            // The user logged in at the panel with the PIN (on to the project screen), then the MFP's logout event.
+            using (var panel = new DeviceBrowser())
+            {
+                site.Get("Main.aspx", panel);
+                Submit(panel, "Pin.aspx", "keyboard_text", user.Substring(1, 8), "fldType", "0");
+            }
             Func<XmlElement> userInfo = () => Sink("GetUserInfo", "arg", new MFPWebService.GETUSERINFO_ARG_TYPE { deviceinfo = device });
             Assert.Contains(user, userInfo().InnerXml);
             Sink("Event", "event-data", new MFPWebService.EVENT_DATA_TYPE { deviceinfo = device, details = new MFPWebService.DETAILS_ON_USER_LOGOUT_TYPE() });

@@ -39,7 +39,7 @@ namespace Backend.Tests
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "scripts", "start-abacusauth"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             Root = dir;
-            do Port = FreePort(); while (!Free(Port + 1) || !Free(Port + 2) || !Free(Port + 3));
+            do Port = FreePort(); while (!Free(Port + 1) || !Free(Port + 2) || !Free(Port + 3) || !Free(Port + 4));
             ConnectionString = "server=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433") + ";uid=sa;pwd=stand-in;database=Abacus;";
             var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + Port) { WorkingDirectory = Root, UseShellExecute = false };
             start.EnvironmentVariables["DRADEVIO_MFPS"] = Mfp + " password=secret";
@@ -248,7 +248,7 @@ namespace Backend.Tests
         {
             // A satellite of the fixture's main server, with its own database (scripts/start-abacusauth <port> <main port>).
             int port;
-            do port = AbacusAuthSiteFixture.FreePort(); while (!AbacusAuthSiteFixture.Free(port + 2) || !AbacusAuthSiteFixture.Free(port + 3));
+            do port = AbacusAuthSiteFixture.FreePort(); while (!AbacusAuthSiteFixture.Free(port + 2) || !AbacusAuthSiteFixture.Free(port + 3) || !AbacusAuthSiteFixture.Free(port + 4));
             var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + port + " " + site.Port) { WorkingDirectory = site.Root, UseShellExecute = false };
             Process satellite = Process.Start(start);
             try

@@ -1,4 +1,4 @@
-<%@ Page language="c#" CodeFile="PinLogin.aspx.cs" Inherits="AbacusAuth.PinLogin" EnableEventValidation="false" EnableViewStateMac="true" viewStateEncryptionMode="Never" %>
+<%@ Page language="c#" CodeBehind="PinLogin.aspx.cs" Inherits="AbacusAuth.PinLogin" EnableEventValidation="false" EnableViewStateMac="true" viewStateEncryptionMode="Never" %>
 <!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN" >
 <html>
 	<head>

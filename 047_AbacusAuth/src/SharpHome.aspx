@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="SharpHome.aspx.cs" Inherits="AbacusAuth.SharpHome" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SharpHome.aspx.cs" Inherits="AbacusAuth.SharpHome" %>
 
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 <html>

@@ -37,35 +37,26 @@ namespace AbacusAuth
 
         #region private member vars
 
-        protected bool _enable_fullkeyboard = false;
-        protected bool _enable_color_change = false;
-        protected bool _enable_duplex_change = false;
-        protected bool _enable_staple_change = false;
-        protected bool _enable_copies_change = false;
-        protected bool _enable_mono_to_color = false;
-        protected bool _enable_delete = false;
-        protected bool _isDebugMode=false;
-        protected bool _autoExit=false;
-        protected bool _isServerUser = false;
-        protected bool _jobMonitor = false;
-        protected string _jobmonitorInterval;
-        protected string _widgetRoot;
-        
-        protected string _deviceSerialNumber="";
-        protected DeviceType _deviceType;
-        protected string m_User = "pmadmin";
-        protected string _userName;
-        protected string _pagesize;
-        protected string _maxpages;
-        protected bool _enable_login=true;
-        protected bool _enable_logouttimer=true;
-        protected bool _enable_print_options = false;
+        // What the duplex (dp), staple (st) and copies (co) query values set; the other fields are
+        // declared in XPRLite.aspx.cs.
+        protected int _delay;
+        protected string _dupVal = "default";
+        protected string _stapVal = "none";
+        protected string _print_quantity = "0";
+
+        protected static class _Duplex
+        {
+            public const string short_edge = "short-edge";
+            public const string long_edge = "long-edge";
+            public const string depends = "depends";
+        }
 
         #endregion
 
         #region event handlers
 
-        protected void Page_Load(object sender, EventArgs e)
+        // Called by Page_Load once the device type is known.
+        private void ReadPrintSettings()
         {
             StringBuilder debugmessage = new StringBuilder();
             System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
@@ -125,7 +116,7 @@ namespace AbacusAuth
                 _isDebugMode=HttpSettings.CheckIsDebug();
 
                 _jobMonitor = HttpSettings.CheckJobMonitor();
-                _jobmonitorInterval = HttpSettings.CheckJobMonitorInterval().ToString();
+                _jobmonitorInterval = HttpSettings.CheckJobMonitorInterval();
 
                 // disable job monitoring
                 _jobMonitor = false;
@@ -259,6 +250,10 @@ namespace AbacusAuth
 
         #endregion
 
-
+        // Shows a message on the page (debug mode).
+        private void alertEx(string message)
+        {
+            Response.Write("<script type=\"text/javascript\">alert(" + HttpUtility.JavaScriptStringEncode(message, true) + ");</script>");
+        }
     }
 } // end namespace

@@ -5,19 +5,11 @@ namespace AbacusAuth
     using System.Web;
     using System.Web.UI;
     using System.Configuration;
-    using AbacusAuthWebClient;
-    using CyvaRo.WebServicePortal;
-    using FujiXPRHandlerLib;
     using MirrorPlus.FrameWork.LogManagement;
-    using AbacusPrintSubmit.com.ixvono.abacus;
-    using AbacusServices.AbacusPrintLogs;
     using System.Web.SessionState;
     using AbacusSessionManager;
-    using QuaraRen.ConfigUtility;
-    using AbacusAuthWebClient.clsPaperManager;
-    using AbacusAuthWebClient.JWT;
 
-    public class XPRLite : System.Web.UI.Page, IRequiresSessionState
+    public partial class XPRLite : System.Web.UI.Page, IRequiresSessionState
     {
         protected new System.Web.Profile.DefaultProfile Profile
         {
@@ -151,6 +143,7 @@ namespace AbacusAuth
             // main entry point for device logic execution
 
             CheckForDevice();
+            ReadPrintSettings();
 
 
             if (Request.QueryString["serveruser"] != null && Request.QueryString["serveruser"].ToString().CompareTo("true") == 0)

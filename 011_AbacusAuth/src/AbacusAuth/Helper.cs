@@ -141,6 +141,10 @@ namespace AbacusAuth
         /// <returns></returns>
         public static string GetMFPURL(string sIP)
         {
+            // The port of the devices' web services when they don't answer on the scheme's own.
+            string strPort = System.Configuration.ConfigurationSettings.AppSettings.Get("MfpWebServicesPort");
+            if (!String.IsNullOrEmpty(strPort))
+                sIP += ":" + strPort;
              string strDevice = "http://"+sIP+"/MfpWebServices/MFPCoreWS.asmx";
             if (String.Compare(System.Configuration.ConfigurationSettings.AppSettings.Get("UseSSL"), "true", true) == 0)
             {

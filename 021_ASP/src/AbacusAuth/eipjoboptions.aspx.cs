@@ -95,11 +95,9 @@ namespace AbacusAuth
         protected void Page_Load(object sender, System.EventArgs e)
         {
               this.ProcessFlagsForLoginuser();
-            if (!IsPostBack)
-            {
-                ReadData();
-            }
-            else
+            // The print of a postback releases the jobs that the page was opened with.
+            ReadData();
+            if (IsPostBack)
             {
                 HandleRequest();
             }
