@@ -94,8 +94,16 @@ namespace Backend.Tests
                 Assert.Contains("id=\"btn_forward\"", pin);
                 Assert.Contains("id=\"pin_error\" style=\"display:\"", Submit(panel, "Pin.aspx", "keyboard_text", "wrong", "fldType", "0"));
 
+                Submit(panel, "Pin.aspx", "keyboard_text", user.Substring(1, 8), "fldType", "2");
+                Assert.Equal("quickselect.aspx", panel.Page);
                 Submit(panel, "Pin.aspx", "keyboard_text", user.Substring(1, 8), "fldType", "0");
                 Assert.Equal("project.aspx", panel.Page);
+            }
+            // A panel of another browser gets the XML login form, here for the device's PIN.
+            using (var panel = new DeviceBrowser("Mozilla/5.0 (Torvalix)"))
+            {
+                Assert.Contains("<input name=\"id_pin\"", site.Get("Main.aspx", panel));
+                Assert.Equal("Default.aspx", panel.Page);
             }
         }
 

@@ -11,6 +11,7 @@ function on_enter() {
 </script>
 </head>
 <body>
+<% if (_isEprLogin) { %><h1 id="title">Print release: your PIN</h1><% } %>
 <form id="pinform" action="Pin.aspx?<%= Request.QueryString.ToString() %>" method="post" onsubmit="on_enter(); return false;">
 <input type="password" name="keyboard_text" id="keyboard_text" autocomplete="off" />
 <input type="hidden" name="fldType" id="fldType" value="" />

@@ -11,8 +11,10 @@ var tab = "<%= HttpUtility.JavaScriptStringEncode(_defaultPage) %>";
 function showtab(name) { tab = name; loadlist("AJAXHandler.aspx?tp=" + name + query); }
 // A row of the project list is the project of the billing state that Save stores.
 function onselect(value) { if (tab == "prj") _ge("selected_data").value = decodeURIComponent(value); }
+var autoexit = <%= _autoExit ? "true" : "false" %>;
 function savestate() {
     postrequest("AJAXHandler.aspx?tp=savestate" + query + "&proj=" + encodeURIComponent(_ge("selected_data").value) + "&uniq=" + encodeURIComponent("<%= HttpUtility.JavaScriptStringEncode(_userName) %>"), "");
+    if (autoexit) setTimeout(function () { location.href = "Home.aspx"; }, 3000);
 }
 </script>
 </head>
@@ -24,6 +26,7 @@ function savestate() {
 <div id="list"><%= _strPageData %></div>
 <a href="javascript:listpage(-1);" id="btn_up">Up</a> <a href="javascript:listpage(1);" id="btn_down">Down</a>
 <div id="status"></div>
+<% if (_isDebugMode) { %><div id="debug">user <%= HttpUtility.HtmlEncode(_userName) %>, serial <%= HttpUtility.HtmlEncode(_deviceSerialNumber) %></div><% } %>
 <a href="javascript:savestate();" id="btn_save">Save</a>
 <% if (_showLogout) { %><a href="Home.aspx" id="btn_logout">Logout</a><% } %>
 </body>

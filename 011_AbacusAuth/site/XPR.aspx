@@ -16,6 +16,7 @@ function joboperation(operation) { jobcontrol("AJAXHandler.aspx?tp=jobcontrol" +
 <div id="list"><%= _strPageData %></div>
 <a href="javascript:listpage(-1);" id="btn_up">Up</a> <a href="javascript:listpage(1);" id="btn_down">Down</a>
 <div id="status"></div>
+<% if (_isDebugMode) { %><div id="debug">user <%= HttpUtility.HtmlEncode(_userName) %><%= _isServerUser ? " (server)" : "" %>, serial <%= HttpUtility.HtmlEncode(_deviceSerialNumber) %></div><% } %>
 <div id="sidebar_links_bottom">
 <a href="javascript:joboperation('release');" id="btn_print">Print</a>
 <% if (_enable_delete) { %><a href="javascript:joboperation('cancel');" id="btn_delete">Delete</a><% } %>

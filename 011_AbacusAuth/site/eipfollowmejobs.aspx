@@ -25,10 +25,10 @@ function hadnle_printoptions() {
 </head>
 <body>
 <form id="jobsform" name="jobsform" action="eipfollowmejobs.aspx" method="post">
-<input type="hidden" name="user_name" id="user_name" value="<%= HttpUtility.HtmlAttributeEncode(_CurrentUser) %>" />
+<input type="<%= _userNeeded ? "text" : "hidden" %>" name="user_name" id="user_name" value="<%= HttpUtility.HtmlAttributeEncode(_CurrentUser) %>" />
 <input type="hidden" name="selected_data" id="selected_data" value="" />
 <input type="hidden" name="user_action" id="user_action" value="" />
-<input type="hidden" name="deviceserial" id="deviceserial" value="<%= HttpUtility.HtmlAttributeEncode(_DeviceSerial) %>" />
+<input type="<%= _serialNeeded ? "text" : "hidden" %>" name="deviceserial" id="deviceserial" value="<%= HttpUtility.HtmlAttributeEncode(_DeviceSerial) %>" />
 <select id="jobs" style="width:<%= Session["DisplayWidth"] %>px" size="<%= (System.Convert.ToInt32(Session["DisplayHeight"]) / 50) %>" multiple="multiple"><%= _strPageData %></select>
 <table><tr>
 <td><input type="button" value="Refresh" id="btnrefresh" onclick="javascript:handleEvent('refresh');" /></td>
