@@ -67,7 +67,7 @@ namespace Backend.Tests
 
     public partial class AbacusAuthSiteTests
     {
-        string Hp(int device) { return site.HpDevices[device] + ":" + (site.Port + 4); }
+        string Hp(int device) { return site.HpDevices[device] + ":" + (site.Port + 5); }
 
         // An HP device of the stand-in in the database, signing in by card.
         string HpDeviceRow(string address)
