@@ -23,6 +23,7 @@ namespace Backend.Tests
         public readonly int Port;
         public readonly string ConnectionString;
         public readonly string Mfp = DradevioMfpStandIn.Address();
+        public readonly string[] HpDevices = { HpDeviceStandIn.Address(), HpDeviceStandIn.Address(), HpDeviceStandIn.Address() };
         readonly Process site;
 
         public static int FreePort()
@@ -39,10 +40,11 @@ namespace Backend.Tests
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "scripts", "start-abacusauth"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             Root = dir;
-            do Port = FreePort(); while (!Free(Port + 1) || !Free(Port + 2) || !Free(Port + 3));
+            do Port = FreePort(); while (!Free(Port + 1) || !Free(Port + 2) || !Free(Port + 3) || !Free(Port + 4) || !Free(Port + 5));
             ConnectionString = "server=127.0.0.1," + (Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433") + ";uid=sa;pwd=stand-in;database=Abacus;";
             var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + Port) { WorkingDirectory = Root, UseShellExecute = false };
             start.EnvironmentVariables["DRADEVIO_MFPS"] = Mfp + " password=secret";
+            start.EnvironmentVariables["HP_DEVICES"] = string.Join(" ", HpDevices.Select(d => d + " password=secret"));
             site = Process.Start(start);
             try
             {
@@ -103,7 +105,7 @@ namespace Backend.Tests
                 values.Select((v, i) => new SqlParameter("@p" + i, v)).ToArray());
         }
 
-        public void Dispose() { Stop(site); }
+        public void Dispose() { Stop(site); HpDeviceStandIn.RemoveCertificate(Port + 5); }
 
         // Stops a script started under setsid with its process group; the kill is repeated, since the group
         // exists only once setsid has run.
@@ -248,7 +250,7 @@ namespace Backend.Tests
         {
             // A satellite of the fixture's main server, with its own database (scripts/start-abacusauth <port> <main port>).
             int port;
-            do port = AbacusAuthSiteFixture.FreePort(); while (!AbacusAuthSiteFixture.Free(port + 2) || !AbacusAuthSiteFixture.Free(port + 3));
+            do port = AbacusAuthSiteFixture.FreePort(); while (!AbacusAuthSiteFixture.Free(port + 2) || !AbacusAuthSiteFixture.Free(port + 3) || !AbacusAuthSiteFixture.Free(port + 4));
             var start = new ProcessStartInfo("setsid", "bash scripts/start-abacusauth " + port + " " + site.Port) { WorkingDirectory = site.Root, UseShellExecute = false };
             Process satellite = Process.Start(start);
             try

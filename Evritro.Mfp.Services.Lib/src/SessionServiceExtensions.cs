@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Evritro.Mfp.Services.Lib.Session;
 using Evritro.Rest;
 
 namespace Evritro.Mfp.Services.Lib.Session.Interfaces
@@ -13,12 +12,8 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
             sessionService.GetSessionAsync(assetId);
 
         /// <summary>Clears the signed-in user of the device's session, keeping the device's state.</summary>
-        public static async Task<ISession> RemoveUserDataAndSaveSessionAsync(this ISessionService sessionService, Guid assetId)
-        {
-            var session = await sessionService.GetSessionAsync(assetId).ConfigureAwait(false);
-            session.User = new UserInformation();
-            return await sessionService.SaveSessionAsync(session).ConfigureAwait(false);
-        }
+        public static async Task<ISession> RemoveUserDataAndSaveSessionAsync(this ISessionService sessionService, Guid assetId) =>
+            await sessionService.RemoveUserDataAndSaveSessionAsync(await sessionService.GetSessionAsync(assetId).ConfigureAwait(false)).ConfigureAwait(false);
 
         /// <summary>The customer of the device's session; empty when the device has none.</summary>
         public static async Task<Guid> GetCustomerIdAsync(this ISessionService sessionService, Guid assetId, CancellationToken cancellationToken) =>
