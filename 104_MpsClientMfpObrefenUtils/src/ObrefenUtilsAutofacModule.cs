@@ -10,6 +10,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils
 		{
 			builder.RegisterType<SnmpClient>().As<ISnmpClient>().InstancePerDependency();
 			builder.RegisterType<BeaconConversionHelper>().As<IBeaconConversionHelper>();
+			builder.RegisterType<SoapHelpers.MessageInspectorBehavior>().As<SoapHelpers.IMessageInspectorBehavior>();
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Shared by the SNMP stand-ins in stubs/Snmp (the Lextm.SharpSnmpLib and SnmpSharpNet stand-ins and the
 // SNMP agent stand-in): the BER encoding of SNMP v1/v2c messages (RFC 1157, RFC 3416) and one UDP
-// request/response exchange. It is compiled into each of those assemblies as an internal class.
+// request/response exchange (SNMPv3 framing and security: Usm.cs). It is compiled into each of those assemblies as an internal class.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -211,7 +211,7 @@ namespace SnmpStandIn
     /// <summary>An SNMP v1/v2c message: version, community and one PDU with its variable bindings.</summary>
     internal class SnmpMessage
     {
-        public const byte GetRequest = 0xA0, GetNextRequest = 0xA1, Response = 0xA2, SetRequest = 0xA3;
+        public const byte GetRequest = 0xA0, GetNextRequest = 0xA1, Response = 0xA2, SetRequest = 0xA3, GetBulkRequest = 0xA5, Report = 0xA8;
         public const int NoError = 0, TooBig = 1, NoSuchName = 2, BadValue = 3, ReadOnly = 4, GenErr = 5;
 
         private static int nextRequestId = new Random().Next(1, 0x7fff);
@@ -236,18 +236,23 @@ namespace SnmpStandIn
 
         public byte[] Encode()
         {
+            return Ber.Sequence(BerValue.Sequence,
+                Ber.Encode(BerValue.Integer, Ber.EncodeInteger(Version)),
+                Ber.Encode(BerValue.OctetString, Community),
+                EncodePdu());
+        }
+
+        /// <summary>The PDU alone (an SNMPv3 scoped PDU carries it too).</summary>
+        public byte[] EncodePdu()
+        {
             List<byte[]> bindings = new List<byte[]>();
             foreach (KeyValuePair<uint[], BerValue> b in Bindings)
                 bindings.Add(Ber.Sequence(BerValue.Sequence, Ber.Encode(BerValue.Oid, Ber.EncodeOid(b.Key)), b.Value.Encode()));
-            byte[] pdu = Ber.Sequence(PduType,
+            return Ber.Sequence(PduType,
                 Ber.Encode(BerValue.Integer, Ber.EncodeInteger(RequestId)),
                 Ber.Encode(BerValue.Integer, Ber.EncodeInteger(ErrorStatus)),
                 Ber.Encode(BerValue.Integer, Ber.EncodeInteger(ErrorIndex)),
                 Ber.Sequence(BerValue.Sequence, bindings.ToArray()));
-            return Ber.Sequence(BerValue.Sequence,
-                Ber.Encode(BerValue.Integer, Ber.EncodeInteger(Version)),
-                Ber.Encode(BerValue.OctetString, Community),
-                pdu);
         }
 
         public static SnmpMessage Decode(byte[] data)
@@ -261,9 +266,16 @@ namespace SnmpStandIn
             SnmpMessage m = new SnmpMessage();
             m.Version = (int)Ber.DecodeInteger(Ber.Read(body, ref pos).Content);
             m.Community = Ber.Read(body, ref pos).Content;
-            BerValue pdu = Ber.Read(body, ref pos);
+            m.ReadPdu(Ber.Read(body, ref pos));
+            return m;
+        }
+
+        /// <summary>Takes type, request id, error status and index, and the bindings of the PDU.</summary>
+        public void ReadPdu(BerValue pdu)
+        {
+            SnmpMessage m = this;
+            int pos = 0;
             m.PduType = pdu.Tag;
-            pos = 0;
             m.RequestId = (int)Ber.DecodeInteger(Ber.Read(pdu.Content, ref pos).Content);
             m.ErrorStatus = (int)Ber.DecodeInteger(Ber.Read(pdu.Content, ref pos).Content);
             m.ErrorIndex = (int)Ber.DecodeInteger(Ber.Read(pdu.Content, ref pos).Content);
@@ -276,7 +288,6 @@ namespace SnmpStandIn
                 uint[] oid = Ber.DecodeOid(Ber.Read(binding, ref bpos).Content);
                 m.Bindings.Add(new KeyValuePair<uint[], BerValue>(oid, Ber.Read(binding, ref bpos)));
             }
-            return m;
         }
 
         /// <summary>

@@ -8,6 +8,8 @@ using ElteLix.Mps.Client.Mfp.Interfaces;
 
 namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
 {
+    using Constants = ElteLix.Mps.Client.Mfp.Constants;
+
     /// <summary>
     /// Wraps the device's SNMP configuration keys, addressed by tab and key name. Every method
     /// returns true on success and hands read values back through out parameters. Failures come
@@ -64,7 +66,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
         }
 
 
-        public bool getSSLEnabled(out int res)
+        public bool getSSLEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(SETTINGS_TAB, "SSLEnabled", out res));
         }
@@ -546,7 +548,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
             return log("", _snmpHelper.GetConfigValueString(CONV_AUTH_TAB, "ColorCopyAccess", out res));
         }
 
-        public bool getRegistrationServiceEnabled(out int res)
+        public bool getRegistrationServiceEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(EIP_TAB, "ExtensibleServiceRegistration", out res));
         }
@@ -573,7 +575,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
             return retVal;
         }
 
-        public bool getDeviceConfigurationServiceEnabled(out int res)
+        public bool getDeviceConfigurationServiceEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(EIP_TAB, "DeviceConfiguration", out res));
         }
@@ -594,7 +596,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
             return retVal;
         }
 
-        public bool getSecurityConfigServiceEnabled(out int res)
+        public bool getSecurityConfigServiceEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(EIP_TAB, "SecurityConfiguration", out res));
         }
@@ -618,7 +620,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
         /// <summary>
         /// Returns without logging, unlike the other service getters.
         /// </summary>
-        public bool getUIConfigurationServiceEnabled(out int res)
+        public bool getUIConfigurationServiceEnabled(ref int res)
         {
             return _snmpHelper.GetConfigValueInt(EIP_TAB, "UIConfiguration", out res);
         }
@@ -639,7 +641,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
             return retVal;
         }
 
-        public bool getObrefenSecureAccessServiceEnabled(out int res)
+        public bool getObrefenSecureAccessServiceEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(EIP_TAB, "ObrefenSecureAccess", out res));
         }
@@ -660,7 +662,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
             return retVal;
         }
 
-        public bool getAccessConfigServiceEnabled(out int res)
+        public bool getAccessConfigServiceEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(EIP_TAB, "AccessConfiguration", out res));
         }
@@ -681,7 +683,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
             return retVal;
         }
 
-        public bool getNetworkConfigServiceEnabled(out int res)
+        public bool getNetworkConfigServiceEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(EIP_TAB, "NetworkConfiguration", out res));
         }
@@ -702,7 +704,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
             return retVal;
         }
 
-        public bool getJobLimitsServiceEnabled(out int res)
+        public bool getJobLimitsServiceEnabled(ref int res)
         {
             return log("", _snmpHelper.GetConfigValueInt(EIP_TAB, "JobLimits", out res));
         }

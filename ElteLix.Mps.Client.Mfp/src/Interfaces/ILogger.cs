@@ -8,7 +8,7 @@ namespace ElteLix.Mps.Client.Mfp.Interfaces
     {
         bool IncludeVerbose { get; set; }
         void Log(Vendor vendor, string messageFormat, params object[] args);
-        void LogError(Vendor vendor, string messageFormat, params object[] args);
+        void LogError(Vendor vendor, string error, params object[] args);
         void LogError(Vendor vendor, Exception exception, string messageFormat, params object[] args);
         void LogVerbose(Vendor vendor, string messageFormat, params object[] args);
     }

@@ -1,5 +1,5 @@
 // Stand-in for the data types of #SNMP (Lextm.SharpSnmpLib), which no registry serves: the variable,
-// its object identifier and the values that 011's Obrefen SNMP helper reads and writes. Only the
+// its object identifier and the values that 011's Obrefen SNMP helper and 104's SNMP helpers read and write. Only the
 // members the callers use; the encoding is stubs/Snmp/Ber.cs.
 using System;
 using SnmpStandIn;
@@ -9,7 +9,8 @@ namespace Lextm.SharpSnmpLib
     public enum VersionCode
     {
         V1 = 0,
-        V2 = 1
+        V2 = 1,
+        V3 = 3
     }
 
     public enum WalkMode
@@ -51,6 +52,12 @@ namespace Lextm.SharpSnmpLib
                     return new OctetString(value.Content);
                 case BerValue.Oid:
                     return new ObjectIdentifier(Ber.DecodeOid(value.Content));
+                case BerValue.NoSuchObject:
+                    return new NoSuchObject();
+                case BerValue.NoSuchInstance:
+                    return new NoSuchInstance();
+                case BerValue.EndOfMibView:
+                    return new EndOfMibView();
                 default:
                     return new OtherData(value);
             }
@@ -88,6 +95,27 @@ namespace Lextm.SharpSnmpLib
         {
             return "." + Ber.OidToString(Numbers);
         }
+
+        public override bool Equals(object obj)
+        {
+            ObjectIdentifier other = obj as ObjectIdentifier;
+            return other != null && Ber.CompareOid(Numbers, other.Numbers) == 0;
+        }
+
+        public override int GetHashCode()
+        {
+            return ToString().GetHashCode();
+        }
+
+        public static bool operator ==(ObjectIdentifier left, ObjectIdentifier right)
+        {
+            return Equals(left, right);
+        }
+
+        public static bool operator !=(ObjectIdentifier left, ObjectIdentifier right)
+        {
+            return !Equals(left, right);
+        }
     }
 
     public sealed class OctetString : ISnmpData
@@ -102,6 +130,11 @@ namespace Lextm.SharpSnmpLib
         internal OctetString(byte[] raw)
         {
             this.raw = raw;
+        }
+
+        internal byte[] Raw
+        {
+            get { return raw; }
         }
 
         public byte[] ToBytes()
@@ -129,9 +162,54 @@ namespace Lextm.SharpSnmpLib
             return Ber.Encode(BerValue.Integer, Ber.EncodeInteger(value));
         }
 
+        public int ToInt32()
+        {
+            return value;
+        }
+
         public override string ToString()
         {
             return value.ToString();
+        }
+    }
+
+    /// <summary>The exception values of SNMP v2c and v3: the agent has no such object or instance, or the walk ended.</summary>
+    public sealed class NoSuchObject : ISnmpData
+    {
+        public byte[] ToBytes()
+        {
+            return Ber.Encode(BerValue.NoSuchObject, new byte[0]);
+        }
+
+        public override string ToString()
+        {
+            return "";
+        }
+    }
+
+    public sealed class NoSuchInstance : ISnmpData
+    {
+        public byte[] ToBytes()
+        {
+            return Ber.Encode(BerValue.NoSuchInstance, new byte[0]);
+        }
+
+        public override string ToString()
+        {
+            return "";
+        }
+    }
+
+    public sealed class EndOfMibView : ISnmpData
+    {
+        public byte[] ToBytes()
+        {
+            return Ber.Encode(BerValue.EndOfMibView, new byte[0]);
+        }
+
+        public override string ToString()
+        {
+            return "";
         }
     }
 

@@ -67,6 +67,11 @@ namespace Evritro.Mps.SecurePullPrint.iMFP.DataService.Models
     {
         public int? Mono { get; set; }
         public int? Color { get; set; }
+        public int Copies { get; set; }
+        public int Pages { get; set; }
+        public int PagesBW { get; set; }
+        public int PagesColor { get; set; }
+        public int Sheets { get; set; }
     }
 
     public class CopyTransaction
