@@ -3,10 +3,18 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Security;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using System.Xml.Linq;
 using ElteLix.Mps.Client.Mfp.Constants;
 using ElteLix.Mps.Client.Mfp.Interfaces;
 using Mps.Client.Mfp.Obrefen.Utils.Enum;
 using Mps.Client.Mfp.Obrefen.Utils.Implementation;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Backend.Tests
@@ -125,6 +133,194 @@ namespace Backend.Tests
                 Assert.True(readOnly.getTitle(out _));
                 Assert.False(readOnly.setTitle("x"));
             }
+        }
+    }
+
+    /// <summary>
+    /// The host (099) started behind the licence check as MpsClientMfpHostStartTests does, on HTTPS with the start
+    /// script's certificate, the Evritro cloud stand-in (which knows the site's client and alice with her card) and an
+    /// Obrefen device at 127.0.0.1: its SNMP agent (SNMPv3 user of ObrefenSettings.xml) and its smart authentication
+    /// service on port 443, both processes of their own.
+    /// </summary>
+    public sealed class ObrefenHostFixture : IDisposable
+    {
+        public const string SmartAuth = "http://www.obrefen.com/webservices/office/smart_auth/1";
+        public static readonly Guid Asset = Guid.Parse("5d0b8a61-3f2c-4c1e-9d7a-2b6e4f8a9c03");
+        public static readonly Guid Customer = Guid.Parse("9a7c3e15-0b42-4d6f-8e21-6c5d4b3a2f10");
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "mfpobrefen-" + Guid.NewGuid().ToString("N"));
+        private readonly Process _cloud, _device;
+        private readonly ObrefenSnmpDevice _snmp;
+        private readonly List<string> _cloudLines = new List<string>();
+
+        public ObrefenHostFixture()
+        {
+            var bin = AppDomain.CurrentDomain.BaseDirectory;
+            var root = bin;
+            while (!File.Exists(Path.Combine(root, "scripts", "make-certificate"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            var cloudPort = MpsClientMfpHostStartTests.FreePort();
+            HttpsPort = MpsClientMfpHostStartTests.FreePort();
+            Directory.CreateDirectory(_folder);
+            File.WriteAllText(Path.Combine(_folder, "cloud.json"), new JObject
+            {
+                ["Clients"] = new JArray(new JObject { ["ClientId"] = "site", ["ClientSecret"] = "secret", ["CustomerId"] = Customer }),
+                ["Customers"] = new JObject { [Customer.ToString()] = new JObject { ["Settings"] = new JObject { ["CardRegistrationDisabled"] = true } } },
+                ["Users"] = new JArray(new JObject
+                {
+                    ["Username"] = "alice", ["Password"] = "pw", ["DisplayName"] = "Alice Example", ["Email"] = "alice@example.com", ["Cards"] = new JArray("04A1B2C3")
+                })
+            }.ToString());
+            _cloud = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "EvritroCloud.exe")}\" {cloudPort} \"{Path.Combine(_folder, "cloud.json")}\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            _cloud.OutputDataReceived += (sender, e) => { lock (_cloudLines) _cloudLines.Add(e.Data); };
+            _cloud.BeginOutputReadLine();
+            Process.Start(new ProcessStartInfo("bash", "scripts/make-certificate " + HttpsPort) { WorkingDirectory = root, UseShellExecute = false }).WaitForExit();
+
+            _snmp = new ObrefenSnmpDevice("127.0.0.1", "Xadmin", "auth-secret", "priv-secret");
+            DeviceRecords = Path.Combine(_folder, "device.txt");
+            File.WriteAllText(DeviceRecords, "");
+            _device = Process.Start(new ProcessStartInfo("mono",
+                $"\"{Path.Combine(root, "stubs", "ObrefenSmartAuthDevice", "bin", "Debug", "net48", "ObrefenSmartAuthDevice.exe")}\" 443 https {DeviceRecords}")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.StartsWith("smart authentication device service", _device.StandardOutput.ReadLine());
+
+            // The program's data as its start leaves it: MasterConfig.xml from app_data_orig, ObrefenSettings.xml with the SNMPv3 user.
+            Directory.CreateDirectory(Path.Combine(bin, "App_data", "Obrefen"));
+            File.Copy(Path.Combine(bin, "app_data_orig", "Obrefen", "MasterConfig.xml"), Path.Combine(bin, "App_data", "Obrefen", "MasterConfig.xml"), true);
+            Host = MpsClientMfpHostStartTests.CreateHost<ObrefenHostRunner>(_folder, HttpsPort);
+            var settings = XDocument.Load(Path.Combine(_folder, "Obrefen", "ObrefenSettings.xml"));
+            settings.Root.Element("SnmpV3AdministratorAccountPassword").Value = "auth-secret";
+            settings.Root.Element("SnmpV3PrivacyPassword").Value = "priv-secret";
+            settings.Save(Path.Combine(_folder, "Obrefen", "ObrefenSettings.xml"));
+            var communication = Path.Combine(_folder, "App_data", "Configuration", "Communication.json");
+            File.WriteAllText(communication, File.ReadAllText(communication).Replace("127.0.0.1:5001", "127.0.0.1:" + cloudPort));
+
+            Host.StoreClientCredentials("site", "secret");
+            Host.Start();
+            Host.StartBehindTheCheck();
+            Host.BehindTheCheckFor(Customer);
+        }
+
+        public int HttpsPort { get; }
+        public ObrefenHostRunner Host { get; }
+        public string DeviceRecords { get; }
+
+        public string RuntimeLog => File.ReadAllText(Path.Combine(_folder, "Logs", "Runtime.log"));
+
+        public string[] CloudLines
+        {
+            get { lock (_cloudLines) return _cloudLines.Where(l => l != null).ToArray(); }
+        }
+
+        /// <summary>
+        /// A SOAP request as the device sends it to a service of the host (the query string its convenience
+        /// authentication settings hold): the body's first element, or the fault's detail.
+        /// </summary>
+        public XmlElement Soap(string path, string body, string query = null)
+        {
+            using (var client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => true }))
+            {
+                var content = new StringContent("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + body + "</s:Body></s:Envelope>",
+                    Encoding.UTF8, "text/xml");
+                content.Headers.Add("SOAPAction", "\"\"");
+                var response = client.PostAsync($"https://127.0.0.1:{HttpsPort}/{path}?{query ?? $"assetId={Asset}&wf=Card_UserPassword&port=443"}", content).Result;
+                var document = new XmlDocument();
+                var text = response.Content.ReadAsStringAsync().Result;
+                document.LoadXml(text);
+                var result = (XmlElement)document.GetElementsByTagName("Body", "http://schemas.xmlsoap.org/soap/envelope/")[0].FirstChild;
+                return result.LocalName == "Fault" ? (XmlElement)result.SelectSingleNode("detail/*") ?? result : result;
+            }
+        }
+
+        /// <summary>The device's recorded calls of the operation, waiting for the first.</summary>
+        public string[] DeviceCalls(string operation, int atLeast)
+        {
+            for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
+            {
+                var calls = File.ReadAllLines(DeviceRecords).Where(l => l.Contains("operation=\"" + operation + "\"")).ToArray();
+                if (calls.Length >= atLeast || waited.Elapsed.TotalSeconds > 20)
+                    return calls;
+            }
+        }
+
+        public void Dispose()
+        {
+            Host.Stop();
+            Host.ClearClientCredentials();
+            _cloud.Kill();
+            _device.Kill();
+            _snmp.Dispose();
+            var certificates = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener");
+            File.Delete(Path.Combine(certificates, HttpsPort + ".cer"));
+            File.Delete(Path.Combine(certificates, HttpsPort + ".pvk"));
+            Directory.Delete(_folder, true);
+        }
+    }
+
+    /// <summary>The host's runner, behind the licence check as a verified customer key of the customer leaves it (no key is made).</summary>
+    public class ObrefenHostRunner : WebHostRunner
+    {
+        public void BehindTheCheckFor(Guid customer)
+        {
+            var container = (Autofac.ILifetimeScope)typeof(Mps.Client.Mfp.Service.ServiceBootstrapper)
+                .GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_bootstrapper);
+            var keys = Autofac.ResolutionExtensions.Resolve<Mps.Client.Mfp.SecureJobIndexerProxy.Interfaces.ICustomerKeyProvider>(container);
+            keys.GetType().GetProperty("Registration").SetValue(keys,
+                new Mps.Client.Mfp.SecureJobIndexerProxy.Implementations.CustomerKey { CustomerId = customer.ToString() });
+        }
+    }
+
+    [Collection("MpsClientMfpHost")]
+    public class MpsClientMfpObrefenHostTests : IClassFixture<ObrefenHostFixture>
+    {
+        private const string SmartAuth = ObrefenHostFixture.SmartAuth;
+        private readonly ObrefenHostFixture _host;
+
+        public MpsClientMfpObrefenHostTests(ObrefenHostFixture host)
+        {
+            _host = host;
+        }
+
+        private static string Card(string id) => SecurityElement.Escape(
+            "<cardDataPayload><schemaVersion><MajorVersion>1</MajorVersion><MinorVersion>0</MinorVersion><Revision>0</Revision></schemaVersion>"
+            + $"<cardReaderType>Proximity</cardReaderType><cardData><proximityCardData><dataSize>{id.Length}</dataSize><data> {id} </data></proximityCardData></cardData></cardDataPayload>");
+
+        private XmlElement Swipe(string card) => _host.Soap("obrefen/ca/ca.svc",
+            $"<InitAuthenticationSessionRequest xmlns=\"{SmartAuth}\"><AuthDetailXml>{Card(card)}</AuthDetailXml></InitAuthenticationSessionRequest>");
+
+        private XmlElement Validate(string session, string field = "", string value = "") => _host.Soap("obrefen/ca/ca.svc",
+            $"<ValidateAndContinueRequest xmlns=\"{SmartAuth}\"><SessionID>{session}</SessionID><LastFieldID>{field}</LastFieldID><LastFieldValue>{value}</LastFieldValue></ValidateAndContinueRequest>");
+
+        private XmlElement Close(string session) => _host.Soap("obrefen/ca/ca.svc",
+            $"<CloseSessionRequest xmlns=\"{SmartAuth}\"><SessionID>{session}</SessionID><Reason>xeUserInitiated</Reason></CloseSessionRequest>");
+
+        [Fact]
+        public void ConvAuth_card_swipe_opens_the_device_login_allows_the_cards_user_and_closes_the_session()
+        {
+            var before = _host.DeviceCalls("InitiateLogin", 0).Length;
+            Assert.Equal("VoidResponse", Swipe("04A1B2C3").LocalName);
+            var login = _host.DeviceCalls("InitiateLogin", before + 1);
+            var session = XElement.Parse(login.Last()).Descendants(XName.Get("SessionID", SmartAuth)).Single().Value;
+            Assert.Equal(ObrefenHostFixture.Asset.ToString("N"), session);
+
+            var allowed = Validate(session)["AccessAllowed", SmartAuth];
+            Assert.Equal("Alice Example", allowed["NetworkUserName", SmartAuth].InnerText);
+            Assert.Equal("alice", allowed["AcctUserID", SmartAuth].InnerText);
+            Assert.Equal("alice@example.com", allowed["EmailAddress", SmartAuth].InnerText);
+
+            Assert.Equal("VoidResponse", Close(session).LocalName);
+            var refused = Validate(session);
+            Assert.Equal("AbortException", refused.LocalName);
+            Assert.Equal("Invalid user session for this asset id.", refused["ResidualText", SmartAuth].InnerText);
+        }
+
+        [Fact]
+        public void ConvAuth_refuses_an_unknown_card_and_closing_another_session_is_no_such_session()
+        {
+            Assert.Equal("VoidResponse", Swipe("FFFF0000").LocalName);
+            var refused = Validate(ObrefenHostFixture.Asset.ToString("N"));
+            Assert.Equal("AbortException", refused.LocalName);
+            Assert.Equal("quitAfterBadEntry", refused["LoggedReason", SmartAuth].InnerText);
+            Assert.Equal("NoSuchSessionException", Close("another-session").LocalName);
         }
     }
 }

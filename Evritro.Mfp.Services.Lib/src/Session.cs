@@ -20,6 +20,7 @@ namespace Evritro.Mfp.Services.Lib.Session
         public string PinCode { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }
+        public string DisplayName { get; set; }
         public string EmailAddress { get; set; }
         public string HomeFolder { get; set; }
         public AccessToken AccessToken { get; set; }
@@ -86,6 +87,13 @@ namespace Evritro.Mfp.Services.Lib.Session
             _sessions[session.Device.AssetId] = session;
             return Task.FromResult(session);
         }
+
+        public Task RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        {
+            if (_sessions.TryGetValue(assetId, out var session))
+                session.User = new UserInformation();
+            return Task.CompletedTask;
+        }
     }
 
     /// <summary>Keeps the sessions of the cloud-hosted service in Redis, shared by all instances.</summary>
@@ -116,6 +124,15 @@ namespace Evritro.Mfp.Services.Lib.Session
             await _redis.Value.GetDatabase().StringSetAsync(Key(session.Device.AssetId), _serializer.Serialize(session))
                 .ConfigureAwait(false);
             return session;
+        }
+
+        public async Task RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        {
+            var session = await GetSessionAsync(assetId).ConfigureAwait(false);
+            if (session == null)
+                return;
+            session.User = new UserInformation();
+            await SaveSessionAsync(session).ConfigureAwait(false);
         }
 
         private static string Key(Guid assetId) => "session:" + assetId;

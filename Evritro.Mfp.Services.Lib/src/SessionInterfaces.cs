@@ -17,6 +17,8 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         string PinCode { get; set; }
         string FirstName { get; set; }
         string LastName { get; set; }
+        /// <summary>The name a device shows for the user.</summary>
+        string DisplayName { get; set; }
         string EmailAddress { get; set; }
         string HomeFolder { get; set; }
         AccessToken AccessToken { get; set; }
@@ -50,6 +52,9 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         ISession CreateSession(Guid customerId, Guid assetId);
         Task<ISession> GetSessionAsync(Guid assetId);
         Task<ISession> SaveSessionAsync(ISession session);
+
+        /// <summary>Signs the device's user out: the device's session keeps its device, its user data goes.</summary>
+        Task RemoveUserDataAndSaveSessionAsync(Guid assetId);
     }
 
     /// <summary>Where the shared (cloud) session store is.</summary>

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
+using System.Xml;
 using Autofac;
 using Mps.Client.Mfp.Service.Commons.Interfaces;
 
@@ -60,6 +62,20 @@ namespace Mps.Client.Mfp.Service.Commons.Implementation
                 }
             }
 
+            // .NET describes a contract with the contract behaviors its interface carries as attributes; Mono leaves them out.
+            // And where such a behavior selects the operations itself (by the body): Mono keeps the request that the
+            // selector read, so the selector gets a copy, and Mono's formatters look the request up by its action, so it
+            // takes its operation's action.
+            foreach (var endpoint in host.Description.Endpoints)
+            {
+                foreach (IContractBehavior behavior in endpoint.Contract.ContractType.GetCustomAttributes(typeof(IContractBehavior), true))
+                    if (!endpoint.Contract.Behaviors.Contains(behavior.GetType()))
+                        endpoint.Contract.Behaviors.Add(behavior);
+                foreach (var operation in endpoint.Contract.Operations)
+                    if (!operation.Behaviors.Contains(typeof(OperationActionBehavior)))
+                        operation.Behaviors.Add(new OperationActionBehavior());
+            }
+
             ConfigureServiceHost(host);
             host.Open();
             _host = host;
@@ -81,6 +97,120 @@ namespace Mps.Client.Mfp.Service.Commons.Implementation
             }
             _host = null;
             TraceClose();
+        }
+
+        /// <summary>Gives a request its operation's action before the operation's formatter reads it.</summary>
+        private sealed class OperationActionBehavior : IOperationBehavior, IDispatchMessageFormatter
+        {
+            private IDispatchMessageFormatter _formatter;
+            private string _action;
+
+            public void ApplyDispatchBehavior(OperationDescription operationDescription, DispatchOperation dispatchOperation)
+            {
+                var runtime = dispatchOperation.Parent;
+                if (!runtime.MessageInspectors.Any(inspector => inspector is MonoRequests))
+                {
+                    var requests = new MonoRequests(runtime.OperationSelector);
+                    runtime.MessageInspectors.Insert(0, requests);
+                    if (runtime.OperationSelector != null)
+                        runtime.OperationSelector = requests;
+                }
+                _formatter = dispatchOperation.Formatter;
+                _action = dispatchOperation.Action;
+                if (_formatter != null && _action != "*")
+                    dispatchOperation.Formatter = this;
+            }
+
+            public void DeserializeRequest(Message message, object[] parameters)
+            {
+                if (message.Headers.Action != _action)
+                    message.Headers.Action = _action;
+                _formatter.DeserializeRequest(message, parameters);
+            }
+
+            public Message SerializeReply(MessageVersion messageVersion, object[] parameters, object result) =>
+                _formatter.SerializeReply(messageVersion, parameters, result);
+
+            public void AddBindingParameters(OperationDescription operationDescription, BindingParameterCollection bindingParameters)
+            {
+            }
+
+            public void ApplyClientBehavior(OperationDescription operationDescription, ClientOperation clientOperation)
+            {
+            }
+
+            public void Validate(OperationDescription operationDescription)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Gives each request the address it was sent to as its Via, query included (Mono gives the listener's
+        /// address); where the contract selects the operations itself, keeps each request buffered and hands the
+        /// selector a copy of it.
+        /// </summary>
+        private sealed class MonoRequests : IDispatchOperationSelector, IDispatchMessageInspector
+        {
+            private const string Buffer = "ServiceHostInitializerBase.Request";
+            private readonly IDispatchOperationSelector _selector;
+
+            public MonoRequests(IDispatchOperationSelector selector)
+            {
+                _selector = selector;
+            }
+
+            public object AfterReceiveRequest(ref Message request, IClientChannel channel, InstanceContext instanceContext)
+            {
+                var to = request.Headers.To;
+                if (to != null && to.Query != "" && request.Properties.Via?.Query == "")
+                    request.Properties.Via = to;
+                if (_selector == null)
+                    return null;
+                var buffer = request.CreateBufferedCopy(int.MaxValue);
+                request = buffer.CreateMessage();
+                request.Properties[Buffer] = buffer;
+                return null;
+            }
+
+            public void BeforeSendReply(ref Message reply, object correlationState)
+            {
+            }
+
+            /// <summary>The copy's body is read from its first element, as .NET hands it out (Mono's copy starts before it).</summary>
+            public string SelectOperation(ref Message message)
+            {
+                if (!message.Properties.TryGetValue(Buffer, out var buffer))
+                    return _selector.SelectOperation(ref message);
+                Message copy = new BodyMessage(((MessageBuffer)buffer).CreateMessage());
+                return _selector.SelectOperation(ref copy);
+            }
+
+            private sealed class BodyMessage : Message
+            {
+                private readonly Message _message;
+                private readonly XmlDictionaryReader _body;
+
+                public BodyMessage(Message message)
+                {
+                    _message = message;
+                    _body = message.GetReaderAtBodyContents();
+                    _body.MoveToContent();
+                }
+
+                public override MessageHeaders Headers => _message.Headers;
+
+                public override MessageProperties Properties => _message.Properties;
+
+                public override MessageVersion Version => _message.Version;
+
+                protected override XmlDictionaryReader OnGetReaderAtBodyContents() => _body;
+
+                protected override void OnWriteBodyContents(XmlDictionaryWriter writer)
+                {
+                    while (_body.NodeType == System.Xml.XmlNodeType.Element)
+                        writer.WriteNode(_body, true);
+                }
+            }
         }
 
         /// <summary>Makes WCF take each service object from the container.</summary>

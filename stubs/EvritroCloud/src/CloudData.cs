@@ -27,6 +27,9 @@ namespace EvritroCloud
         public string Username { get; set; }
         public string Password { get; set; }
         public Guid CustomerId { get; set; }
+        public string DisplayName { get; set; }
+        public string Email { get; set; }
+        public List<string> Cards { get; set; } = new List<string>();
     }
 
     /// <summary>A customer's Secure Pull Print settings, its panel themes by name and its printers' settings by asset id.</summary>

@@ -1,8 +1,10 @@
 // Stand-in for the Evritro cloud that the MpsClientMfpHost calls (its Communication.json names the
 // addresses): the identity service (/login/: discovery, the token endpoint for the site service's
-// client-credentials grant and the users' password grant), the iMFP data service (/imfp/: settings,
-// themes, printer settings, and the held print jobs, listed, released and deleted for their owner's
-// bearer token) and the Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
+// client-credentials grant, the users' password grant and their card login (the external-login grant of
+// the card provider, the card plain or hashed as the site hashes it), the user info of a user's token),
+// the iMFP data service (/imfp/: settings, themes, printer settings, the held print jobs, listed, released
+// and deleted for their owner's bearer token, and the copy, scan and fax transactions a device reports,
+// printed as they come) and the Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
 // read at start from a JSON file (see CloudData) and then kept in memory; tokens are random and live
 // an hour. Usage: EvritroCloud.exe <port> [data.json]; it serves http://127.0.0.1:<port>/.
 using System;
@@ -96,7 +98,18 @@ namespace EvritroCloud
             if (route == "GET /login/.well-known/openid-configuration")
             {
                 var authority = "http://" + request.Url.Authority + "/login";
-                return new JObject { ["issuer"] = authority, ["token_endpoint"] = authority + "/connect/token" };
+                return new JObject { ["issuer"] = authority, ["token_endpoint"] = authority + "/connect/token", ["userinfo_endpoint"] = authority + "/connect/userinfo" };
+            }
+            if (route == "GET /login/connect/userinfo")
+            {
+                var user = Bearer(request)?.User;
+                if (user == null)
+                    return Error("invalid_token", ref status);
+                return new JObject
+                {
+                    ["sub"] = user.Username, ["urn:mps:claim:network-id"] = user.Username,
+                    ["urn:mps:claim:preferred_username"] = user.DisplayName ?? user.Username, ["urn:mps:claim:user-email"] = user.Email
+                };
             }
             if (route == "POST /login/connect/token")
                 return Token(request, ref status);
@@ -134,6 +147,11 @@ namespace EvritroCloud
             var owned = _data.Jobs.Where(j => j.CustomerId == token.CustomerId && j.Owner == token.User.Username).ToList();
             switch (route)
             {
+                case "POST /imfp/transactions/copy":
+                case "POST /imfp/transactions/scan":
+                case "POST /imfp/transactions/fax":
+                    Console.WriteLine($"Transaction {segments[2]} of {token.User.Username}: {Body(request).ToString(Formatting.None)}");
+                    return null;
                 case "GET /imfp/jobs":
                     var limit = int.TryParse(request.QueryString["limit"], out var l) && l > 0 ? l : int.MaxValue;
                     return new { Items = owned.OrderByDescending(j => j.SubmittedTime).Take(limit), Count = owned.Count };
@@ -211,6 +229,14 @@ namespace EvritroCloud
                         return Error("invalid_grant", ref status);
                     issued = new IssuedToken { ClientId = clientId, User = user, CustomerId = user.CustomerId };
                     break;
+                case "urn:mps:oauth:grant-type:external-login-authentication":
+                    var key = form["urn:mps:oauth:external-login-authentication:provider-id"];
+                    var holder = form["urn:mps:oauth:external-login-authentication:provider"] != "managed-print-solutions:card" ? null
+                        : _data.Users.FirstOrDefault(u => u.Cards.Any(card => card == key || CardHash(card) == key));
+                    if (client == null || holder == null)
+                        return Error("invalid_grant", ref status);
+                    issued = new IssuedToken { ClientId = clientId, User = holder, CustomerId = holder.CustomerId };
+                    break;
                 default:
                     return Error("unsupported_grant_type", ref status);
             }
@@ -218,6 +244,13 @@ namespace EvritroCloud
             var value = Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N");
             _tokens[value] = issued;
             return new JObject { ["access_token"] = value, ["token_type"] = "Bearer", ["expires_in"] = 3600 };
+        }
+
+        /// <summary>A card as the site service sends it hashed: SHA-256 of its UTF-8 text, in lower-case hex.</summary>
+        private static string CardHash(string card)
+        {
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(card)).Select(b => b.ToString("x2")));
         }
 
         private static object Error(string error, ref int status)

@@ -15,7 +15,8 @@ namespace ElteLix.Mps.Client.Mfp.Common.Implementation
         public static string GetPath(Vendor vendor)
         {
             var root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppDataFolder);
-            return vendor == Vendor.None ? root : Path.Combine(root, vendor.ToString());
+            // A vendor with two spellings has the folder of the first one (its ToString may give either).
+            return vendor == Vendor.None ? root : Path.Combine(root, Array.Find(Enum.GetNames(typeof(Vendor)), name => Enum.Parse(typeof(Vendor), name).Equals(vendor)));
         }
 
         public static string GetFile(Vendor vendor, string fileName)
