@@ -84,6 +84,16 @@ namespace Backend.Tests
     {
         private static string MasterConfig => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app_data_orig", "Obrefen", "MasterConfig.xml");
 
+        private static string Root
+        {
+            get
+            {
+                var root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(root, "scripts", "make-certificate"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+                return root;
+            }
+        }
+
         [Fact]
         public void SnmpClient_reads_the_devices_settings_and_writes_its_convenience_authentication_over_SNMP_v2_and_v3()
         {
@@ -119,6 +129,37 @@ namespace Backend.Tests
                     Assert.True(client.getTitle(out var read));
                     Assert.Equal(title, read);
                 }
+            }
+        }
+
+        [Fact]
+        public void ConvAuthClient_opens_one_login_on_the_device_and_forces_the_logout_of_that_session_only()
+        {
+            var port = MpsClientMfpHostStartTests.FreePort();
+            var records = Path.GetTempFileName();
+            var device = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Root, "stubs", "ObrefenSmartAuthDevice", "bin", "Debug", "net48", "ObrefenSmartAuthDevice.exe")}\" {port} https {records}")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                device.StandardOutput.ReadLine();
+                var client = new ElteLix.Mps.Client.Mfp.Obrefen.ConvAuth.ServiceClient.ConvAuthClient("127.0.0.1", 80, port);
+                Assert.Equal(1, client.SendGetInterfaceVersionRequest(true).MajorVersion);
+                Assert.True(client.SendInitiateLoginRequest("s-1", false));
+                Assert.False(client.SendInitiateLoginRequest("s-2", false));
+                Assert.False(client.SendForceLogoutRequest("s-2", true, "Signed out"));
+                Assert.True(client.SendForceLogoutRequest("s-1", true, "Signed out"));
+                var logout = XElement.Parse(File.ReadAllLines(records).Last());
+                Assert.Equal("Signed out", logout.Descendants(XName.Get("MessageToUser", ObrefenHostFixture.SmartAuth)).Single().Value);
+                Assert.Null(new ElteLix.Mps.Client.Mfp.Obrefen.ConvAuth.ServiceClient.ConvAuthClient("127.0.0.1", port, port).SendGetInterfaceVersionRequest(false));
+            }
+            finally
+            {
+                device.Kill();
+                device.WaitForExit();
+                File.Delete(records);
+                var certificate = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", ".mono", "httplistener", port.ToString());
+                File.Delete(certificate + ".cer");
+                File.Delete(certificate + ".pvk");
             }
         }
 
@@ -177,9 +218,10 @@ namespace Backend.Tests
 
             _snmp = new ObrefenSnmpDevice("127.0.0.1", "Xadmin", "auth-secret", "priv-secret");
             DeviceRecords = Path.Combine(_folder, "device.txt");
+            JbaLog = Path.Combine(_folder, "jba.txt");
             File.WriteAllText(DeviceRecords, "");
             _device = Process.Start(new ProcessStartInfo("mono",
-                $"\"{Path.Combine(root, "stubs", "ObrefenSmartAuthDevice", "bin", "Debug", "net48", "ObrefenSmartAuthDevice.exe")}\" 443 https {DeviceRecords}")
+                $"\"{Path.Combine(root, "stubs", "ObrefenSmartAuthDevice", "bin", "Debug", "net48", "ObrefenSmartAuthDevice.exe")}\" 443 https {DeviceRecords} {JbaLog}")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             Assert.StartsWith("smart authentication device service", _device.StandardOutput.ReadLine());
 
@@ -204,6 +246,9 @@ namespace Backend.Tests
         public ObrefenHostRunner Host { get; }
         public string DeviceRecords { get; }
 
+        /// <summary>The device's job based accounting log, which it serves at /acct/.</summary>
+        public string JbaLog { get; }
+
         public string RuntimeLog => File.ReadAllText(Path.Combine(_folder, "Logs", "Runtime.log"));
 
         public string[] CloudLines
@@ -215,19 +260,30 @@ namespace Backend.Tests
         /// A SOAP request as the device sends it to a service of the host (the query string its convenience
         /// authentication settings hold): the body's first element, or the fault's detail.
         /// </summary>
-        public XmlElement Soap(string path, string body, string query = null)
+        public XmlElement Soap(string path, string body, string query = null, string action = "")
         {
             using (var client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => true }))
             {
                 var content = new StringContent("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + body + "</s:Body></s:Envelope>",
                     Encoding.UTF8, "text/xml");
-                content.Headers.Add("SOAPAction", "\"\"");
-                var response = client.PostAsync($"https://127.0.0.1:{HttpsPort}/{path}?{query ?? $"assetId={Asset}&wf=Card_UserPassword&port=443"}", content).Result;
+                content.Headers.Add("SOAPAction", "\"" + action + "\"");
+                var response = client.PostAsync($"https://127.0.0.1:{HttpsPort}/{path}{query ?? $"?assetId={Asset}&wf=Card_UserPassword&port=443"}", content).Result;
                 var document = new XmlDocument();
                 var text = response.Content.ReadAsStringAsync().Result;
                 document.LoadXml(text);
                 var result = (XmlElement)document.GetElementsByTagName("Body", "http://schemas.xmlsoap.org/soap/envelope/")[0].FirstChild;
                 return result.LocalName == "Fault" ? (XmlElement)result.SelectSingleNode("detail/*") ?? result : result;
+            }
+        }
+
+        /// <summary>The cloud stand-in's printed lines that contain the text, waiting for the first.</summary>
+        public string[] CloudLinesWith(string text)
+        {
+            for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
+            {
+                var lines = CloudLines.Where(l => l.Contains(text)).ToArray();
+                if (lines.Length > 0 || waited.Elapsed.TotalSeconds > 20)
+                    return lines;
             }
         }
 
@@ -293,9 +349,15 @@ namespace Backend.Tests
         private XmlElement Close(string session) => _host.Soap("obrefen/ca/ca.svc",
             $"<CloseSessionRequest xmlns=\"{SmartAuth}\"><SessionID>{session}</SessionID><Reason>xeUserInitiated</Reason></CloseSessionRequest>");
 
+        /// <summary>A JBA record of a finished job, as the device logs it.</summary>
+        private static string JbaJob(string id, string type, string block) =>
+            $"\"JBA:{id}\"\njob-identifier={id}\njob-owner=alice\nsystem-job-identifier=S{id}\nsystem-job-type={type}\njob-type={type}\n" +
+            $"jba-completed-reasons=completed\n{block}\naccounting-information-avp=XRX_ACCTID,acct-7\naccounting-information-avp=XRX_USERID,alice\n";
+
         [Fact]
         public void ConvAuth_card_swipe_opens_the_device_login_allows_the_cards_user_and_closes_the_session()
         {
+            File.WriteAllText(_host.JbaLog, JbaJob("11", "copy", "jba-media-block-1=plain,stationery,210x297,3,1,2,1\njba-total-duplex-sheets=1"));
             var before = _host.DeviceCalls("InitiateLogin", 0).Length;
             Assert.Equal("VoidResponse", Swipe("04A1B2C3").LocalName);
             var login = _host.DeviceCalls("InitiateLogin", before + 1);
@@ -306,6 +368,11 @@ namespace Backend.Tests
             Assert.Equal("Alice Example", allowed["NetworkUserName", SmartAuth].InnerText);
             Assert.Equal("alice", allowed["AcctUserID", SmartAuth].InnerText);
             Assert.Equal("alice@example.com", allowed["EmailAddress", SmartAuth].InnerText);
+            // The device's JBA log is recorded as the user's copy transaction at the cloud.
+            var copy = JObject.Parse(_host.CloudLinesWith("Transaction copy of alice").Single().Split(new[] { ": " }, 2, StringSplitOptions.None)[1]);
+            Assert.Equal(ObrefenHostFixture.Asset, (Guid)copy["AssetId"]);
+            Assert.Equal(1, (int)copy["Counts"]["PagesColor"]);
+            Assert.Equal(2, (int)copy["Counts"]["PagesBW"]);
 
             Assert.Equal("VoidResponse", Close(session).LocalName);
             var refused = Validate(session);
@@ -321,6 +388,32 @@ namespace Backend.Tests
             Assert.Equal("AbortException", refused.LocalName);
             Assert.Equal("quitAfterBadEntry", refused["LoggedReason", SmartAuth].InnerText);
             Assert.Equal("NoSuchSessionException", Close("another-session").LocalName);
+        }
+    
+        private const string JobLimits = "http://www.obrefen.com/webservices/JobLimitsDeviceClient/1";
+
+        [Fact]
+        public void Accounting_approves_a_job_by_its_limits_and_reports_the_devices_JBA_log_on_a_change()
+        {
+            var approval = _host.Soap("obrefen/acc/acc.svc", $"<JobApprovalRequest xmlns=\"{JobLimits}\"><JobApprovalRequestPayload xmlns=\"http://www.obrefen.com/webservices/JobLimits/1\">"
+                + "<JobIdentifier xmlns=\"http://schemas.obrefen.com/enterprise/eipjobmodel/1\"><JobIdentifierString>J-42</JobIdentifierString></JobIdentifier>"
+                + "<JobType xmlns=\"http://schemas.obrefen.com/enterprise/eipjobmodel/1\">copy</JobType>"
+                + "<AcctInfo><AcctAttrName>XRX_USERID</AcctAttrName><AcctAttrValue>alice</AcctAttrValue></AcctInfo>"
+                + "<JobEstimationDetails><CopyJobEstimation><NumberOfDuplexSheets>1</NumberOfDuplexSheets><PageSet><numOfBWImpressionsThisMedia>4</numOfBWImpressionsThisMedia></PageSet></CopyJobEstimation></JobEstimationDetails>"
+                + "</JobApprovalRequestPayload></JobApprovalRequest>", "", "http://xml.namespaces.obrefen.com/enterprise/JobLimitsDeviceClient/1/JobApproval");
+            Assert.Equal("JobApprovalResponse", approval.LocalName);
+            var payload = approval.FirstChild;
+            Assert.Equal("Proceed", payload["ProceedState", "http://www.obrefen.com/webservices/JobLimits/1"].InnerText);
+            Assert.Equal("J-42", payload.SelectSingleNode("*[local-name()='JobIdentifier']/*").InnerText);
+
+            File.WriteAllText(_host.JbaLog, JbaJob("21", "copy", "jba-media-block-1=plain,stationery,210x297,3,1,2,1\njba-total-duplex-sheets=1")
+                + JbaJob("22", "scan", "jba-image-block-1=210x297,2,0,0,2,0") + JbaJob("23", "print", "jba-media-block-1=plain,stationery,210x297,0,0,0,0"));
+            Assert.Equal("VoidResponse", _host.Soap("obrefen/acc/acc.svc", $"<VoidRequest xmlns=\"{JobLimits}\"/>", "",
+                "http://xml.namespaces.obrefen.com/enterprise/JobLimitsDeviceClient/1/AccountingLogChange").LocalName);
+            Assert.Contains("Device 127.0.0.1 job S21 (copy), account acct-7: 2 black-and-white and 1 colour pages, duplex.", _host.RuntimeLog);
+            Assert.Contains("Device 127.0.0.1 job S22 (scan), account acct-7: 2 black-and-white and 0 colour pages.", _host.RuntimeLog);
+            Assert.DoesNotContain("job S23", _host.RuntimeLog);
+            Assert.Equal("", File.ReadAllText(_host.JbaLog));
         }
     }
 }

@@ -130,6 +130,8 @@ namespace Mps.Client.Mfp.Service
 
             builder.RegisterType<LoggerConfig>().As<ILoggerConfig>();
             builder.RegisterType<LogProvider>().As<ILogProvider>().SingleInstance();
+            // A part that takes one logger (101's JBA parser) writes to the runtime log.
+            builder.Register(c => c.Resolve<ILogProvider>().Runtime).As<ILogger>();
             builder.RegisterType<CompositeLogger>().As<ICompositeLogger>();
             builder.RegisterType<FileLogger>().As<IFileLogger>();
             builder.RegisterType<TraceLogger>().As<ITraceLogger>();

@@ -5,7 +5,10 @@
 // exists here. The operation is the body's request element (the SOAPAction is not read). The device holds
 // one session at a time: InitiateLogin while one is open gets a NotAllowedException fault naming it,
 // ForceLogout of another session a NoSuchSessionException fault. Every call is recorded (operation and
-// request element) and a GET of the service's address lists the recorded calls as <calls>.
+// request element) and a GET of the service's address lists the recorded calls as <calls>. When it is given a
+// JBA file, the device also serves its job based accounting log at /acct/ on the same port: get_acct answers the
+// records of the file (text, one section per job), purge removes the records get_acct gave and answers "1" when
+// the file holds records that were not read yet, else "0".
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,17 +28,22 @@ namespace ObrefenSmartAuthDevice
         private readonly HttpListener listener = new HttpListener();
         private readonly string recordsFile;
         private readonly List<string> calls = new List<string>();
+        private readonly string jbaFile;
+        private int jbaRead;
         private string session;
 
         /// <summary>
         /// Over https Mono's HttpListener takes the certificate of the port from
         /// ~/.config/.mono/httplistener/&lt;port&gt;.cer and .pvk.
         /// </summary>
-        public SmartAuthDevice(int port, bool https, string recordsFile)
+        public SmartAuthDevice(int port, bool https, string recordsFile, string jbaFile = null)
         {
             this.recordsFile = recordsFile;
+            this.jbaFile = jbaFile;
             Url = (https ? "https" : "http") + "://127.0.0.1:" + port + "/webservices/office/smart_auth/1/";
             listener.Prefixes.Add(Url);
+            if (jbaFile != null)
+                listener.Prefixes.Add((https ? "https" : "http") + "://127.0.0.1:" + port + "/acct/");
         }
 
         public string Url { get; private set; }
@@ -67,7 +75,9 @@ namespace ObrefenSmartAuthDevice
         {
             int status = 200;
             string body;
-            if (context.Request.HttpMethod == "GET")
+            if (context.Request.Url.AbsolutePath.StartsWith("/acct/"))
+                body = Accounting(context.Request.Url.AbsolutePath.Substring(6));
+            else if (context.Request.HttpMethod == "GET")
             {
                 lock (calls)
                     body = "<calls>" + string.Concat(calls.ToArray()) + "</calls>";
@@ -131,6 +141,26 @@ namespace ObrefenSmartAuthDevice
                     default:
                         throw new InvalidDataException("unknown operation " + (call == null ? "(none)" : "{" + call.NamespaceURI + "}" + call.LocalName));
                 }
+            }
+        }
+
+        /// <summary>The JBA log's get_acct and purge (any other name answers nothing).</summary>
+        private string Accounting(string operation)
+        {
+            lock (calls)
+            {
+                string records = File.Exists(jbaFile) ? File.ReadAllText(jbaFile) : "";
+                if (operation == "get_acct")
+                {
+                    jbaRead = records.Length;
+                    return records;
+                }
+                if (operation != "purge")
+                    return "";
+                records = records.Substring(Math.Min(jbaRead, records.Length));
+                File.WriteAllText(jbaFile, records);
+                jbaRead = 0;
+                return records.Trim().Length > 0 ? "1" : "0";
             }
         }
 
