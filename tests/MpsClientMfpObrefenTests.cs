@@ -35,12 +35,12 @@ namespace Backend.Tests
 
         private readonly Process _agent;
 
-        public ObrefenSnmpDevice(string address, string user, string authPassword, string privPassword)
+        public ObrefenSnmpDevice(string address, string user, string authPassword, string privPassword, string auth = "SHA", string priv = "AES")
         {
             MibFile = Path.GetTempFileName();
             File.WriteAllLines(MibFile, Mib);
             _agent = Process.Start(new ProcessStartInfo("mono",
-                $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SnmpAgent.exe")}\" {address}:161 {MibFile} {user} SHA {authPassword} AES {privPassword}")
+                $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SnmpAgent.exe")}\" {address}:161 {MibFile} {user} {auth} {authPassword} {priv} {privPassword}")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             Assert.StartsWith("SNMP agent on udp", _agent.StandardOutput.ReadLine());
         }
@@ -157,6 +157,8 @@ namespace Backend.Tests
                 device.Kill();
                 device.WaitForExit();
                 File.Delete(records);
+                // The client takes any device certificate for the whole process (104's TlsHack); the other tests check theirs.
+                ServicePointManager.ServerCertificateValidationCallback = null;
                 var certificate = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", ".mono", "httplistener", port.ToString());
                 File.Delete(certificate + ".cer");
                 File.Delete(certificate + ".pvk");
@@ -164,12 +166,13 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void SnmpV3_with_a_wrong_privacy_password_or_user_gets_no_client_and_a_v2_write_community_is_needed_to_write()
+        public void SnmpV3_of_an_MD5_DES_user_is_answered_a_wrong_digest_or_privacy_password_gets_no_client_and_v2_writes_need_the_write_community()
         {
-            using (new ObrefenSnmpDevice("127.0.19.2", "Xadmin", "auth-secret", "priv-secret"))
+            using (new ObrefenSnmpDevice("127.0.19.2", "Xadmin", "auth-secret", "priv-secret", "MD5", "DES"))
             {
-                Assert.ThrowsAny<Exception>(() => new SnmpClient(new RecordingLogProvider(), "127.0.19.2", "", 1000, "Xadmin", SnmpAuthType.SHA, "auth-secret", SnmpPrivType.AES, "wrong", MasterConfig));
-                Assert.ThrowsAny<Exception>(() => new SnmpClient(new RecordingLogProvider(), "127.0.19.2", "", 1000, "Xadmin", SnmpAuthType.MD5, "auth-secret", SnmpPrivType.AES, "priv-secret", MasterConfig));
+                Assert.True(new SnmpClient(new RecordingLogProvider(), "127.0.19.2", "", 1000, "Xadmin", SnmpAuthType.MD5, "auth-secret", SnmpPrivType.DES, "priv-secret", MasterConfig).TestConnection());
+                Assert.ThrowsAny<Exception>(() => new SnmpClient(new RecordingLogProvider(), "127.0.19.2", "", 1000, "Xadmin", SnmpAuthType.MD5, "auth-secret", SnmpPrivType.DES, "wrong", MasterConfig));
+                Assert.ThrowsAny<Exception>(() => new SnmpClient(new RecordingLogProvider(), "127.0.19.2", "", 1000, "Xadmin", SnmpAuthType.SHA, "auth-secret", SnmpPrivType.DES, "priv-secret", MasterConfig));
                 var readOnly = new SnmpClient(new RecordingLogProvider(), "127.0.19.2", "", 1000, "public", "public", MasterConfig);
                 Assert.True(readOnly.getTitle(out _));
                 Assert.False(readOnly.setTitle("x"));

@@ -63,9 +63,10 @@ namespace Mps.Client.Mfp.Service.Commons.Implementation
             }
 
             // .NET describes a contract with the contract behaviors its interface carries as attributes; Mono leaves them out.
-            // And where such a behavior selects the operations itself (by the body): Mono keeps the request that the
-            // selector read, so the selector gets a copy, and Mono's formatters look the request up by its action, so it
-            // takes its operation's action.
+            // Mono also gives a request the listener's address as its Via (.NET the request's, query included). And where
+            // such a behavior selects the operations itself (by the body): Mono keeps the request that the selector read,
+            // so the selector gets a copy, and Mono's formatters look the request up by its action, so it takes its
+            // operation's action.
             foreach (var endpoint in host.Description.Endpoints)
             {
                 foreach (IContractBehavior behavior in endpoint.Contract.ContractType.GetCustomAttributes(typeof(IContractBehavior), true))
