@@ -48,6 +48,25 @@ namespace VelveTia.Business
             return GetSetting("MasterServerPrimaryIp");
         }
 
+        /// <summary>The address of the PrintUsage master server's standby; empty when it is this machine.</summary>
+        public static string GetMasterServerSecondaryIp()
+        {
+            return GetSetting("MasterServerSecondaryIp");
+        }
+
+        /// <summary>The port a DradeVio server receives on, from the setting of that name (Constant.DradeVio*Port).</summary>
+        public static string GetDradeVioPort(string portName)
+        {
+            return GetSetting(portName);
+        }
+
+        /// <summary>A setting with all its values; null when it is not set.</summary>
+        public static SettingsEntity GetSettingByF0(string name)
+        {
+            return DbHelper.First("SELECT F0, F1, F2, F3 FROM Settings WHERE F0 = @F0",
+                r => new SettingsEntity { F0 = r.Text("F0"), F1 = r.Text("F1"), F2 = r.Text("F2"), F3 = r.Text("F3") }, "@F0", name);
+        }
+
         /// <summary>Whether users log in with their domain accounts (setting DomainAuth "Y").</summary>
         public static bool IsDomainAuth()
         {

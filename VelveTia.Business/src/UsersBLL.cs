@@ -64,6 +64,14 @@ namespace VelveTia.Business
                     + "Unlimited = @Unlimited WHERE UserID = @UserID", values);
         }
 
+        /// <summary>Whether the printer admits the user: a printer with users of its own (PrinterUsers) admits only them.</summary>
+        public static bool CheckUser(UsersEntity user, PrintersEntity printer)
+        {
+            const string count = "SELECT COUNT(*) AS N FROM PrinterUsers WHERE PrinterID = @PrinterID";
+            return DbHelper.First(count, r => r.Int("N"), "@PrinterID", printer.PrinterID) == 0
+                || DbHelper.First(count + " AND UserID = @UserID", r => r.Int("N"), "@PrinterID", printer.PrinterID, "@UserID", user.UserID) > 0;
+        }
+
         /// <summary>The user's balance; unlimited tells that the user prints without a limit.</summary>
         public static decimal GetBalance(int userId, out bool unlimited)
         {

@@ -11,6 +11,12 @@ namespace VelveTia.Common
             LocalMachine = 1
         }
 
+        /// <summary>The keys of the product's plug-ins under its key (local machine).</summary>
+        public enum RegistyCategory
+        {
+            DradeVioPath
+        }
+
         private const string ProductKey = @"software\printusage";
 
         public static string GetRegistyPath(PathMode mode)
@@ -21,6 +27,12 @@ namespace VelveTia.Common
         public static string GetRegistyPath(int mode)
         {
             return GetRegistyPath((PathMode)mode);
+        }
+
+        /// <summary>The key of a plug-in: DradeVioPath is software\printusage\DradeVio, holding the DradeVio plug-in's InstallPath.</summary>
+        public static string GetRegistyPath(RegistyCategory category)
+        {
+            return GetRegistyPath(PathMode.LocalMachine) + "\\DradeVio";
         }
 
         /// <summary>The value as text; "" when the key or value is absent.</summary>

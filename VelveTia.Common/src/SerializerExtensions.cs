@@ -4,7 +4,8 @@ using System.Text;
 
 namespace VelveTia.Common
 {
-    public static class SerializerExtensions
+    /// <summary>Objects as JSON text; the rest of Utility.</summary>
+    public static partial class Utility
     {
         /// <summary>The object as JSON text.</summary>
         public static string GetSerializerJson<T>(this T obj)

@@ -3,7 +3,7 @@ using System.Net.Sockets;
 
 namespace VelveTia.Common
 {
-    public static class Utility
+    public static partial class Utility
     {
         /// <summary>The product's install folder (registry value InstallPath).</summary>
         public static string GetInstallPath()
@@ -20,6 +20,12 @@ namespace VelveTia.Common
             string path = RegConfigHelper.GetRegistyPath(RegConfigHelper.PathMode.LocalMachine);
             server = RegConfigHelper.GetRegistyValue(path, "DBServer");
             return RegConfigHelper.GetRegistyValue(path, "DBConnStr");
+        }
+
+        /// <summary>The folder of the printed jobs' content images: Content in the install folder.</summary>
+        public static string GetContentPath()
+        {
+            return System.IO.Path.Combine(GetInstallPath(), "Content");
         }
 
         /// <summary>The host's first IPv4 address; empty when it has none.</summary>

@@ -63,6 +63,14 @@ namespace VelveTia.Contracts
         [OperationContract]
         void ReleaseFollowMeJobs(List<string> jobIds, string printerIp);
 
+        /// <summary>Deletes held jobs without printing them, for the reason given.</summary>
+        [OperationContract]
+        void DenyPrintQueues(List<string> jobIds, string reason);
+
+        /// <summary>Binds the card last swiped at the printer to the user; false when no card waits there.</summary>
+        [OperationContract]
+        bool CardBinding(string printerIp, int userId);
+
         /// <summary>The address of the OpenLDAP server that the MFPs authenticate against.</summary>
         [OperationContract]
         string GetOpenLdapAddress();
@@ -92,5 +100,30 @@ namespace VelveTia.Contracts
         /// <summary>The role of the user, as the MFP's LDAP entries carry it.</summary>
         [OperationContract]
         string GetRoleBaseByUserid(string userId);
+    }
+
+    /// <summary>The plug-in service's operations in the forms the DRADEVIO plug-in calls them.</summary>
+    public static class PlugInServiceExtensions
+    {
+        public static void ReleaseFollowMeJob(this IPlugInService service, string jobId, string printerIp)
+        {
+            service.ReleaseFollowMeJobs(new List<string> { jobId }, printerIp);
+        }
+
+        public static void SendKMJobResultWithCost(this IPlugInService service, JobDetailPlugIn jobDetail, decimal totalCost, decimal monoCost, decimal colorCost, decimal paperCost)
+        {
+            service.SendJobResultWithCost(jobDetail, totalCost, monoCost, colorCost, paperCost);
+        }
+
+        public static decimal GetTotalMonoColorPaperCost(this IPlugInService service, string printerIp, PrintInfo printInfo, ref decimal monoCost, ref decimal colorCost, ref decimal paperCost, string logType)
+        {
+            return service.GetTotalMonoColorPaperCost(printerIp, printInfo, out monoCost, out colorCost, out paperCost, logType);
+        }
+
+        public static decimal GetTotalScanMonoColorPaperCost(this IPlugInService service, string printerIp, string paperSize, int copies, string duplex, int colorPages, int monoPages,
+            ref decimal monoCost, ref decimal colorCost, ref decimal paperCost, string logType)
+        {
+            return service.GetTotalScanMonoColorPaperCost(printerIp, paperSize, copies, duplex, colorPages, monoPages, out monoCost, out colorCost, out paperCost, logType);
+        }
     }
 }

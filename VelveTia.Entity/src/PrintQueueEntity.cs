@@ -30,9 +30,16 @@ namespace VelveTia.Entity
         public DateTime SUBMIT_TIME { get; set; }
     }
 
-    /// <summary>A row of the PrintLogs table: a printed job and its content image on its server.</summary>
+    /// <summary>
+    /// A row of the PrintLogs table: a printed job and its content image on its server; a DRADEVIO MFP's
+    /// job also has its printer, the device's job ID and the function GUID (the spool file's name) that
+    /// its content is found by, and its raw content file.
+    /// </summary>
     public class PrintLogsEntity
     {
+        public int LogID { get; set; }
+        public string FunctionGuid { get; set; }
+        public string RawFileName { get; set; }
         public string ImgFileName { get; set; }
         public DateTime SubmitTime { get; set; }
         public string User { get; set; }

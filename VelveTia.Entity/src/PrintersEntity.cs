@@ -16,6 +16,11 @@ namespace VelveTia.Entity
         public string TopAccessPassword { get; set; }
         public string ValidationMode { get; set; }
         public int DPI { get; set; }
+
+        /// <summary>For a DRADEVIO MFP: "Y" when its users may log in by card, "Y" when it releases follow-me jobs at login, and the card-ID parser class its card IDs go through.</summary>
+        public string IsCardLogin { get; set; }
+        public string IsFollowMe { get; set; }
+        public string CardIdParser { get; set; }
     }
 
     /// <summary>A row of the Servers table: a print server; Uda04 is the HTTP port it serves job content on.</summary>

@@ -17,10 +17,23 @@ namespace DRADEVIO.OpenAPISDK.CommonLibrary.Facade
         bool IsStarted { get; }
     }
 
-    /// <summary>A device function an application serves; the value is the device's function code.</summary>
+    /// <summary>
+    /// A device function an application serves; the value is the device's function code (several
+    /// names of one function share it). NetworkDeviceAuthenticationAgent and ScanCounter are this
+    /// stand-in's codes for the network card-reader agent and the counting (charging) device.
+    /// </summary>
     public enum ApplicationType
     {
-        Authentication = 5
+        Scan = 1,
+        Pull = 3,
+        Job = 4,
+        JobLogSync = 4,
+        Authentication = 5,
+        Auth = 5,
+        AuthenticationServer = 5,
+        Setup = 6,
+        NetworkDeviceAuthenticationAgent = 12,
+        ScanCounter = 13
     }
 
     /// <summary>The SSL/TLS versions a server accepts.</summary>
@@ -36,7 +49,7 @@ namespace DRADEVIO.OpenAPISDK.CommonLibrary.Facade
     }
 
     /// <summary>How much the SDK logs.</summary>
-    public enum SDKLogLevel { }
+    public enum SDKLogLevel { Normal }
 
     /// <summary>The settings the servers of this process start with.</summary>
     public static partial class SDKServicePointManager
@@ -63,6 +76,8 @@ namespace DRADEVIO.OpenAPISDK.CommonLibrary.Facade
             public static int RequestTimeout = 30000;
             public static Uri ProxyUri;
             public static System.Net.ICredentials ProxyCredentials;
+            /// <summary>Whether requests first ask the device's description for its port and SSL (this stand-in always uses Port and Ssl).</summary>
+            public static bool UseDeviceDescription;
         }
 
         /// <summary>The device login the servers use.</summary>

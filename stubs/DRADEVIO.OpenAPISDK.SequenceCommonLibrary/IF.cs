@@ -90,7 +90,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceCommonLibrary.IF.DeviceDescriptionNS
     public class OpenApiConfiguration
     {
         public bool Ssl;
-        public uint PortNo;
+        public ushort PortNo;
     }
 
     public class External

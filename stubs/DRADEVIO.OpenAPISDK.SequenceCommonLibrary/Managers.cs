@@ -116,7 +116,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceCommonLibrary
             description = new DeviceDescription();
             description.Configuration.DeviceConfiguration.ProductName = answer["product"];
             description.Configuration.OpenApiConfiguration.Ssl = bool.Parse(answer["ssl"]);
-            description.Configuration.OpenApiConfiguration.PortNo = uint.Parse(answer["port"]);
+            description.Configuration.OpenApiConfiguration.PortNo = ushort.Parse(answer["port"]);
             description.External = new External();
             List<FunctionInfo> functions = new List<FunctionInfo>();
             foreach (string function in answer.Read<List<string>>("functions"))

@@ -59,14 +59,22 @@ namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.DeviceCommunicationSettingNS
         public FunctionVersion FunctionVersion;
     }
 
-    /// <summary>How the device's reports reach this side; the confirm request needs none.</summary>
-    public class ReceiveSetting { }
+    /// <summary>The port (HTTP here, whatever Ssl says) the device's reports reach this side on.</summary>
+    public class ReceiveSetting
+    {
+        public int Port;
+        public int Timeout;
+        public int KeepAliveTimeout;
+        public bool Ssl;
+        public string CertificateFilePath;
+    }
 
     public class SendSetting
     {
         public bool Ssl;
         public int Port;
         public int Timeout;
+        public string CertificateFile;
         public OpenAPIAuthentication OpenAPIAuthentication;
         public OpenAPIVersion OpenAPIVersion;
     }
@@ -106,11 +114,19 @@ namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ReqConfirmNS
 
 namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ResConfirmNS
 {
-    /// <summary>The item asked for and how many job-log records the device holds.</summary>
+    /// <summary>The item asked for, how many job-log records the device holds and the state of its job-log memory.</summary>
     public class ResConfirm
     {
         public string Item;
         public int JobLogCount;
+        public JobLogStatus JobLogStatus = new JobLogStatus();
+    }
+
+    /// <summary>State "7" plenty of job-log memory, "5" running out, "6" full; ProgressRate how fast it fills, when the device tells.</summary>
+    public class JobLogStatus
+    {
+        public string State;
+        public string ProgressRate;
     }
 }
 
@@ -129,6 +145,9 @@ namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.StatusInfoNS
             error.ProcessName = processName;
             error.Result.ErrorInfo.Code = code;
             error.Result.ErrorInfo.Description = description;
+            error.Result.ResultInfo = statusId == "1" ? "Nack" : null;
+            error.Fault.faultcode = code;
+            error.Fault.faultstring = description;
             error.Fault.detail.Result.ErrorDetails = code;
             error.Fault.detail.Result.ErrorDescription = description;
             StatusInfo status = new StatusInfo();
@@ -147,12 +166,13 @@ namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.StatusInfoNS
     {
         public string StatusID;
         public string ProcessName;
-        public ResultInfo Result = new ResultInfo();
+        public Result Result = new Result();
         public FaultInfo Fault = new FaultInfo();
     }
 
-    public class ResultInfo
+    public class Result
     {
+        public string ResultInfo;
         public ErrorInfo ErrorInfo = new ErrorInfo();
     }
 
@@ -164,6 +184,8 @@ namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.StatusInfoNS
 
     public class FaultInfo
     {
+        public string faultcode;
+        public string faultstring;
         public FaultDetail detail = new FaultDetail();
     }
 
@@ -176,5 +198,79 @@ namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.StatusInfoNS
     {
         public string ErrorDetails;
         public string ErrorDescription;
+        public string FaultRequest;
+        public string ResultInfo;
     }
 }
+
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.AddressInfoNS
+{
+    /// <summary>The device a manager talks to; "_@_ANY_DEVICE_@_" receives from every device.</summary>
+    public class AddressInfo
+    {
+        public string IPAddress;
+    }
+}
+
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ReqCreateLogFileNS
+{
+    /// <summary>Asks the device to put its job-log records into a log file for the registered job-log application.</summary>
+    public class ReqCreateLogFile
+    {
+        public ApplicationRegistration ApplicationRegistration;
+    }
+
+    public class ApplicationRegistration
+    {
+        public string ID;
+        public string No;
+    }
+}
+
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ReqGetLogFileNS
+{
+    /// <summary>Fetches the log file the device made into OutputFilePath.</summary>
+    public class ReqGetLogFile
+    {
+        public ApplicationRegistration ApplicationRegistration;
+        public string OutputFilePath;
+    }
+
+    public class ApplicationRegistration
+    {
+        public string ID;
+        public string No;
+    }
+}
+
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ResGetLogFileNS
+{
+    /// <summary>Where the fetched log file was written.</summary>
+    public class ResGetLogFile
+    {
+        public string OutputFilePath;
+    }
+}
+
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ReqNotifyGetLogFileNS
+{
+    /// <summary>Tells the device its log file was fetched, so it drops the records in it.</summary>
+    public class ReqNotifyGetLogFile
+    {
+        public ApplicationRegistration ApplicationRegistration;
+    }
+
+    public class ApplicationRegistration
+    {
+        public string ID;
+        public string No;
+    }
+}
+
+// Imported by callers; none of their members is called.
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.Common.FunctionInformationNS { internal static class NamespaceMarker { } }
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.JobResultNS { internal static class NamespaceMarker { } }
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.JobStatusNS { internal static class NamespaceMarker { } }
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.LogInformationNS { internal static class NamespaceMarker { } }
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ReqGetInformationNS { internal static class NamespaceMarker { } }
+namespace DRADEVIO.OpenAPISDK.SequenceJobLibrary.IF.ResGetInformationNS { internal static class NamespaceMarker { } }

@@ -5,12 +5,13 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
 {
     using DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls.Input;
 
-    public enum ButtonSize { Normal, Small, Large }
+    public enum ButtonSize { Normal, Small, Large, FullSize, SmallSize }
 
     /// <summary>A button on a panel screen.</summary>
     public class Button
     {
         public string ID = string.Empty;
+        public string Name;
         public bool Enable = true;
     }
 
@@ -52,15 +53,19 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls.Input
 
     // The input enums stand here: callers name them through this namespace alone (an alias of it).
     // Id/ID and Display/Show are the setup and pull callers' spellings of one value.
-    public enum EditType { Editable, ReadOnly, Numeric, Standard }
+    // UserName/Username are the spellings of one value too.
+    public enum EditType { Editable, ReadOnly, Numeric, Standard, SingleSelect, EditWithMemory, Such }
 
-    public enum MeaningType { Id, Password, CardAuthentication, ID = Id }
+    public enum MeaningType { Id, Password, CardAuthentication, ID = Id, UserName, Username = UserName, PrintAllJob, Neutral, Unnecessary }
 
-    public enum UsageType { Optional, InputRequired }
+    public enum UsageType { Optional, InputRequired, NickName, OptionControl, Enabled, AcceptAndCustom, JobTicket }
 
-    public enum KeyBoardType { QWERTY }
+    public enum KeyBoardType { QWERTY, HalfSizeAlphabetOrNumeric, NotOrder, Any, Ascii, Full }
 
-    public enum AsteriskDisplayType { NonDisplay, Display, Show = Display }
+    public enum AsteriskDisplayType { NonDisplay, Display, Show = Display, Normal, LastTime, ClearText, Asterisk }
+
+    /// <summary>The kinds of input control an authentication screen's texts are given for.</summary>
+    public enum InputControlType { String, Toggle }
 
     /// <summary>A text line, here the card-swipe prompt.</summary>
     public class TextControl : InputControl
@@ -83,6 +88,7 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls.Input
     public class SearchStringControl : StringControl
     {
         public ButtonSize ButtonSize;
+        public ListButton ListButton = new ListButton(string.Empty, string.Empty);
 
         public SearchStringControl(string id, string name, string text) : base(id, name, text) { }
     }
@@ -110,6 +116,9 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Screens
         public string Title;
         public List<InputControl> InputControls = new List<InputControl>();
         public List<AnyParameterInputScreen> AnyParameterInputScreens = new List<AnyParameterInputScreen>();
+        public PanelLanguage Language;
+        public Button LinkButton = new Button();
+        public List<AuthenticationDeviceSetting> AuthenticationDevices = new List<AuthenticationDeviceSetting>();
 
         public AuthenticationScreen(string id, string message, string title)
         {

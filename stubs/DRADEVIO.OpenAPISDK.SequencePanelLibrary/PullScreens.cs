@@ -16,6 +16,12 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
         public string Description;
         public ColorType ColorType;
         public Button InfoButton = new Button();
+        /// <summary>What the application keeps of the document (a path or its own key); not shown.</summary>
+        public string FilePath;
+
+        public PrintObject()
+        {
+        }
 
         public PrintObject(string id, string name, string description)
         {
@@ -64,6 +70,8 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls
             }
         }
 
+        public int Count { get { return m_Values.Count; } }
+
         public void Add(InputControlValue value)
         {
             m_Values[value.ID] = value;
@@ -111,6 +119,7 @@ namespace DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Screens
         public bool EnablePrintObjectInfoButton;
         public bool EnableSelectAllButton;
         public Button CustomButton = new Button();
+        public PanelLanguage Language;
 
         public PrintObjectScreen(string id, string title) : base(id, title) { }
     }

@@ -52,6 +52,30 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade
     public class MessageScreenItemsResponse : PullDevResponse { public string Text; }
     public class JobStartResponse : PullDevResponse { public string JobStartMessage; }
 
+    public class ServerStatusScreenItemsResponse : PullDevResponse { public string Text; public bool PollingEnd; }
+    public class BitmapScreenItemsResponse : PullDevResponse { public string Text; public System.IO.Stream FileStream; }
+
+    public class SelectionListItemsResponse : PullDevResponse
+    {
+        public bool Ended;
+        public int TotalLength;
+        public List<Selection> Selections = new List<Selection>();
+    }
+
+    /// <summary>How a job the panel started from a document ended.</summary>
+    public enum JobStatusType { Started, Finished, Cancelled }
+
+    public class JobStatusReport
+    {
+        public string DriverJobID;
+        public JobStatusType Status;
+    }
+
+    public class SendToRawRequestData
+    {
+        public string FileName;
+    }
+
     public class PrintObjectScreenItemsResponse : PullDevResponse
     {
         public bool Ended;
@@ -82,17 +106,17 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade
     public class MessageScreenItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, MessageScreenItemsResponse> { }
     public class JobStartEventArgs : PullDevRequestEventArgs<JobStartRequestData, JobStartResponse> { }
     public class JobStartWithBrowserEventArgs : PullDevRequestEventArgs<JobStartRequestData, JobStartResponse> { }
-    public class SendToRawResultEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { }
-    public class JobStatusNotifyEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { }
-    public class BitmapScreenItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, PullDevResponse> { }
-    public class CustomSettingScreenItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, PullDevResponse> { }
+    public class SendToRawResultEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { public string DriverJobID; public SendToRawRequestData SendToRawRequest = new SendToRawRequestData(); }
+    public class JobStatusNotifyEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { public JobStatusReport Report = new JobStatusReport(); }
+    public class BitmapScreenItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, BitmapScreenItemsResponse> { }
+    public class CustomSettingScreenItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, AuthenticationScreenItemsResponse> { }
     public class InputControlValidateEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { }
     public class PanelScreenValidateEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { }
     public class PanelDialogRequestEventArgs : PullDevRequestEventArgs<PanelScreenRequestData, PullDevResponse> { }
     public class PanelDialogItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, PullDevResponse> { }
     public class PrintObjectDeleteEventArgs : PullDevRequestEventArgs<PrintObjectDeleteRequestData, PullDevResponse> { }
-    public class ServerStatusScreenItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, PullDevResponse> { }
-    public class SelectionListItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, PullDevResponse> { }
+    public class ServerStatusScreenItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, ServerStatusScreenItemsResponse> { }
+    public class SelectionListItemsRequestEventArgs : PullDevRequestEventArgs<ScreenItemsRequestData, SelectionListItemsResponse> { }
     public class PrintSettingScreenCloseEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { }
     public class JobStartConfirmEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { }
     public class StartJobResponseEventArgs : PullDevRequestEventArgs<PullDevRequest, PullDevResponse> { }
@@ -338,6 +362,7 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.DevRequests
         public string SessionID;
         public string UserID;
         public string UserName;
+        public PanelLanguage Language;
     }
 
     public class InitialPanelScreenRequestData : PullDevRequest { public bool IsAfterAuthentication; }
@@ -365,10 +390,12 @@ namespace DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.DevRequests
     {
         public List<SelectedPrintObject> SelectedPrintObjects = new List<SelectedPrintObject>();
         public SelectedPrintSetting PrintSetting;
+        public bool IsSelectAll;
     }
 
     public class PrintObjectDeleteRequestData : PullDevRequest
     {
+        public bool SelectAll;
         public List<SelectedPrintObject> SelectedPrintObjects = new List<SelectedPrintObject>();
     }
 

@@ -7,8 +7,10 @@
 // - heldjobs.txt, the held print jobs, tab-separated: job id, user, printer IP, follow-me (1) or not (0);
 // - accounts.txt, the user accounts, tab-separated: user id, name, card id, password, role;
 // - settings.txt, the server's settings (name=value; the plug-in service saves them there);
-// and the server writes jobs.txt (every job result it is sent, with its cost) and released.txt (every
-// held job released, with the printer it was released at).
+// - swipes.txt, cards swiped at printers' card readers, tab-separated: printer IP, card id;
+// and the server writes jobs.txt (every job result it is sent, with its cost), released.txt (every
+// held job released, with the printer it was released at), denied.txt (every held job deleted, with
+// the reason) and bindings.txt (a card bound to a user: user id, card id).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -214,6 +216,26 @@ namespace PrintUsageServer
         {
             foreach (string id in jobIds)
                 Release(id, printerIp);
+        }
+
+        public void DenyPrintQueues(List<string> jobIds, string reason)
+        {
+            foreach (string id in jobIds)
+            {
+                File.AppendAllText(Path.Combine(folder, "denied.txt"), id + "\t" + reason + Environment.NewLine);
+                Console.WriteLine("denied job " + id + ": " + reason);
+            }
+        }
+
+        /// <summary>Binds the card swiped last at the printer to the user.</summary>
+        public bool CardBinding(string printerIp, int userId)
+        {
+            string path = Path.Combine(folder, "swipes.txt");
+            string[] swipe = (File.Exists(path) ? File.ReadAllLines(path) : new string[0]).Select(l => l.Split('\t')).LastOrDefault(f => f.Length >= 2 && f[0] == printerIp);
+            if (swipe == null)
+                return false;
+            File.AppendAllText(Path.Combine(folder, "bindings.txt"), userId + "\t" + swipe[1] + Environment.NewLine);
+            return true;
         }
 
         private Dictionary<string, string> Settings()

@@ -70,12 +70,20 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
 {
-    /// <summary>The function and version of an application's settings.</summary>
+    /// <summary>The function and version of an application's settings or of a device's request.</summary>
     public class AuthApplicationFunctionVersion
     {
         public ApplicationType ApplicationType;
-        public string Major;
-        public string Minor;
+        public int Major;
+        public int Minor;
+
+        internal static AuthApplicationFunctionVersion From(FunctionVersion version)
+        {
+            return version == null ? null : new AuthApplicationFunctionVersion
+            {
+                ApplicationType = (ApplicationType)Convert.ToInt32(version.ApplicationType), Major = Convert.ToInt32(version.Major), Minor = Convert.ToInt32(version.Minor)
+            };
+        }
     }
 
     /// <summary>
@@ -112,8 +120,8 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
             FunctionVersion = new AuthApplicationFunctionVersion
             {
                 ApplicationType = (ApplicationType)Convert.ToInt32(root.GetAttribute("ApplicationType")),
-                Major = root.GetAttribute("Major"),
-                Minor = root.GetAttribute("Minor")
+                Major = Convert.ToInt32(root.GetAttribute("Major")),
+                Minor = Convert.ToInt32(root.GetAttribute("Minor"))
             };
         }
     }
@@ -138,7 +146,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
     {
         public TRes BaseObject;
 
-        protected TRes ToRes()
+        protected virtual TRes ToRes()
         {
             TRes response = new TRes();
             response.Result = Result ? new IF.Common.ResultNS.Result { ResultInfo = "Ack" } : GetNackResultByApplicationError(ErrorMessage);
@@ -147,13 +155,65 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
     }
 
     public class GetControlDataResponse : AuthDevResponse<ResGetControlData> { public ResGetControlData ToResGetControlData() { return ToRes(); } }
-    public class AuthenticateResponse : AuthDevResponse<ResAuthenticate> { public ResAuthenticate ToResAuthenticate() { return ToRes(); } }
+    /// <summary>A login's answer: the user (with the limits of the functions and the credit), and what the panel does next.</summary>
+    public class AuthenticateResponse : AuthDevResponse<ResAuthenticate>
+    {
+        public bool Completion;
+        public bool Reset;
+        public bool ChangeUserRegistrationScreen;
+        public UserInfo User;
+        public AuthenticationServerInfo AuthenticationServer = new AuthenticationServerInfo();
+
+        public ResAuthenticate ToResAuthenticate() { return ToRes(); }
+
+        protected override ResAuthenticate ToRes()
+        {
+            ResAuthenticate response = base.ToRes();
+            response.Completion = Completion;
+            response.Reset = Reset;
+            response.ChangeUserRegistrationScreen = ChangeUserRegistrationScreen;
+            response.User = User;
+            response.AuthenticationServer = AuthenticationServer;
+            return response;
+        }
+
+        /// <summary>Takes a device response the application made from this one: it is the answer sent.</summary>
+        public void Parse(ResAuthenticate response)
+        {
+            BaseObject = response;
+        }
+    }
     public class ConfirmConnectResponse : AuthDevResponse<ResConfirmConnect> { public ResConfirmConnect ToResConfirmConnect() { return ToRes(); } }
     public class GetScreenResponse : AuthDevResponse<ResGetScreen> { public ResGetScreen ToResGetScreen() { return ToRes(); } }
     public class GetDataResponse : AuthDevResponse<ResGetData> { public ResGetData ToResGetData() { return ToRes(); } }
-    public class GetAccountMapResponse : AuthDevResponse<ResGetAccountMap> { public ResGetAccountMap ToResGetAccountMap() { return ToRes(); } }
-    public class GetCounterTicketResponse : AuthDevResponse<ResGetCounterTicket> { public ResGetCounterTicket ToResGetCounterTicket() { return ToRes(); } }
-    public class FunctionLimitationResponse : AuthDevResponse<ResGetFunctionLimitation> { public ResGetFunctionLimitation ToResFunctionLimitation() { return ToRes(); } }
+    public class GetAccountMapResponse : AuthDevResponse<ResGetAccountMap>
+    {
+        public ChargeSettings.ChargeSettingInfo ChargeSetting;
+        public ResGetAccountMap ToResGetAccountMap() { return ToRes(); }
+        protected override ResGetAccountMap ToRes() { ResGetAccountMap response = base.ToRes(); response.ChargeSetting = ChargeSetting; return response; }
+    }
+
+    public class GetCounterTicketResponse : AuthDevResponse<ResGetCounterTicket>
+    {
+        public CounterTicketInfo CounterTicket;
+        public CreditInfo Credit;
+        public ResGetCounterTicket ToResGetCounterTicket() { return ToRes(); }
+
+        protected override ResGetCounterTicket ToRes()
+        {
+            ResGetCounterTicket response = base.ToRes();
+            response.CounterTicket = CounterTicket;
+            response.Credit = Credit;
+            return response;
+        }
+    }
+
+    public class FunctionLimitationResponse : AuthDevResponse<ResGetFunctionLimitation>
+    {
+        public FunctionLimitationInfo FunctionLimitation;
+        public ResGetFunctionLimitation ToResFunctionLimitation() { return ToRes(); }
+        protected override ResGetFunctionLimitation ToRes() { ResGetFunctionLimitation response = base.ToRes(); response.FunctionLimitation = FunctionLimitation; return response; }
+    }
     public class GetUserConfigurationResponse : AuthDevResponse<ResGetUserConfiguration> { public ResGetUserConfiguration ToResGetUserConfiguration() { return ToRes(); } }
     public class NotifyCounterResponse : AuthDevResponse<ResNotifyCounter> { public ResNotifyCounter ToResNotifyCounter() { return ToRes(); } }
     public class NotifyLogoutResponse : AuthDevResponse<ResNotifyLogout> { public ResNotifyLogout ToResNotifyLogout() { return ToRes(); } }
@@ -166,7 +226,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
     {
         public string IPAddress;
         public string DeviceID;
-        public FunctionVersion FunctionVersion;
+        public AuthApplicationFunctionVersion FunctionVersion;
         public TRequest Request;
         public TResponse Response = new TResponse();
         public AuthApplicationSettingInfo ApplicationSettingInfo;
@@ -175,7 +235,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
         {
             IPAddress = ipAddress;
             DeviceID = deviceID;
-            FunctionVersion = functionVersion;
+            FunctionVersion = AuthApplicationFunctionVersion.From(functionVersion);
             Request = request;
             ApplicationSettingInfo = applicationSettingInfo;
         }
@@ -186,14 +246,14 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
     {
         public string IPAddress;
         public string DeviceID;
-        public FunctionVersion FunctionVersion;
+        public AuthApplicationFunctionVersion FunctionVersion;
         public AuthApplicationSettingInfo ApplicationSettingInfo;
 
         public AuthDevReportEventArgs(string ipAddress, string deviceID, FunctionVersion functionVersion, AuthApplicationSettingInfo applicationSettingInfo)
         {
             IPAddress = ipAddress;
             DeviceID = deviceID;
-            FunctionVersion = functionVersion;
+            FunctionVersion = AuthApplicationFunctionVersion.From(functionVersion);
             ApplicationSettingInfo = applicationSettingInfo;
         }
     }
@@ -211,8 +271,24 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade
 
     public class SearchSelectionListItemsRequestEventArgs : AuthDevRequestEventArgs<ReqGetControlData, GetControlDataResponse>
     { public SearchSelectionListItemsRequestEventArgs(string ip, string id, FunctionVersion v, ReqGetControlData r, AuthApplicationSettingInfo s) : base(ip, id, v, r, s) { } }
+    /// <summary>A pull print's login: the parameters the device kept with the user's earlier login.</summary>
     public class UserAuthenticateWithPullPrintEventArgs : AuthDevRequestEventArgs<ReqAuthenticate, AuthenticateResponse>
-    { public UserAuthenticateWithPullPrintEventArgs(string ip, string id, FunctionVersion v, ReqAuthenticate r, AuthApplicationSettingInfo s) : base(ip, id, v, r, s) { } }
+    {
+        public new PullPrintAuthenticateRequest Request;
+        public UserAuthenticateWithPullPrintEventArgs(string ip, string id, FunctionVersion v, ReqAuthenticate r, AuthApplicationSettingInfo s) : base(ip, id, v, r, s) { Request = new PullPrintAuthenticateRequest(r); }
+    }
+
+    public class PullPrintAuthenticateRequest
+    {
+        public ReqAuthenticate BaseObject;
+        public List<string> AuthenticationParameters;
+
+        public PullPrintAuthenticateRequest(ReqAuthenticate request)
+        {
+            BaseObject = request;
+            AuthenticationParameters = request.AnyParameterList == null ? new List<string>() : request.AnyParameterList.ConvertAll(p => p.Value);
+        }
+    }
     public class UserBiometricDataRegistrationEventArgs : AuthDevRequestEventArgs<ReqAuthenticate, AuthenticateResponse>
     {
         public ApplicationType ApplicationType;

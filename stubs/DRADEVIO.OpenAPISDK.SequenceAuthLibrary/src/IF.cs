@@ -9,6 +9,14 @@ using DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.Common.ResultNS;
 // AuthServerBase reads and fills them. Only the members the callers use.
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.Common.FunctionVersionNS
 {
+    // The library's FunctionVersion, which its files import from here, stands in the library's root
+    // namespace: files that import the common library's facade too (061's AuthServerBase) then find
+    // it there first, not the facade's FunctionVersion.
+    internal static class NamespaceMarker { }
+}
+
+namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary
+{
     /// <summary>A device function and its version: ApplicationType is the function code ("5" Authentication).</summary>
     public class FunctionVersion
     {
@@ -201,17 +209,38 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqAuthenticateNS
     public class Screen { public string ID; public string Type; }
     public class AnyParameter { public string ID; public string Value; }
 
+    public class CustomAuthValue { public string ID; }
+
+    /// <summary>
+    /// A login: on a screen (Screen with the values entered in its controls; CardType not "0" and
+    /// AuthenticationData the card's bytes for a card), or the parameters of an earlier login
+    /// (AnyParameterList) for a pull print.
+    /// </summary>
     public class ReqAuthenticate : DeviceMessage
     {
         public AuthenticationDevice AuthenticationDevice;
         public Screen Screen;
         public List<AnyParameter> AnyParameterList;
+        public List<SequencePanelLibrary.IF.Controls.InputControlValue> InputControlValues;
+        public string CardType = "0";
+        public byte[] AuthenticationData;
+        public SequencePanelLibrary.IF.Screens.PanelLanguage Language;
+        public CustomAuthValue CustomAuthValue;
     }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResAuthenticateNS
 {
-    public class ResAuthenticate : ResponseMessage { }
+    /// <summary>A login's outcome: the user, whether the login is complete, and what the panel does next.</summary>
+    public class ResAuthenticate : ResponseMessage
+    {
+        public bool Completion;
+        public bool Reset;
+        public bool ChangeUserRegistrationScreen;
+        public DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.UserInfo User;
+        public DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.AuthenticationServerInfo AuthenticationServer;
+        public IF.Common.AnyParameterListNS.AnyParameterList AnyParameterList;
+    }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqConfirmConnectNS
@@ -226,24 +255,42 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResConfirmConnectNS
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetScreenNS
 {
+    /// <summary>Type "1" the user registration screen, "2" a control (EventSource) pressed on a screen, "3" a dialog.</summary>
     public class EventInfo { public string Type; }
-    public class ReqGetScreen : DeviceMessage { public EventInfo EventInfo = new EventInfo(); }
+    public class EventSource { public string ScreenID; public string ControlID; }
+
+    public class ReqGetScreen : DeviceMessage
+    {
+        public EventInfo EventInfo = new EventInfo();
+        public EventSource EventSource = new EventSource();
+        public SequencePanelLibrary.IF.Screens.PanelLanguage Language;
+    }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResGetScreenNS
 {
-    public class ResGetScreen : ResponseMessage { }
+    public class ResGetScreen : ResponseMessage { public SequencePanelLibrary.IF.Screens.PanelScreen PanelScreen; }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetDataNS
 {
+    /// <summary>Type "1" a message screen's text, "2" a custom authentication screen's, "3" the user registration screen's controls, "100" a dialog's.</summary>
     public class Screen { public string ID; public string Type; }
-    public class ReqGetData : DeviceMessage { public Screen Screen = new Screen(); }
+
+    public class ReqGetData : DeviceMessage
+    {
+        public Screen Screen = new Screen();
+        public SequencePanelLibrary.IF.Screens.PanelLanguage Language;
+    }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResGetDataNS
 {
-    public class ResGetData : ResponseMessage { }
+    public class ResGetData : ResponseMessage
+    {
+        public string Text;
+        public List<SequencePanelLibrary.IF.Controls.InputControl> InputControls;
+    }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetAccountMapNS
@@ -253,7 +300,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetAccountMapNS
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResGetAccountMapNS
 {
-    public class ResGetAccountMap : ResponseMessage { }
+    public class ResGetAccountMap : ResponseMessage { public DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.ChargeSettings.ChargeSettingInfo ChargeSetting; }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetCounterTicketNS
@@ -264,17 +311,21 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetCounterTicketNS
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResGetCounterTicketNS
 {
-    public class ResGetCounterTicket : ResponseMessage { }
+    public class ResGetCounterTicket : ResponseMessage
+    {
+        public DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.CounterTicketInfo CounterTicket;
+        public DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.CreditInfo Credit;
+    }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetFunctionLimitationNS
 {
-    public class ReqGetFunctionLimitation : DeviceMessage { }
+    public class ReqGetFunctionLimitation : DeviceMessage { public string UserID; }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResGetFunctionLimitationNS
 {
-    public class ResGetFunctionLimitation : ResponseMessage { }
+    public class ResGetFunctionLimitation : ResponseMessage { public DRADEVIO.OpenAPISDK.SequenceAuthLibrary.Facade.FunctionLimitationInfo FunctionLimitation; }
 }
 
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqGetUserConfigurationNS
@@ -331,7 +382,8 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ReqReturnCounterTicketNS
 {
     public class PrintLimitation { }
     public class Rental { public PrintLimitation PrintLimitation; }
-    public class CounterTicket { public Rental Rental = new Rental(); }
+    public class CounterTicketTotal { public decimal Return; }
+    public class CounterTicket { public Rental Rental = new Rental(); public CounterTicketTotal Total = new CounterTicketTotal(); }
     public class ReqReturnCounterTicket : DeviceMessage { public CounterTicket CounterTicket = new CounterTicket(); }
 }
 
@@ -392,4 +444,16 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.RptLogoutNotificationNS
 namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.RptNotifySMBFBInfoNS
 {
     public class RptNotifySMBFBInfo : DeviceMessage { }
+}
+
+namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.Common.AnyParameterListNS
+{
+    /// <summary>Values the device keeps with a login and sends back with the user's later requests.</summary>
+    public class AnyParameterList : List<string> { }
+}
+
+namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary.IF.ResJobStartNS
+{
+    // Imported by callers; none of its members is called.
+    internal static class NamespaceMarker { }
 }

@@ -22,7 +22,10 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
         VersionE,
         VersionF,
         VersionH,
-        VersionI
+        VersionI,
+        /// <summary>The names other callers give NoSupport and VersionH (3.5).</summary>
+        NONE = NoSupport,
+        V3_5 = VersionH
     }
 
     /// <summary>The special users an account map can be kept for.</summary>

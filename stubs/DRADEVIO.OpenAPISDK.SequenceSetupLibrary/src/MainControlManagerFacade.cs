@@ -50,6 +50,13 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
             m_MainControlManager.InitCommonLibrarySetting(setting);
         }
 
+        /// <summary>As the overload below; the client certificate is the SDK's (this stand-in sends no TLS).</summary>
+        public void InitDeviceCommunicationSetting(SetupFunctionVersionType version, string certificateFile, int port, int timeout, bool ssl,
+            string openAPIUserName, string openAPIPassword, string adminUserName, string adminPassword)
+        {
+            InitDeviceCommunicationSetting(version, port, timeout, ssl, openAPIUserName, openAPIPassword, adminUserName, adminPassword);
+        }
+
         public void InitDeviceCommunicationSetting(SetupFunctionVersionType version, int port, int timeout, bool ssl,
             string openAPIUserName, string openAPIPassword, string adminUserName, string adminPassword)
         {
@@ -136,6 +143,7 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary
             m_DeviceInfo = new DeviceInfo();
             m_DeviceInfo.IPAddress = m_IPAddress;
             m_DeviceInfo.ProductName = answer["product"];
+            m_DeviceInfo.DeviceInformation.SerialNo = answer["serial"];
             return result;
         }
 

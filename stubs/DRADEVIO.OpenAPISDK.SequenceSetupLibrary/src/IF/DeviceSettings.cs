@@ -141,5 +141,11 @@ namespace DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.DeviceInfoNS
     {
         public string IPAddress;
         public string ProductName;
+        public DeviceInformation DeviceInformation = new DeviceInformation();
+    }
+
+    public class DeviceInformation
+    {
+        public string SerialNo;
     }
 }
