@@ -658,8 +658,8 @@ namespace VelveTia.DradeVio
                     chargeSetting.Print.Documents.Add(a4Setting);
 
                     DocumentChargeSetting a3Setting = new DocumentChargeSetting(1);
-                    a3Setting.ID = 1;
                     a3Setting = GenerateDocumentChargeSetting(a3blackPrice, a3colorPrice);
+                    a3Setting.ID = 1;
                     chargeSetting.Copy.Documents.Add(a3Setting);
                     chargeSetting.Print.Documents.Add(a3Setting);
 
@@ -674,8 +674,8 @@ namespace VelveTia.DradeVio
                     chargeSetting.Scan.Documents.Add(scanA4Setting);
 
                     ScanDocumentChargeSetting scanA3Setting = new ScanDocumentChargeSetting();
-                    scanA3Setting.ID = 1;
                     scanA3Setting = GenerateScanDocumentChargeSetting(a4blackPrice, a4colorPrice);
+                    scanA3Setting.ID = 1;
                     chargeSetting.Scan.Documents.Add(scanA3Setting);
 
                     FaxDocumentChargeSetting faxSetting = new FaxDocumentChargeSetting();

@@ -63,8 +63,8 @@ namespace VelveTia.Business
     }
 
     /// <summary>
-    /// Mails a user (the address of the user's row) through the SMTP server, or pickup folder, of the
-    /// program's configuration (system.net/mailSettings), from its sender.
+    /// Mails a user (the address of the user's row) through the SMTP server of the program's
+    /// configuration (system.net/mailSettings), from its sender.
     /// </summary>
     public class NotifyHelper
     {

@@ -9,7 +9,7 @@ using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
 // applications, settings, relay authentication, web contents, reboots. Status shows all of it.
 namespace DradevioMfp
 {
-    public class MfpDevice
+    public partial class MfpDevice
     {
         /// <summary>
         /// The device login each operation needs: empty for none, else the operator. An operation is a row
@@ -18,6 +18,7 @@ namespace DradevioMfp
         /// </summary>
         private static readonly Dictionary<string, string> s_Logins = new Dictionary<string, string>
         {
+            { "NetworkLogin", "" }, { "CreateLogFile", "LogAdmin" }, { "GetLogFile", "LogAdmin" }, { "NotifyGetLogFile", "LogAdmin" },
             { "Describe", "" }, { "Applications", "" }, { "Login", "Admin" }, { "Register", "Admin" }, { "Application", "Admin" },
             { "Delete", "Admin" }, { "Reboot", "Admin" }, { "SetSetting", "Admin" }, { "GetSetting", "Admin" },
             { "SetAuthentication", "Admin" }, { "UploadContent", "" }, { "DeleteContent", "" }, { "Contents", "" }, { "Confirm", "LogAdmin" }
@@ -48,8 +49,6 @@ namespace DradevioMfp
         public bool AllowBoxAdmin;
         public bool AllowPublicUser;
         public int RebootCount;
-        /// <summary>Job-log records held for the job-log application.</summary>
-        public int JobLogCount;
 
         /// <summary>
         /// A device at the address that speaks Setup 2.0/2.1/3.5/3.6, Authentication 2.0/2.1/3.5,
@@ -59,9 +58,10 @@ namespace DradevioMfp
         {
             IPAddress = ipAddress;
             Functions.AddRange("6.2.0 6.2.1 6.3.5 6.3.6 5.2.0 5.2.1 5.3.5 3.2.0 3.2.1 3.3.5 4.1.0 4.3.5 9.1.0 9.1.1 9.3.5".Split(' '));
+            Functions.Add("13.3.5"); // the counting device (ScanCounter) 3.5
         }
 
-        /// <summary>Sets one option given at start: password=, port=, ssl=on|off, functions=6.2.0,6.2.1,... or relay=on|off.</summary>
+        /// <summary>Sets one option given at start: password=, port=, ssl=on|off, functions=6.2.0,6.2.1,..., relay=on|off or app=&lt;type.major.minor&gt;:&lt;ID&gt;:&lt;name&gt; (installed already).</summary>
         public void Set(string option)
         {
             string[] parts = option.Split(new char[] { '=' }, 2);
@@ -73,6 +73,7 @@ namespace DradevioMfp
                 case "ssl": Ssl = value == "on"; break;
                 case "relay": RelayAuthentication = value == "on"; break;
                 case "functions": Functions = new List<string>(value.Split(',')); break;
+                case "app": Install(value); break;
                 default: throw new ArgumentException("Unknown device option " + option + ".");
             }
         }
@@ -124,10 +125,16 @@ namespace DradevioMfp
             MfpApplication application = FindApplication(no);
             switch (operation)
             {
+                case "NetworkLogin":
+                case "CreateLogFile":
+                case "GetLogFile":
+                case "NotifyGetLogFile":
+                    return AnswerJobs(operation, request, answer, application);
                 case "Describe":
                     answer["product"] = ProductName;
                     answer["port"] = OpenApiPort.ToString();
                     answer["ssl"] = Ssl.ToString();
+                    answer["serial"] = SerialNumber;
                     answer.Write("functions", Functions);
                     return null;
                 case "Applications":
@@ -136,6 +143,8 @@ namespace DradevioMfp
                 case "Login":
                     return null;
                 case "Register":
+                    if (request["licence"] != null)
+                        return Refuse("LicenseError", "The application's licence key is not valid.");
                     return Register(request.Read<MfpApplication>("application"), answer);
                 case "Application":
                     if (application == null)
@@ -190,7 +199,8 @@ namespace DradevioMfp
                     if (application == null || application.ApplicationType != "4")
                         return Refuse("NotRegistered", "No job-management application is registered as No " + request["no"] + ".");
                     answer["item"] = request["item"];
-                    answer["jobLogCount"] = JobLogCount.ToString();
+                    answer["jobLogCount"] = JobLogs.Count.ToString();
+                    answer["state"] = JobLogs.Count >= JobLogCapacity ? "6" : JobLogs.Count >= JobLogCapacity * 4 / 5 ? "5" : "7";
                     return null;
             }
         }
@@ -265,6 +275,7 @@ namespace DradevioMfp
                     status.AppendFormat("setting {0}\n{1}", setting.Key, Show(setting.Value));
                 foreach (KeyValuePair<string, byte[]> content in Contents)
                     status.AppendFormat("content {0}: {1} bytes\n", content.Key, content.Value.Length);
+                status.Append(JobStatus());
                 return status.ToString();
             }
         }

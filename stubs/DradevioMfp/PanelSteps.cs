@@ -14,6 +14,7 @@ using DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.PrintSettings;
 //   list [page=<n>]              the documents of the list screen, fetched <n> at a time
 //   show <document>              the information of a listed document
 //   release <document>... [copies=<n>] [duplex=<value>] [color=<value>] [staple=<value>]
+//   print <document>...          start printing the documents without the print-setting screen
 //   delete <document>...
 //   close                        end the session (log out)
 // A step that finds no answer from the application stops the run.
@@ -108,6 +109,13 @@ namespace DradevioMfp
                     JobStartResponse started = m_Panel.Start(names.ConvertAll(Document), chosen);
                     Show("release {0}: {1}", string.Join(" ", names), started.Result ? started.JobStartMessage : "refused: " + started.ErrorMessage);
                     break;
+                case "print":
+                    JobStartEventArgs print = new JobStartEventArgs();
+                    foreach (PrintObject document in names.ConvertAll(Document))
+                        print.Request.SelectedPrintObjects.Add(new SelectedPrintObject(document.ID));
+                    JobStartResponse printed = m_Panel.Send(print).Response;
+                    Show("print {0}: {1}", string.Join(" ", names), printed.Result ? printed.JobStartMessage : "refused: " + printed.ErrorMessage);
+                    break;
                 case "delete":
                     PullDevResponse deleted = m_Panel.Delete(names.ConvertAll(Document));
                     Show("delete {0}: {1}", string.Join(" ", names), deleted.Result ? "deleted" : "refused: " + deleted.ErrorMessage);
@@ -122,12 +130,12 @@ namespace DradevioMfp
             }
         }
 
-        /// <summary>A document of the last list by name; the list is fetched when there is none.</summary>
+        /// <summary>A document of the last list by name or ID; the list is fetched when there is none.</summary>
         private PrintObject Document(string name)
         {
             if (m_Documents == null)
                 m_Documents = m_Panel.Documents(10) ?? new List<PrintObject>();
-            PrintObject document = m_Documents.Find(d => d.Name == name);
+            PrintObject document = m_Documents.Find(d => d.Name == name || d.ID == name);
             if (document == null)
                 throw new ArgumentException("No document " + name + " in the list.");
             return document;

@@ -12,9 +12,10 @@ using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
 //     ssl=on|off functions=<type.major.minor,...> relay=on|off (see MfpDevice). Runs until killed.
 //   DradevioMfp.exe status <address>[:<port>]
 //     prints what the MFP holds: applications, settings, relay authentication, contents, reboots.
-//   DradevioMfp.exe panel <address>[:<port>] pull|browser <server>:<port> "<step>"...
-//     a user's steps at the MFP's pull-print (or pull-print browser) panel, sent by the MFP to the
-//     application receiving at <server>:<port> (see PanelSteps); prints what the panel showed.
+//   DradevioMfp.exe panel <address>[:<port>] pull|browser|auth|scan <server>:<port> "<step>"...
+//     a user's steps at the MFP's pull-print (or pull-print browser), authentication or scan panel, sent
+//     by the MFP to the application receiving at <server>:<port> (see PanelSteps, AuthPanel, ScanPanel);
+//     prints what the panel showed.
 namespace DradevioMfp
 {
     public static class Program
@@ -34,7 +35,7 @@ namespace DradevioMfp
                 MfpMessage answer = MfpLink.Post(null, Host(args[1]), Port(args[1]), "/Panel", request, 600000);
                 return Print(answer == null ? null : answer["shown"], args[1]);
             }
-            Console.Error.WriteLine("usage: DradevioMfp.exe serve <address> [<option>...]... | status <address>[:<port>] | panel <address>[:<port>] pull|browser <server>:<port> <step>...");
+            Console.Error.WriteLine("usage: DradevioMfp.exe serve <address> [<option>...]... | status <address>[:<port>] | panel <address>[:<port>] pull|browser|auth|scan <server>:<port> <step>...");
             return 2;
         }
 
@@ -101,6 +102,14 @@ namespace DradevioMfp
         private static MfpMessage Panel(MfpDevice device, MfpMessage request)
         {
             string server = request["server"];
+            if (request["function"] == "auth" || request["function"] == "scan")
+            {
+                MfpMessage shown = new MfpMessage();
+                shown["result"] = "Ack";
+                shown["shown"] = request["function"] == "auth" ? new AuthPanel(device, Host(server), Port(server)).Run(request.Read<List<string>>("steps"))
+                    : new ScanPanel(device, Host(server), Port(server)).Run(request.Read<List<string>>("steps"));
+                return shown;
+            }
             PullPanel panel = new PullPanel(device, Host(server), Port(server), request["function"] == "browser");
             MfpMessage answer = new MfpMessage();
             answer["result"] = "Ack";

@@ -173,7 +173,14 @@ namespace DRADEVIO.OpenAPISDK.SequenceAuthLibrary
             Delegate handler = HandlerOf(e);
             if (handler == null)
                 return false;
-            handler.DynamicInvoke(this, e);
+            try
+            {
+                handler.DynamicInvoke(this, e);
+            }
+            catch (System.Reflection.TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
             return true;
         }
 
