@@ -8,9 +8,14 @@ namespace VelveTia.Common
     /// </summary>
     public static class SvcHepler
     {
+        private static readonly object s_ConfigurationLock = new object();
+
+        /// <summary>A client of the contract; one at a time reads the configuration (Mono's reading is not thread-safe).</summary>
         public static T GetSvcProxy<T>()
         {
-            ChannelFactory<T> factory = new ChannelFactory<T>("*");
+            ChannelFactory<T> factory;
+            lock (s_ConfigurationLock)
+                factory = new ChannelFactory<T>("*");
             T proxy = factory.CreateChannel();
             ((ICommunicationObject)proxy).Open();
             return proxy;
