@@ -88,11 +88,17 @@ namespace Evritro.Mfp.Services.Lib.Session
             return Task.FromResult(session);
         }
 
-        public Task RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        public Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session)
         {
-            if (_sessions.TryGetValue(assetId, out var session))
-                session.User = new UserInformation();
-            return Task.CompletedTask;
+            session.User = new UserInformation();
+            return SaveSessionAsync(session);
+        }
+
+        public async Task RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        {
+            var session = await GetSessionAsync(assetId).ConfigureAwait(false);
+            if (session != null)
+                await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
         }
     }
 
@@ -126,13 +132,17 @@ namespace Evritro.Mfp.Services.Lib.Session
             return session;
         }
 
+        public Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session)
+        {
+            session.User = new UserInformation();
+            return SaveSessionAsync(session);
+        }
+
         public async Task RemoveUserDataAndSaveSessionAsync(Guid assetId)
         {
             var session = await GetSessionAsync(assetId).ConfigureAwait(false);
-            if (session == null)
-                return;
-            session.User = new UserInformation();
-            await SaveSessionAsync(session).ConfigureAwait(false);
+            if (session != null)
+                await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
         }
 
         private static string Key(Guid assetId) => "session:" + assetId;

@@ -52,8 +52,10 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         ISession CreateSession(Guid customerId, Guid assetId);
         Task<ISession> GetSessionAsync(Guid assetId);
         Task<ISession> SaveSessionAsync(ISession session);
+        /// <summary>Saves the session without its user (the user signed out or cancelled).</summary>
+        Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session);
 
-        /// <summary>Signs the device's user out: the device's session keeps its device, its user data goes.</summary>
+        /// <summary>The same for a device's session, by its asset id (nothing when the device has none).</summary>
         Task RemoveUserDataAndSaveSessionAsync(Guid assetId);
     }
 

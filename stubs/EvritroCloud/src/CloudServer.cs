@@ -1,10 +1,11 @@
 // Stand-in for the Evritro cloud that the MpsClientMfpHost calls (its Communication.json names the
 // addresses): the identity service (/login/: discovery, the token endpoint for the site service's
 // client-credentials grant, the users' password grant and their card login (the external-login grant of
-// the card provider, the card plain or hashed as the site hashes it), the user info of a user's token),
-// the iMFP data service (/imfp/: settings, themes, printer settings, the held print jobs, listed, released
-// and deleted for their owner's bearer token, and the copy, scan and fax transactions a device reports,
-// printed as they come) and the Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
+// the card provider, the card plain or hashed as the site hashes it), the access-token validation that
+// checks a device's attestation token, the user info of a user's token), the iMFP data service (/imfp/:
+// settings, themes, printer settings, the held print jobs, listed, released and deleted for their owner's
+// bearer token, and the copy, scan and fax transactions a device reports, printed as they come) and the
+// Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
 // read at start from a JSON file (see CloudData) and then kept in memory; tokens are random and live
 // an hour. Usage: EvritroCloud.exe <port> [data.json]; it serves http://127.0.0.1:<port>/.
 using System;
@@ -113,6 +114,8 @@ namespace EvritroCloud
             }
             if (route == "POST /login/connect/token")
                 return Token(request, ref status);
+            if (route == "POST /login/connect/accesstokenvalidation")
+                return Validation(request);
             if (route == "GET /secure-print-dashboard/state/health")
                 return new { IsHealthy = true };
             if (segments.FirstOrDefault() != "imfp")
@@ -251,6 +254,19 @@ namespace EvritroCloud
         {
             using (var sha = System.Security.Cryptography.SHA256.Create())
                 return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(card)).Select(b => b.ToString("x2")));
+        }
+
+        /// <summary>The access-token validation (introspection form post of the token): active while a token this cloud issued lives.</summary>
+        private object Validation(HttpListenerRequest request)
+        {
+            var form = System.Web.HttpUtility.ParseQueryString(new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd());
+            if (!_tokens.TryGetValue(form["token"] ?? "", out var token) || token.Expires <= DateTime.UtcNow)
+                return new JObject { ["active"] = false };
+            return new JObject
+            {
+                ["active"] = true, ["client_id"] = token.ClientId, ["customer_id"] = token.CustomerId.ToString(),
+                ["exp"] = new DateTimeOffset(token.Expires).ToUnixTimeSeconds()
+            };
         }
 
         private static object Error(string error, ref int status)
