@@ -86,16 +86,18 @@ namespace Backend.Tests
                 Assert.Equal(HttpStatusCode.Forbidden, Post(client, "km/api/auth/unlock", "\"\"").StatusCode);
                 var unlock = Post(client, "km/api/auth/unlock", $"\"{token}\"");
                 Assert.Equal("Successfully unlocked MFP", (string)JObject.Parse(Text(unlock))["message"]);
-                Assert.Contains("panel unlocked for alice, showing the application", DradevioMfpStandIn.Status("127.0.0.1"));
+                var status = DradevioMfpStandIn.Status("127.0.0.1");
+                Assert.Contains("panel user alice,", status);
+                Assert.Contains("panel showing the application", status);
 
                 var menu = new HttpRequestMessage(HttpMethod.Post, "km/api/auth/showmenu") { Content = new StringContent($"\"{token}\"", Encoding.UTF8, "application/json") };
                 menu.Headers.TryAddWithoutValidation("User-Agent", "Mozilla/5.0 (OAP=S-17)");
                 Assert.Equal(HttpStatusCode.OK, client.SendAsync(menu).Result.StatusCode);
-                Assert.Contains("showing the menu (browser session S-17)", DradevioMfpStandIn.Status("127.0.0.1"));
+                Assert.Contains("panel showing the menu (browser session S-17)", DradevioMfpStandIn.Status("127.0.0.1"));
 
                 var logout = Post(client, "km/api/auth/logout", "");
                 Assert.Equal("Successfully locked the MFP", (string)JObject.Parse(Text(logout))["message"]);
-                Assert.Contains("panel locked", DradevioMfpStandIn.Status("127.0.0.1"));
+                Assert.Contains("panel user none,", DradevioMfpStandIn.Status("127.0.0.1"));
                 Assert.Equal(WebHostFixture.Customer.ToString(), _host.Host.Session(asset));
             }
         }
@@ -137,8 +139,15 @@ namespace Backend.Tests
                 Assert.Equal(HttpStatusCode.OK, Post(client, "lexmark/api/tracking/jobData", Job("Copy")).StatusCode);
                 Assert.Equal(HttpStatusCode.OK, Post(client, "lexmark/api/tracking/jobData", Job("Scan")).StatusCode);
                 Assert.Equal(HttpStatusCode.InternalServerError, Post(client, "lexmark/api/tracking/jobData", Job("Print")).StatusCode);
-                Assert.Contains($"Transaction copy of alice: {{\"AssetId\":\"{asset}\",\"Counts\":{{\"Mono\":3,\"Color\":2}},\"Duplex\":true,\"PaperSize\":\"A4\"}}", _host.CloudLog);
-                Assert.Contains($"Transaction scan of alice: {{\"AssetId\":\"{asset}\",\"Counts\":{{\"Mono\":3,\"Color\":2}},\"Duplex\":true,\"PaperSize\":\"A4\",\"DestinationType\":0}}", _host.CloudLog);
+                foreach (var type in new[] { "copy", "scan" })
+                {
+                    var line = _host.CloudLog.Split('\n').Single(l => l.StartsWith($"Transaction {type} of alice: "));
+                    var transaction = JObject.Parse(line.Substring(line.IndexOf('{')));
+                    Assert.Equal(asset.ToString(), (string)transaction["AssetId"]);
+                    Assert.Equal(new[] { 5, 2, 3 }, new[] { "Pages", "PagesColor", "PagesBW" }.Select(count => (int)transaction["Counts"][count]));
+                    Assert.True((bool)transaction["Duplex"]);
+                    Assert.Equal("A4", (string)transaction["PaperSize"]);
+                }
             }
         }
 

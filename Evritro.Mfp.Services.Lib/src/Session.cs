@@ -94,6 +94,12 @@ namespace Evritro.Mfp.Services.Lib.Session
             session.User = new UserInformation();
             return SaveSessionAsync(session);
         }
+
+        public async Task<ISession> RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        {
+            var session = await GetSessionAsync(assetId).ConfigureAwait(false);
+            return session == null ? null : await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
+        }
     }
 
     /// <summary>Keeps the sessions of the cloud-hosted service in Redis, shared by all instances.</summary>
@@ -130,6 +136,12 @@ namespace Evritro.Mfp.Services.Lib.Session
         {
             session.User = new UserInformation();
             return SaveSessionAsync(session);
+        }
+
+        public async Task<ISession> RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        {
+            var session = await GetSessionAsync(assetId).ConfigureAwait(false);
+            return session == null ? null : await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
         }
 
         private static string Key(Guid assetId) => "session:" + assetId;

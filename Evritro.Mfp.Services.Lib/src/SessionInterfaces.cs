@@ -17,6 +17,7 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         string PinCode { get; set; }
         string FirstName { get; set; }
         string LastName { get; set; }
+        /// <summary>The name a device shows for the user.</summary>
         string DisplayName { get; set; }
         string EmailAddress { get; set; }
         string HomeFolder { get; set; }
@@ -54,6 +55,9 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         Task<ISession> SaveSessionAsync(ISession session);
         /// <summary>Saves the session without its user (the user signed out or cancelled).</summary>
         Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session);
+
+        /// <summary>The same for a device's session, by its asset id (nothing, and null, when the device has none).</summary>
+        Task<ISession> RemoveUserDataAndSaveSessionAsync(Guid assetId);
     }
 
     /// <summary>Where the shared (cloud) session store is.</summary>

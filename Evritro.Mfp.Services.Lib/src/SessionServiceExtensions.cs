@@ -11,10 +11,6 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         public static Task<ISession> GetSessionFromDeviceAssetAsync(this ISessionService sessionService, Guid assetId) =>
             sessionService.GetSessionAsync(assetId);
 
-        /// <summary>Clears the signed-in user of the device's session, keeping the device's state.</summary>
-        public static async Task<ISession> RemoveUserDataAndSaveSessionAsync(this ISessionService sessionService, Guid assetId) =>
-            await sessionService.RemoveUserDataAndSaveSessionAsync(await sessionService.GetSessionAsync(assetId).ConfigureAwait(false)).ConfigureAwait(false);
-
         /// <summary>The customer of the device's session; empty when the device has none.</summary>
         public static async Task<Guid> GetCustomerIdAsync(this ISessionService sessionService, Guid assetId, CancellationToken cancellationToken) =>
             (await sessionService.GetSessionAsync(assetId).ConfigureAwait(false))?.CustomerId ?? Guid.Empty;

@@ -9,7 +9,7 @@ using DRADEVIO.OpenAPISDK.CommonLibrary.DeviceModel;
 // applications, settings, relay authentication, web contents, reboots. Status shows all of it.
 namespace DradevioMfp
 {
-    public class MfpDevice
+    public partial class MfpDevice
     {
         /// <summary>
         /// The device login each operation needs: empty for none, else the operator. An operation is a row
@@ -18,6 +18,7 @@ namespace DradevioMfp
         /// </summary>
         private static readonly Dictionary<string, string> s_Logins = new Dictionary<string, string>
         {
+            { "NetworkLogin", "" }, { "CreateLogFile", "LogAdmin" }, { "GetLogFile", "LogAdmin" }, { "NotifyGetLogFile", "LogAdmin" },
             { "Describe", "" }, { "Applications", "" }, { "Login", "Admin" }, { "Register", "Admin" }, { "Application", "Admin" },
             { "Delete", "Admin" }, { "Reboot", "Admin" }, { "SetSetting", "Admin" }, { "GetSetting", "Admin" },
             { "SetAuthentication", "Admin" }, { "UploadContent", "" }, { "DeleteContent", "" }, { "Contents", "" }, { "Confirm", "LogAdmin" },
@@ -48,12 +49,9 @@ namespace DradevioMfp
         public bool RelayAuthentication;
         public bool AllowBoxAdmin;
         public bool AllowPublicUser;
-        /// <summary>The user an authentication application logged in at the panel (null: the panel is locked), and what it shows.</summary>
-        public string PanelUser;
-        public string PanelScreen;
+        /// <summary>What the panel shows while a user (PanelUser) is logged in; without one it is locked.</summary>
+        public string PanelShows;
         public int RebootCount;
-        /// <summary>Job-log records held for the job-log application.</summary>
-        public int JobLogCount;
 
         /// <summary>
         /// A device at the address that speaks Setup 2.0/2.1/3.5/3.6, Authentication 2.0/2.1/3.5,
@@ -63,9 +61,10 @@ namespace DradevioMfp
         {
             IPAddress = ipAddress;
             Functions.AddRange("6.2.0 6.2.1 6.3.5 6.3.6 5.2.0 5.2.1 5.3.5 3.2.0 3.2.1 3.3.5 4.1.0 4.3.5 9.1.0 9.1.1 9.3.5".Split(' '));
+            Functions.Add("13.3.5"); // the counting device (ScanCounter) 3.5
         }
 
-        /// <summary>Sets one option given at start: password=, port=, ssl=on|off, functions=6.2.0,6.2.1,... or relay=on|off.</summary>
+        /// <summary>Sets one option given at start: password=, port=, ssl=on|off, functions=6.2.0,6.2.1,..., relay=on|off or app=&lt;type.major.minor&gt;:&lt;ID&gt;:&lt;name&gt; (installed already).</summary>
         public void Set(string option)
         {
             string[] parts = option.Split(new char[] { '=' }, 2);
@@ -77,6 +76,7 @@ namespace DradevioMfp
                 case "ssl": Ssl = value == "on"; break;
                 case "relay": RelayAuthentication = value == "on"; break;
                 case "functions": Functions = new List<string>(value.Split(',')); break;
+                case "app": Install(value); break;
                 default: throw new ArgumentException("Unknown device option " + option + ".");
             }
         }
@@ -128,10 +128,16 @@ namespace DradevioMfp
             MfpApplication application = FindApplication(no);
             switch (operation)
             {
+                case "NetworkLogin":
+                case "CreateLogFile":
+                case "GetLogFile":
+                case "NotifyGetLogFile":
+                    return AnswerJobs(operation, request, answer, application);
                 case "Describe":
                     answer["product"] = ProductName;
                     answer["port"] = OpenApiPort.ToString();
                     answer["ssl"] = Ssl.ToString();
+                    answer["serial"] = SerialNumber;
                     answer.Write("functions", Functions);
                     return null;
                 case "Applications":
@@ -140,6 +146,8 @@ namespace DradevioMfp
                 case "Login":
                     return null;
                 case "Register":
+                    if (request["licence"] != null)
+                        return Refuse("LicenseError", "The application's licence key is not valid.");
                     return Register(request.Read<MfpApplication>("application"), answer);
                 case "Application":
                     if (application == null)
@@ -173,18 +181,18 @@ namespace DradevioMfp
                     if (!RelayAuthentication)
                         return Refuse("NotRelayAuthentication", "Only relay authentication lets an application log a user in.");
                     PanelUser = request["userName"];
-                    PanelScreen = "the application";
+                    PanelShows = "the application";
                     return null;
                 case "PanelLogout":
                 case "ShowMenu":
                     if (PanelUser == null)
                         return Refuse("NotLoggedIn", "No user is logged in at the panel.");
                     if (operation == "PanelLogout")
-                        PanelUser = PanelScreen = null;
+                        PanelUser = PanelShows = null;
                     else if (string.IsNullOrEmpty(request["session"]))
                         return Refuse("NoSession", "The request names no browser session.");
                     else
-                        PanelScreen = "the menu (browser session " + request["session"] + ")";
+                        PanelShows = "the menu (browser session " + request["session"] + ")";
                     return null;
                 case "UploadContent":
                     byte[] content = request.Read<byte[]>("data");
@@ -211,7 +219,8 @@ namespace DradevioMfp
                     if (application == null || application.ApplicationType != "4")
                         return Refuse("NotRegistered", "No job-management application is registered as No " + request["no"] + ".");
                     answer["item"] = request["item"];
-                    answer["jobLogCount"] = JobLogCount.ToString();
+                    answer["jobLogCount"] = JobLogs.Count.ToString();
+                    answer["state"] = JobLogs.Count >= JobLogCapacity ? "6" : JobLogs.Count >= JobLogCapacity * 4 / 5 ? "5" : "7";
                     return null;
             }
         }
@@ -274,7 +283,8 @@ namespace DradevioMfp
                     Ssl ? "on" : "off", AdminPassword.Length > 0 ? "set" : "empty", RebootCount);
                 status.AppendFormat("relay authentication {0} (box administrator {1}, public user {2})\n", RelayAuthentication ? "on" : "off",
                     AllowBoxAdmin ? "allowed" : "not allowed", AllowPublicUser ? "allowed" : "not allowed");
-                status.AppendLine(PanelUser == null ? "panel locked" : "panel unlocked for " + PanelUser + ", showing " + PanelScreen);
+                if (PanelShows != null)
+                    status.AppendLine("panel showing " + PanelShows);
                 foreach (MfpApplication application in Applications)
                 {
                     string function;
@@ -287,6 +297,7 @@ namespace DradevioMfp
                     status.AppendFormat("setting {0}\n{1}", setting.Key, Show(setting.Value));
                 foreach (KeyValuePair<string, byte[]> content in Contents)
                     status.AppendFormat("content {0}: {1} bytes\n", content.Key, content.Value.Length);
+                status.Append(JobStatus());
                 return status.ToString();
             }
         }

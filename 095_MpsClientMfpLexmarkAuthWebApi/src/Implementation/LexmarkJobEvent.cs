@@ -43,7 +43,7 @@ namespace Mps.Client.Mfp.Lexmark.Auth.WebApi.Implementation
     }
 
     /// <summary>
-    /// Counts a job event's pages: colour and mono by each detection's colour mode (JobDetails names), duplex when any
+    /// Counts a job event's pages: colour and black by each detection's colour mode (JobDetails names), duplex when any
     /// detection was, the paper size of the first that names one. A job whose events count no page gives null.
     /// </summary>
     public class BeaconConversionHelper : IBeaconConversionHelper
@@ -61,9 +61,9 @@ namespace Mps.Client.Mfp.Lexmark.Auth.WebApi.Implementation
         private static DocumentTransactionCounts Counts(LexmarkJobEvent jobEvent)
         {
             var events = jobEvent.Data?.Events ?? new List<DetectionEvent>();
+            var pages = events.Sum(e => e.count);
             var color = events.Where(e => Is(e.colorMode, JobDetails.Color)).Sum(e => e.count);
-            var mono = events.Sum(e => e.count) - color;
-            return color + mono > 0 ? new DocumentTransactionCounts { Color = color, Mono = mono } : null;
+            return pages > 0 ? new DocumentTransactionCounts { Pages = pages, PagesColor = color, PagesBW = pages - color } : null;
         }
 
         private static bool Duplex(LexmarkJobEvent jobEvent) => jobEvent.Data.Events.Any(e => Is(e.duplexMode, JobDetails.Duplex));

@@ -27,8 +27,9 @@ namespace EvritroCloud
         public string Username { get; set; }
         public string Password { get; set; }
         public Guid CustomerId { get; set; }
+        public string DisplayName { get; set; }
         public string Email { get; set; }
-        /// <summary>The cards the user signs in with, registered by a sign-in that names one.</summary>
+        /// <summary>The cards the user signs in with; a password sign-in that names a card registers it.</summary>
         public List<string> Cards { get; set; } = new List<string>();
     }
 
