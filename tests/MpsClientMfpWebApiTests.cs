@@ -2,31 +2,18 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Security;
 using System.Text;
+using System.Xml.Linq;
 using Autofac;
-using Evritro.Mfp.Services.Lib.Session;
 using Evritro.Mfp.Services.Lib.Session.Interfaces;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Backend.Tests
 {
-    /// <summary>What the Web API apps' tests ask of the host's session store.</summary>
     public partial class WebHostRunner
     {
-        /// <summary>
-        /// The KM session of the device as a licensed site leaves it: the customer its key names (on this site there is
-        /// no key, so the session's customer is empty) and the device's administrator password.
-        /// </summary>
-        public void LicenseKmSession(Guid assetId, Guid customerId, string devicePassword)
-        {
-            var sessions = Container.Resolve<ISessionService>();
-            var session = KmSession.Convert(sessions.GetSessionAsync(assetId).Result);
-            session.CustomerId = customerId;
-            session.DevicePassword = devicePassword;
-            sessions.SaveSessionAsync(session).Wait();
-        }
-
         /// <summary>The device's session as "customer user card", or null.</summary>
         public string Session(Guid assetId)
         {
@@ -35,28 +22,36 @@ namespace Backend.Tests
         }
     }
 
-    /// <summary>The self-hosted Web API apps that the host starts beside its web host, on the same HTTPS port.</summary>
+    /// <summary>
+    /// The self-hosted Web API apps (058, 093, 095) that the host starts beside its web host on the same HTTPS port,
+    /// behind the licence check for a customer, with the cloud stand-in and the Obrefen device of ObrefenHostFixture.
+    /// </summary>
     [Collection("MpsClientMfpHost")]
-    public class MpsClientMfpWebApiTests : IClassFixture<WebHostFixture>
+    public class MpsClientMfpWebApiTests : IClassFixture<ObrefenHostFixture>
     {
-        private readonly WebHostFixture _host;
+        private static readonly Guid Customer = ObrefenHostFixture.Customer;
+        private readonly ObrefenHostFixture _host;
 
-        public MpsClientMfpWebApiTests(WebHostFixture host)
+        public MpsClientMfpWebApiTests(ObrefenHostFixture host)
         {
             _host = host;
         }
+
+        private string BaseUrl => $"https://127.0.0.1:{_host.HttpsPort}/";
 
         private static string Text(HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
 
         private static HttpResponseMessage Post(HttpClient client, string path, object body) =>
             client.PostAsync(path, new StringContent(body is string s ? s : JToken.FromObject(body).ToString(), Encoding.UTF8, "application/json")).Result;
 
-        /// <summary>A client of a device with the asset id in its requests' headers; it does not follow redirects.</summary>
-        private HttpClient Device(Guid assetId)
+        /// <summary>A client of a device with the asset id (and the customer id) in its requests' headers; it does not follow redirects.</summary>
+        private HttpClient Device(Guid assetId, bool customer = true)
         {
             var client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => true, AllowAutoRedirect = false })
-                { BaseAddress = new Uri(_host.BaseUrl) };
+                { BaseAddress = new Uri(BaseUrl) };
             client.DefaultRequestHeaders.Add("X-Evritro-AssetId", assetId.ToString());
+            if (customer)
+                client.DefaultRequestHeaders.Add("X-Evritro-CustomerId", Customer.ToString());
             return client;
         }
 
@@ -64,23 +59,20 @@ namespace Backend.Tests
         public void Km_sign_in_unlocks_the_mfp_shows_its_menu_and_logout_locks_it()
         {
             var asset = Guid.NewGuid();
-            using (var mfp = new DradevioMfpStandIn("127.0.0.1", "password=12345678", "relay=on"))
-            using (var client = Device(asset))
+            using (var mfp = new DradevioMfpStandIn("127.0.0.1", "relay=on"))
+            using (var client = Device(asset, customer: false))
             {
                 var redirect = client.GetAsync($"km/api/authsession/{asset}/lobby/{Guid.NewGuid()}/Card_UserPassword").Result;
                 Assert.Equal(HttpStatusCode.Found, redirect.StatusCode);
-                Assert.StartsWith($"{_host.BaseUrl}?token={asset}&vendorApi=", redirect.Headers.Location.ToString());
-                Assert.EndsWith("&vendor=km", redirect.Headers.Location.ToString());
-                Assert.Equal(Guid.Empty.ToString(), _host.Host.Session(asset));
-                _host.Host.LicenseKmSession(asset, WebHostFixture.Customer, "12345678");
+                Assert.Equal($"{BaseUrl}?token={asset}&vendorApi=L2ttLw%3d%3d&vendor=km", redirect.Headers.Location.ToString());
+                Assert.Equal(Customer.ToString(), _host.Host.Session(asset));
 
-                var refused = Post(client, "km/api/auth", new { Username = "alice", Password = "wrong" });
-                Assert.Equal(HttpStatusCode.Forbidden, refused.StatusCode);
-                var signIn = Post(client, "km/api/auth", new { Username = "alice", Password = "pw", CardId = "04A1B2C3" });
+                Assert.Equal(HttpStatusCode.Forbidden, Post(client, "km/api/auth", new { Username = "alice", Password = "wrong" }).StatusCode);
+                var signIn = Post(client, "km/api/auth", new { Username = "alice", Password = "pw", CardId = "KM-5" });
                 Assert.Equal(HttpStatusCode.OK, signIn.StatusCode);
                 Assert.Equal("km", signIn.Headers.GetValues("CYVIREN-Vendor").Single());
                 var token = (string)JObject.Parse(Text(signIn))["AccessToken"]["AccessToken"];
-                Assert.Equal($"{WebHostFixture.Customer} alice 04A1B2C3", _host.Host.Session(asset));
+                Assert.Equal($"{Customer} alice KM-5", _host.Host.Session(asset));
                 Assert.Equal(HttpStatusCode.OK, Post(client, "km/api/auth/register", new { Username = "alice", Password = "pw" }).StatusCode);
 
                 Assert.Equal(HttpStatusCode.Forbidden, Post(client, "km/api/auth/unlock", "\"\"").StatusCode);
@@ -98,7 +90,7 @@ namespace Backend.Tests
                 var logout = Post(client, "km/api/auth/logout", "");
                 Assert.Equal("Successfully locked the MFP", (string)JObject.Parse(Text(logout))["message"]);
                 Assert.Contains("panel user none,", DradevioMfpStandIn.Status("127.0.0.1"));
-                Assert.Equal(WebHostFixture.Customer.ToString(), _host.Host.Session(asset));
+                Assert.Equal(Customer.ToString(), _host.Host.Session(asset));
             }
         }
 
@@ -108,23 +100,21 @@ namespace Backend.Tests
             var asset = Guid.NewGuid();
             using (var client = Device(asset))
             {
-                client.DefaultRequestHeaders.Add("X-Evritro-CustomerId", WebHostFixture.Customer.ToString());
                 var refused = Post(client, "lexmark/api/auth", new { Username = "alice", Password = "wrong" });
                 Assert.Equal(HttpStatusCode.Forbidden, refused.StatusCode);
                 Assert.NotNull((string)JObject.Parse(Text(refused))["error"]);
-                var register = Post(client, "lexmark/api/auth/register", new { Username = "alice", Password = "pw", CardId = "LX-9" });
-                Assert.Equal(HttpStatusCode.OK, register.StatusCode);
-                Assert.Equal($"{WebHostFixture.Customer} alice LX-9", _host.Host.Session(asset));
+                Assert.Equal(HttpStatusCode.OK, Post(client, "lexmark/api/auth/register", new { Username = "alice", Password = "pw", CardId = "LX-9" }).StatusCode);
+                Assert.Equal($"{Customer} alice LX-9", _host.Host.Session(asset));
                 Assert.Equal("alice", (string)JObject.Parse(Text(Post(client, "lexmark/api/auth", new { Username = "alice", Password = "pw" })))["credentials"]["Username"]);
 
-                // A card login asks the cloud with the customer of the site's customer key: behind the licence check there is none.
                 Assert.Equal(HttpStatusCode.BadRequest, client.GetAsync("lexmark/api/authSession?token=device-7&cardId=LX-9&workflow=Card").Result.StatusCode);
+                Assert.Equal(HttpStatusCode.Forbidden, client.GetAsync($"lexmark/api/authSession?token={asset}&cardId=LX-0&workflow=Card").Result.StatusCode);
                 var card = client.GetAsync($"lexmark/api/authSession?token={asset}&cardId=LX-9&workflow=Card").Result;
-                Assert.Equal(HttpStatusCode.Forbidden, card.StatusCode);
-                Assert.StartsWith("Customer Id must not be null or empty", (string)JObject.Parse(Text(card))["error"]);
+                Assert.Equal(HttpStatusCode.OK, card.StatusCode);
+                Assert.Equal("alice", (string)JObject.Parse(Text(card))["credentials"]["Username"]);
 
-                Assert.Equal("\"false\"", Text(client.GetAsync($"lexmark/api/checkEmailPinWorkflow?customerId={WebHostFixture.Customer}").Result));
-                Assert.Contains("GET /imfp/settings -> 200", _host.CloudLog);
+                Assert.Equal("\"false\"", Text(client.GetAsync($"lexmark/api/checkEmailPinWorkflow?customerId={Customer}").Result));
+                Assert.NotEmpty(_host.CloudLinesWith("GET /imfp/settings -> 200"));
 
                 client.DefaultRequestHeaders.Add("Authorization", $"Bearer {asset}_{Guid.NewGuid()}");
                 object Job(string type) => new
@@ -141,9 +131,8 @@ namespace Backend.Tests
                 Assert.Equal(HttpStatusCode.InternalServerError, Post(client, "lexmark/api/tracking/jobData", Job("Print")).StatusCode);
                 foreach (var type in new[] { "copy", "scan" })
                 {
-                    var line = _host.CloudLog.Split('\n').Single(l => l.StartsWith($"Transaction {type} of alice: "));
+                    var line = _host.CloudLinesWith($"Transaction {type} of alice: {{\"AssetId\":\"{asset}\"").Single();
                     var transaction = JObject.Parse(line.Substring(line.IndexOf('{')));
-                    Assert.Equal(asset.ToString(), (string)transaction["AssetId"]);
                     Assert.Equal(new[] { 5, 2, 3 }, new[] { "Pages", "PagesColor", "PagesBW" }.Select(count => (int)transaction["Counts"][count]));
                     Assert.True((bool)transaction["Duplex"]);
                     Assert.Equal("A4", (string)transaction["PaperSize"]);
@@ -152,19 +141,39 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Obrefen_mock_session_and_authsession_redirect_to_the_panel_page()
+        public void Obrefen_sign_in_registers_a_card_logs_the_devices_user_out_and_mock_and_authsession_redirect_to_the_panel_page()
         {
-            using (var client = Device(Guid.NewGuid()))
+            var asset = ObrefenHostFixture.Asset;
+            // A card swipe at the device opens its login session for the asset (102, ConvAuth).
+            var card = SecurityElement.Escape("<cardDataPayload><cardReaderType>Proximity</cardReaderType><cardData><proximityCardData><dataSize>8</dataSize>"
+                + "<data> 0B0C0D0E </data></proximityCardData></cardData></cardDataPayload>");
+            _host.Soap("obrefen/ca/ca.svc", $"<InitAuthenticationSessionRequest xmlns=\"{ObrefenHostFixture.SmartAuth}\"><AuthDetailXml>{card}</AuthDetailXml></InitAuthenticationSessionRequest>");
+            Assert.NotEmpty(_host.DeviceCalls("InitiateLogin", 1));
+            using (var client = Device(asset))
             {
+                Assert.Equal(HttpStatusCode.OK, Post(client, "obrefen/api/auth", new { Username = "alice", Password = "pw" }).StatusCode);
+                var register = Post(client, "obrefen/api/auth/register", new { Username = "alice", Password = "pw" });
+                var token = (string)JObject.Parse(Text(register))["accessToken"]["AccessToken"];
+                Assert.Equal($"{Customer} alice 0B0C0D0E", _host.Host.Session(asset));
+
+                client.DefaultRequestHeaders.Add("Authorization", "Bearer not-the-users-token");
+                Assert.Equal(HttpStatusCode.Unauthorized, Post(client, "obrefen/api/auth/logout", "").StatusCode);
+                client.DefaultRequestHeaders.Remove("Authorization");
+                client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
+                var logout = Post(client, "obrefen/api/auth/logout", "");
+                Assert.Equal("User successfully logged out.", (string)JObject.Parse(Text(logout))["message"]);
+                var forced = XElement.Parse(_host.DeviceCalls("ForceLogout", 1).Last());
+                Assert.Equal("You have been signed out.", forced.Descendants(XName.Get("MessageToUser", ObrefenHostFixture.SmartAuth)).Single().Value);
+
                 Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("obrefen/api/mock?vendor=obrefen").Result.StatusCode);
-                var mock = client.GetAsync($"obrefen/api/mock?id=2&vendor=obrefen&custid={WebHostFixture.Customer}").Result;
+                var mock = client.GetAsync($"obrefen/api/mock?id=2&vendor=obrefen&custid={Customer}").Result;
                 Assert.Equal(HttpStatusCode.Found, mock.StatusCode);
-                var token = Guid.Parse(mock.Headers.Location.Query.Split('&')[0].Substring("?token=".Length));
-                Assert.Equal($"{_host.BaseUrl}?token={token}&vendorApi=L29icmVmZW4v&vendor=obrefen", mock.Headers.Location.ToString());
-                Assert.Equal(WebHostFixture.Customer.ToString(), _host.Host.Session(token));
+                var session = Guid.Parse(mock.Headers.Location.Query.Split('&')[0].Substring("?token=".Length));
+                Assert.Equal($"{BaseUrl}?token={session}&vendorApi=L29icmVmZW4v&vendor=obrefen", mock.Headers.Location.ToString());
+                Assert.Equal(Customer.ToString(), _host.Host.Session(session));
 
                 Assert.Equal(HttpStatusCode.BadRequest, client.GetAsync("obrefen/api/authsession/lobby").Result.StatusCode);
-                var redirect = client.GetAsync($"obrefen/api/authsession/lobby/{token}/Card").Result;
+                var redirect = client.GetAsync($"obrefen/api/authsession/lobby/{session}/Card").Result;
                 Assert.Equal(HttpStatusCode.Found, redirect.StatusCode);
                 Assert.Equal(mock.Headers.Location, redirect.Headers.Location);
             }

@@ -31,7 +31,6 @@ namespace Backend.Tests
         public static readonly Guid Asset = Guid.Parse("7f0c2a9e-61b4-4a8e-b3a9-0c5f8e2d4b21");
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "mfpwebhost-" + Guid.NewGuid().ToString("N"));
         private readonly Process _cloud;
-        private readonly StringBuilder _cloudLog = new StringBuilder();
         private readonly string _certificate;
 
         public WebHostFixture()
@@ -72,7 +71,7 @@ namespace Backend.Tests
             }.ToString());
             _cloud = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "EvritroCloud.exe")}\" {cloudPort} \"{Path.Combine(_folder, "cloud.json")}\"")
             { UseShellExecute = false, RedirectStandardOutput = true });
-            _cloud.OutputDataReceived += (sender, e) => { lock (_cloudLog) _cloudLog.AppendLine(e.Data); };
+            _cloud.OutputDataReceived += (sender, e) => { };
             _cloud.BeginOutputReadLine();
 
             Process.Start(new ProcessStartInfo("bash", "scripts/make-certificate " + HttpsPort) { WorkingDirectory = root, UseShellExecute = false }).WaitForExit();
@@ -96,12 +95,6 @@ namespace Backend.Tests
         public string UserToken { get; }
 
         public string RuntimeLog => File.ReadAllText(Path.Combine(_folder, "Logs", "Runtime.log"));
-
-        /// <summary>What the cloud stand-in printed (the requests it answered, the transactions it recorded).</summary>
-        public string CloudLog
-        {
-            get { lock (_cloudLog) return _cloudLog.ToString(); }
-        }
 
         /// <summary>Asks the cloud's token endpoint, waiting for the stand-in to answer.</summary>
         private static JObject Cloud(int port, string form)
