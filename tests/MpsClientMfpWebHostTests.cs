@@ -143,7 +143,7 @@ namespace Backend.Tests
     }
 
     /// <summary>The host's runner, with the device session and client credentials the tests give it.</summary>
-    public class WebHostRunner : MpsClientMfpHostStartTests.HostRunner
+    public partial class WebHostRunner : MpsClientMfpHostStartTests.HostRunner
     {
         private ILifetimeScope Container => (ILifetimeScope)typeof(Mps.Client.Mfp.Service.ServiceBootstrapper)
             .GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_bootstrapper);

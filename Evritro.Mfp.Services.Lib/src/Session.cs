@@ -40,11 +40,12 @@ namespace Evritro.Mfp.Services.Lib.Session
         public Vendor Vendor { get; set; }
         public IAuthenticationWorkflows AuthWorkflows { get; set; }
         public string AttestationToken { get; set; }
+        public string MACAddress { get; set; }
     }
 
     public class Session : ISession
     {
-        public Guid CustomerId { get; set; }
+        public virtual Guid CustomerId { get; set; }
         public IDeviceInformation Device { get; set; } = new DeviceInformation();
         public IUserInformation User { get; set; } = new UserInformation();
 
@@ -94,11 +95,10 @@ namespace Evritro.Mfp.Services.Lib.Session
             return SaveSessionAsync(session);
         }
 
-        public async Task RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        public async Task<ISession> RemoveUserDataAndSaveSessionAsync(Guid assetId)
         {
             var session = await GetSessionAsync(assetId).ConfigureAwait(false);
-            if (session != null)
-                await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
+            return session == null ? null : await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
         }
     }
 
@@ -138,11 +138,10 @@ namespace Evritro.Mfp.Services.Lib.Session
             return SaveSessionAsync(session);
         }
 
-        public async Task RemoveUserDataAndSaveSessionAsync(Guid assetId)
+        public async Task<ISession> RemoveUserDataAndSaveSessionAsync(Guid assetId)
         {
             var session = await GetSessionAsync(assetId).ConfigureAwait(false);
-            if (session != null)
-                await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
+            return session == null ? null : await RemoveUserDataAndSaveSessionAsync(session).ConfigureAwait(false);
         }
 
         private static string Key(Guid assetId) => "session:" + assetId;

@@ -32,6 +32,7 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         Guid AssetId { get; set; }
         Vendor Vendor { get; set; }
         IAuthenticationWorkflows AuthWorkflows { get; set; }
+        string MACAddress { get; set; }
         /// <summary>The token the device attested itself with, handed on to its panel.</summary>
         string AttestationToken { get; set; }
     }
@@ -55,8 +56,8 @@ namespace Evritro.Mfp.Services.Lib.Session.Interfaces
         /// <summary>Saves the session without its user (the user signed out or cancelled).</summary>
         Task<ISession> RemoveUserDataAndSaveSessionAsync(ISession session);
 
-        /// <summary>The same for a device's session, by its asset id (nothing when the device has none).</summary>
-        Task RemoveUserDataAndSaveSessionAsync(Guid assetId);
+        /// <summary>The same for a device's session, by its asset id (nothing, and null, when the device has none).</summary>
+        Task<ISession> RemoveUserDataAndSaveSessionAsync(Guid assetId);
     }
 
     /// <summary>Where the shared (cloud) session store is.</summary>

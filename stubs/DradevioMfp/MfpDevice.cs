@@ -21,7 +21,8 @@ namespace DradevioMfp
             { "NetworkLogin", "" }, { "CreateLogFile", "LogAdmin" }, { "GetLogFile", "LogAdmin" }, { "NotifyGetLogFile", "LogAdmin" },
             { "Describe", "" }, { "Applications", "" }, { "Login", "Admin" }, { "Register", "Admin" }, { "Application", "Admin" },
             { "Delete", "Admin" }, { "Reboot", "Admin" }, { "SetSetting", "Admin" }, { "GetSetting", "Admin" },
-            { "SetAuthentication", "Admin" }, { "UploadContent", "" }, { "DeleteContent", "" }, { "Contents", "" }, { "Confirm", "LogAdmin" }
+            { "SetAuthentication", "Admin" }, { "UploadContent", "" }, { "DeleteContent", "" }, { "Contents", "" }, { "Confirm", "LogAdmin" },
+            { "PanelLogin", "Admin" }, { "PanelLogout", "Admin" }, { "ShowMenu", "Admin" }
         };
 
         /// <summary>The device's names of its function type codes.</summary>
@@ -48,6 +49,8 @@ namespace DradevioMfp
         public bool RelayAuthentication;
         public bool AllowBoxAdmin;
         public bool AllowPublicUser;
+        /// <summary>What the panel shows while a user (PanelUser) is logged in; without one it is locked.</summary>
+        public string PanelShows;
         public int RebootCount;
 
         /// <summary>
@@ -174,6 +177,23 @@ namespace DradevioMfp
                     return null;
                 case "SetAuthentication":
                     return SetAuthentication(request);
+                case "PanelLogin":
+                    if (!RelayAuthentication)
+                        return Refuse("NotRelayAuthentication", "Only relay authentication lets an application log a user in.");
+                    PanelUser = request["userName"];
+                    PanelShows = "the application";
+                    return null;
+                case "PanelLogout":
+                case "ShowMenu":
+                    if (PanelUser == null)
+                        return Refuse("NotLoggedIn", "No user is logged in at the panel.");
+                    if (operation == "PanelLogout")
+                        PanelUser = PanelShows = null;
+                    else if (string.IsNullOrEmpty(request["session"]))
+                        return Refuse("NoSession", "The request names no browser session.");
+                    else
+                        PanelShows = "the menu (browser session " + request["session"] + ")";
+                    return null;
                 case "UploadContent":
                     byte[] content = request.Read<byte[]>("data");
                     if (content.Length > FreeSpace())
@@ -263,6 +283,8 @@ namespace DradevioMfp
                     Ssl ? "on" : "off", AdminPassword.Length > 0 ? "set" : "empty", RebootCount);
                 status.AppendFormat("relay authentication {0} (box administrator {1}, public user {2})\n", RelayAuthentication ? "on" : "off",
                     AllowBoxAdmin ? "allowed" : "not allowed", AllowPublicUser ? "allowed" : "not allowed");
+                if (PanelShows != null)
+                    status.AppendLine("panel showing " + PanelShows);
                 foreach (MfpApplication application in Applications)
                 {
                     string function;

@@ -29,6 +29,7 @@ namespace EvritroCloud
         public Guid CustomerId { get; set; }
         public string DisplayName { get; set; }
         public string Email { get; set; }
+        /// <summary>The cards the user signs in with; a password sign-in that names a card registers it.</summary>
         public List<string> Cards { get; set; } = new List<string>();
     }
 

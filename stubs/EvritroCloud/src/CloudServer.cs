@@ -1,6 +1,7 @@
 // Stand-in for the Evritro cloud that the MpsClientMfpHost calls (its Communication.json names the
 // addresses): the identity service (/login/: discovery, the token endpoint for the site service's
-// client-credentials grant, the users' password grant and their card login (the external-login grant of
+// client-credentials grant, the users' password grant (which registers the card a sign-in names) and
+// their card login (the external-login grant of
 // the card provider, the card plain or hashed as the site hashes it), the access-token validation that
 // checks a device's attestation token, the user info of a user's token), the iMFP data service (/imfp/:
 // settings, themes, printer settings, the held print jobs, listed, released and deleted for their owner's
@@ -231,6 +232,9 @@ namespace EvritroCloud
                     if (user == null)
                         return Error("invalid_grant", ref status);
                     issued = new IssuedToken { ClientId = clientId, User = user, CustomerId = user.CustomerId };
+                    var card = form["urn:mps:claim:subject:hash:card"];
+                    if (!string.IsNullOrEmpty(card) && !user.Cards.Contains(card))
+                        user.Cards.Add(card);
                     break;
                 case "urn:mps:oauth:grant-type:external-login-authentication":
                     var key = form["urn:mps:oauth:external-login-authentication:provider-id"];
