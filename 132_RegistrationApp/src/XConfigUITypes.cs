@@ -1,9 +1,13 @@
 // The XConfig-UI schema types and the completion events of the wsdl.exe client in XConfigUIwsdl.cs:
 // the request and response bodies (namespace http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1),
-// the pathway and application types, and the WS-Addressing and WS-Security header types.
+// the pathway and application types, and the WS-Addressing and WS-Security header types. They are also
+// the types of the MpsClientMfpHost's XConfig-UI proxy (103's UiConfigServiceProxy), which compiles
+// this file, so they stand in its namespace.
 using System.Xml;
 using System.Xml.Serialization;
 using System.Web.Services.Protocols;
+
+namespace Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy;
 
 [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1")]
 public partial class PathwayType {
@@ -18,7 +22,7 @@ public partial class ApplicationType {
 }
 
 [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1")]
-public partial class VersionType {
+public partial class InterfaceVersionType {
     public short MajorVersion;
     public short MinorVersion;
     public short Revision;
@@ -96,7 +100,7 @@ public partial class GetInterfaceVersionRequestType {
 
 [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1")]
 public partial class GetInterfaceVersionResponseType {
-    public VersionType Version;
+    public InterfaceVersionType Version;
 }
 
 [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.xmlsoap.org/ws/2004/08/addressing")]

@@ -9,6 +9,7 @@ using MirrorPlus.FrameWork.LogManagement;
 
 
 using Abacus.Security.AbacusProxyServer;
+using Mps.Client.Mfp.Obrefen.Deployment.CuiRegistrationServiceProxy;
 
 
 using System.Collections.Generic;

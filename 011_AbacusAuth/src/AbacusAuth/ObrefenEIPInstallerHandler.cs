@@ -10,6 +10,7 @@ using System.Xml;
 using System.Net.Security;
 using System.Configuration;
 using Abacus.Security.AbacusProxyServer;
+using Mps.Client.Mfp.Obrefen.Deployment.CuiRegistrationServiceProxy;
 
 namespace AbacusAuth
 {

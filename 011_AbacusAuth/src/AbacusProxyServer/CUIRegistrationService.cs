@@ -1,7 +1,9 @@
 // The Obrefen CUI registration web service proxy (cuiregistration/1, a device's app registry), in the
 // form wsdl.exe generates for a WSE 3 client; the first commit holds its enum and delegates
-// (RegistrationTypes.cs) and its callers (EIPRegistrationHelper in AbacusBGCodeBehind.cs).
+// (RegistrationTypes.cs) and its callers (EIPRegistrationHelper in AbacusBGCodeBehind.cs). Its message
+// types are those of the MpsClientMfpHost's CUI registration proxy (103's CuiRegistrationTypes.cs).
 namespace Abacus.Security.AbacusProxyServer {
+    using Mps.Client.Mfp.Obrefen.Deployment.CuiRegistrationServiceProxy;
     using System.Diagnostics;
     using System.Web.Services;
     using System.ComponentModel;
@@ -74,157 +76,6 @@ namespace Abacus.Security.AbacusProxyServer {
                         UpdateRegistrationRequest});
             return ((ChecksumResponse)(results[0]));
         }
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class GetInterfaceVersionRequest {
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class InterfaceVersion {
-        /// <remarks/>
-        public int MajorVersion;
-        
-        /// <remarks/>
-        public int MinorVersion;
-        
-        /// <remarks/>
-        public int Revision;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class ListRegistrationsRequest {
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class ListRegistrationsResponseElement {
-        /// <remarks/>
-        public string name;
-        
-        /// <remarks/>
-        public int checksum;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class GetRegistrationRequest {
-        /// <remarks/>
-        public string name;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class GetRegistrationResponse {
-        /// <remarks/>
-        public Registration entry;
-        
-        /// <remarks/>
-        public int Checksum;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class DeleteRegistrationRequest {
-        /// <remarks/>
-        public string name;
-        
-        /// <remarks/>
-        public int checksum;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class DeleteRegistrationResponse {
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class PutRegistrationRequest {
-        /// <remarks/>
-        public Registration entry;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class UpdateRegistrationRequest {
-        /// <remarks/>
-        public Registration entry;
-        
-        /// <remarks/>
-        public int checksum;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class ChecksumResponse {
-        /// <remarks/>
-        public int Checksum;
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.obrefen.com/webservices/office/cuiregistration/1")]
-    public partial class Registration {
-        /// <remarks/>
-        public string Name;
-        
-        /// <remarks/>
-        public string Description;
-        
-        /// <remarks/>
-        public string VendorName;
-        
-        /// <remarks/>
-        public bool IsNative;
-        
-        /// <remarks/>
-        public string SmallIconUrl;
-        
-        /// <remarks/>
-        public string LargeIconUrl;
-        
-        /// <remarks/>
-        public string ToolsIconUrl;
-        
-        /// <remarks/>
-        public string Url;
-        
-        /// <remarks/>
-        public string DescriptionUrl;
-        
-        /// <remarks/>
-        public bool IsDisabled;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool IsDisabledSpecified;
     }
     
     /// <remarks/>

@@ -27,7 +27,7 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.Implementation
     /// steps through UnwindableSteps. Each step reports a StepResult, optionally with an action
     /// that undoes it.
     /// </summary>
-    public class Device : IDevice
+    public partial class Device : IDevice
     {
         private readonly ILogProvider _logger;
         private readonly IObrefenEnvironment _obrefenEnvironment;
@@ -206,15 +206,15 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.Implementation
 
         private LogonType GetLogonType()
         {
-            // With neither workflow switched on, the result is LogonType.Unknown, which leads to
+            // With neither workflow switched on, the result is LogonType.INVALID_TYPE_VALUE, which leads to
             // an empty login prompt.
             if (UseCard && UseKeyboard)
-                return LogonType.CardAndKeyboard;
+                return LogonType.USB_AND_KEYBOARD;
             if (UseCard && !UseKeyboard)
-                return LogonType.Card;
+                return LogonType.USB_ONLY;
             if (!UseCard && UseKeyboard)
-                return LogonType.Keyboard;
-            return LogonType.Unknown;
+                return LogonType.KEYBOARD_ONLY;
+            return LogonType.INVALID_TYPE_VALUE;
         }
 
         /// <summary>
@@ -685,7 +685,7 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.Implementation
         /// <returns>True if call successful.</returns>
         private StepResult SetPrompt()
         {
-            // With LogonType.Unknown the prompt is an empty string. Title, prompt, server host and
+            // With LogonType.INVALID_TYPE_VALUE the prompt is an empty string. Title, prompt, server host and
             // path have no undo, so a rollback leaves the new values on the device.
             _logger.Deployment.Log(Vendor.Obrefen, "[Device.SetPrompt] Setting Instruction Prompt");
 
@@ -1015,7 +1015,7 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.Implementation
             // the logon type tells which login methods are enabled on the device
             switch (_logonType)
             {
-                case LogonType.CardAndKeyboard:
+                case LogonType.USB_AND_KEYBOARD:
                     // Alta and Versa models get their own wording when keyboard login is offered,
                     // while card-only login uses one text for all models. ResourceSet.GetString
                     // returns null for a key that is not present.
@@ -1024,13 +1024,13 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.Implementation
                     else
                         prompt = _resourceSet.GetString("generic_auth_card_or_keyboard");
                     break;
-                case LogonType.Keyboard:
+                case LogonType.KEYBOARD_ONLY:
                     if (IsAltaOrVersa)
                         prompt = _resourceSet.GetString("generic_auth_keyboard_versa");
                     else
                         prompt = _resourceSet.GetString("generic_auth_keyboard");
                     break;
-                case LogonType.Card:
+                case LogonType.USB_ONLY:
                     prompt = _resourceSet.GetString("generic_auth_card");
                     break;
                 default:

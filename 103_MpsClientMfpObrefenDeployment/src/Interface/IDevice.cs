@@ -1,6 +1,4 @@
 using Mps.Client.Mfp.Obrefen.Deployment.Schema;
-using Evritro.Mps.Client.Mfp.Enums;
-using Evritro.Mps.Client.Mfp.Interfaces;
 
 
 namespace Mps.Client.Mfp.Obrefen.Deployment.Interface
@@ -8,7 +6,7 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.Interface
     /// <summary>
     /// Contract for putting a device under or out of management.
     /// </summary>
-    public interface IDevice
+    public partial interface IDevice
     {  
 
         /// <summary>

@@ -108,8 +108,9 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.ServiceClient
                     MessageHeader<string> toId = new MessageHeader<string>(
                         _client.Endpoint.Address.Uri.ToString());
 
-                    MessageHeader<XmlNode> securityHeader = new MessageHeader<XmlNode>(
-                        GetSecurityHeaderXmlNode());
+                    // The token is an element: Mono's serializer writes an XmlElement, not an XmlNode, as a header's content.
+                    MessageHeader<XmlElement> securityHeader = new MessageHeader<XmlElement>(
+                        (XmlElement)GetSecurityHeaderXmlNode());
 
                     OperationContext.Current.OutgoingMessageHeaders.Add(
                         messageId.GetUntypedHeader(
@@ -216,8 +217,9 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.ServiceClient
                     MessageHeader<string> toId = new MessageHeader<string>(
                         _client.Endpoint.Address.Uri.ToString());
 
-                    MessageHeader<XmlNode> securityHeader = new MessageHeader<XmlNode>(
-                        GetSecurityHeaderXmlNode());
+                    // The token is an element: Mono's serializer writes an XmlElement, not an XmlNode, as a header's content.
+                    MessageHeader<XmlElement> securityHeader = new MessageHeader<XmlElement>(
+                        (XmlElement)GetSecurityHeaderXmlNode());
 
                     OperationContext.Current.OutgoingMessageHeaders.Add(
                         messageId.GetUntypedHeader(

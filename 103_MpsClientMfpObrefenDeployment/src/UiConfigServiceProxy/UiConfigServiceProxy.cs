@@ -55,7 +55,7 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class XConfigUITypeClient : System.ServiceModel.ClientBase<Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.XConfigUIType>, Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.XConfigUIType {
+    public partial class XConfigUITypeClient : System.ServiceModel.ClientBase<Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.XConfigUIType>, Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.XConfigUIType {
         
         public XConfigUITypeClient() {
         }

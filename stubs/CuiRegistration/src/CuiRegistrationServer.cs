@@ -1,11 +1,13 @@
 // Stand-in for an Obrefen device's CUI registration web service (SOAP 1.1 at
 // /webservices/office/cuiregistration/1/), the registry of the device's custom applications; no
 // device exists here. It keeps the registrations in memory and answers GetInterfaceVersion,
-// ListRegistrations, GetRegistration, PutRegistration, UpdateRegistration and DeleteRegistration. Each
-// request must carry a WS-Security UsernameToken whose password digest matches the device's admin
-// account; each registration gets a checksum that Update and Delete must quote. Errors are SOAP faults
-// whose detail names the device's exception (RegistrationExistsException, RegistrationNotFoundException,
-// InvalidChecksumException, FailedAuthentication).
+// ListRegistrations, GetRegistration, PutRegistration, UpdateRegistration and DeleteRegistration. The writes
+// (Put, Update, Delete) must carry a WS-Security UsernameToken of the device's admin account (a password digest,
+// or the password as text); a read that carries one must have it right too. Each registration gets a checksum that
+// Update and Delete must quote. Errors are SOAP faults whose detail names the device's exception
+// (RegistrationExistsException, RegistrationNotFoundException, InvalidChecksumException, FailedAuthentication).
+// A GET of the service's address lists the registrations (their fields). Part of the Obrefen device stand-in
+// (stubs/XConfigUI), which shows each registration as an application of its Services pathway.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -39,6 +41,10 @@ namespace CuiRegistration
         }
 
         public string Url { get; private set; }
+
+        /// <summary>Told the name and vendor of each registration put, and the name of each deleted.</summary>
+        public event Action<string, string> Registered;
+        public event Action<string> Removed;
 
         /// <summary>The names registered now, in registration order.</summary>
         public List<string> Names
@@ -93,6 +99,11 @@ namespace CuiRegistration
                 }
                 string reply;
                 int status = 200;
+                if (context.Request.HttpMethod == "GET")
+                {
+                    Answer(context, 200, "application/xml", Listing());
+                    continue;
+                }
                 try
                 {
                     XmlDocument request = new XmlDocument();
@@ -111,14 +122,28 @@ namespace CuiRegistration
                     status = 500;
                     reply = "<soap:Fault><faultcode>soap:Client</faultcode><faultstring>" + SecurityElement(e.Message) + "</faultstring></soap:Fault>";
                 }
-                byte[] body = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"" + SoapNamespace
+                Answer(context, status, "text/xml; charset=utf-8", "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"" + SoapNamespace
                     + "\"><soap:Body>" + reply + "</soap:Body></soap:Envelope>");
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "text/xml; charset=utf-8";
-                context.Response.ContentLength64 = body.Length;
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
             }
+        }
+
+        public static void Answer(HttpListenerContext context, int status, string type, string text)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(text);
+            context.Response.StatusCode = status;
+            context.Response.ContentType = type;
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        private string Listing()
+        {
+            StringBuilder list = new StringBuilder("<Registrations xmlns=\"" + Namespace + "\">");
+            lock (registrations)
+                foreach (KeyValuePair<string, string> r in registrations)
+                    list.Append("<Registration>" + r.Value + "</Registration>");
+            return list.Append("</Registrations>").ToString();
         }
 
         private string Handle(XmlDocument request)
@@ -127,9 +152,12 @@ namespace CuiRegistration
             ns.AddNamespace("soap", SoapNamespace);
             ns.AddNamespace("wsse", SecurityNamespace);
             ns.AddNamespace("wsu", UtilityNamespace);
-            Authenticate(request.SelectSingleNode("/soap:Envelope/soap:Header/wsse:Security/wsse:UsernameToken", ns), ns);
-
+            XmlNode token = request.SelectSingleNode("/soap:Envelope/soap:Header/wsse:Security/wsse:UsernameToken", ns);
             XmlElement operation = (XmlElement)request.SelectSingleNode("/soap:Envelope/soap:Body/*", ns);
+            if ((token != null || !operation.LocalName.StartsWith("Get") && operation.LocalName != "ListRegistrationsRequest")
+                && !UsernameToken.Matches(token, adminUser, adminPassword))
+                throw new DeviceFault("FailedAuthentication", "The security token could not be authenticated or authorized.", "");
+
             string name = Text(operation, "name");
             lock (registrations)
             {
@@ -156,6 +184,8 @@ namespace CuiRegistration
                         if (Find(name) >= 0)
                             throw new DeviceFault("RegistrationExistsException", "Registration " + name + " exists.", "");
                         registrations.Add(new KeyValuePair<string, string>(name, entry));
+                        if (Registered != null)
+                            Registered(name, Text((XmlElement)Child(operation, "entry"), "VendorName"));
                         return Element("PutRegistrationResponse", "<Checksum>" + Checksum(entry) + "</Checksum>");
 
                     case "UpdateRegistrationRequest":
@@ -167,37 +197,14 @@ namespace CuiRegistration
 
                     case "DeleteRegistrationRequest":
                         registrations.RemoveAt(Checked(name, Text(operation, "checksum")));
+                        if (Removed != null)
+                            Removed(name);
                         return Element("DeleteRegistrationResponse", "");
 
                     default:
                         throw new DeviceFault("InvalidArgumentException", "Unknown operation " + operation.LocalName + ".", "");
                 }
             }
-        }
-
-        /// <summary>The UsernameToken digest is Base64(SHA-1(nonce + created + password)).</summary>
-        private void Authenticate(XmlNode token, XmlNamespaceManager ns)
-        {
-            bool ok = false;
-            if (token != null)
-            {
-                XmlNode user = token.SelectSingleNode("wsse:Username", ns);
-                XmlNode password = token.SelectSingleNode("wsse:Password", ns);
-                XmlNode nonce = token.SelectSingleNode("wsse:Nonce", ns);
-                XmlNode created = token.SelectSingleNode("wsu:Created", ns);
-                if (user != null && password != null && nonce != null && created != null && user.InnerText == adminUser)
-                {
-                    byte[] n = Convert.FromBase64String(nonce.InnerText);
-                    byte[] rest = Encoding.UTF8.GetBytes(created.InnerText + adminPassword);
-                    byte[] all = new byte[n.Length + rest.Length];
-                    n.CopyTo(all, 0);
-                    rest.CopyTo(all, n.Length);
-                    using (SHA1 sha1 = SHA1.Create())
-                        ok = Convert.ToBase64String(sha1.ComputeHash(all)) == password.InnerText;
-                }
-            }
-            if (!ok)
-                throw new DeviceFault("FailedAuthentication", "The security token could not be authenticated or authorized.", "");
         }
 
         private int Find(string name)

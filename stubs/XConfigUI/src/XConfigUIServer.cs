@@ -2,14 +2,14 @@
 // the device's panel opens: its pathways, each with the applications installed for it and a default
 // one, the default pathway, and the DADH default application. No device exists here. It keeps that
 // state in memory and answers GetInterfaceVersion, EnumeratePathwayList, EnumerateApplicationList,
-// Get/SetDefaultPathway, Get/SetPathwayDefaultApplication and Get/SetDADHDefaultApplication. Each request
-// must carry a WS-Security UsernameToken whose password digest matches the device's admin account.
-// Errors are SOAP faults.
+// Get/SetDefaultPathway, Get/SetPathwayDefaultApplication and Get/SetDADHDefaultApplication. Each request but
+// GetInterfaceVersion must carry a WS-Security UsernameToken of the device's admin account (CuiRegistration's
+// UsernameToken). An application is named by its name and, when several have it, its vendor. Errors are SOAP
+// faults. A GET of the service's address shows the pathways, their applications and defaults.
 using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Security;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -95,6 +95,22 @@ namespace XConfigUI
             }
         }
 
+        /// <summary>Uninstalls the application of the pathway, and with it the defaults it was.</summary>
+        public void RemoveApplication(string pathway, string name)
+        {
+            lock (state)
+            {
+                List<Application> apps;
+                if (!pathways.TryGetValue(pathway, out apps))
+                    return;
+                apps.RemoveAll(a => a.Name == name);
+                if (pathwayDefaults.ContainsKey(pathway) && pathwayDefaults[pathway].Name == name)
+                    pathwayDefaults.Remove(pathway);
+                if (DADHDefault != null && DADHDefault.Name == name)
+                    DADHDefault = null;
+            }
+        }
+
         public void Start()
         {
             listener.Start();
@@ -123,6 +139,11 @@ namespace XConfigUI
                 }
                 string reply;
                 int status = 200;
+                if (context.Request.HttpMethod == "GET")
+                {
+                    CuiRegistration.CuiRegistrationServer.Answer(context, 200, "application/xml", Listing());
+                    continue;
+                }
                 try
                 {
                     XmlDocument request = new XmlDocument();
@@ -151,9 +172,11 @@ namespace XConfigUI
             ns.AddNamespace("wsse", SecurityNamespace);
             ns.AddNamespace("wsu", UtilityNamespace);
             ns.AddNamespace("x", Namespace);
-            Authenticate(request.SelectSingleNode("/soap:Envelope/soap:Header/wsse:Security/wsse:UsernameToken", ns), ns);
-
             XmlElement operation = (XmlElement)request.SelectSingleNode("/soap:Envelope/soap:Body/*", ns);
+            if (operation.LocalName != "GetInterfaceVersionRequest"
+                && !CuiRegistration.UsernameToken.Matches(request.SelectSingleNode("/soap:Envelope/soap:Header/wsse:Security/wsse:UsernameToken", ns), adminUser, adminPassword))
+                throw new UnauthorizedAccessException("The security token could not be authenticated or authorized.");
+
             XmlNode pathwayName = operation.SelectSingleNode("x:Pathway/x:Name", ns);
             XmlElement application = (XmlElement)operation.SelectSingleNode("x:Application", ns);
             lock (state)
@@ -226,7 +249,8 @@ namespace XConfigUI
         {
             XmlNode name = application == null ? null : application.SelectSingleNode("x:Name", ns);
             XmlNode vendor = application == null ? null : application.SelectSingleNode("x:Vendor", ns);
-            Application found = name == null ? null : apps.Find(a => a.Name == name.InnerText && (vendor == null || a.Vendor == vendor.InnerText));
+            Application found = name == null ? null : apps.Find(a => a.Name == name.InnerText && (vendor == null || a.Vendor == vendor.InnerText))
+                ?? apps.Find(a => a.Name == name.InnerText);
             if (found == null)
                 throw new ArgumentException("No such application: " + (name == null ? "" : name.InnerText) + ".");
             return found;
@@ -243,29 +267,19 @@ namespace XConfigUI
             return "<" + name + " xmlns=\"" + Namespace + "\">" + content + "</" + name + ">";
         }
 
-        /// <summary>The UsernameToken digest is Base64(SHA-1(nonce + created + password)).</summary>
-        private void Authenticate(XmlNode token, XmlNamespaceManager ns)
+        private string Listing()
         {
-            bool ok = false;
-            if (token != null)
-            {
-                XmlNode user = token.SelectSingleNode("wsse:Username", ns);
-                XmlNode password = token.SelectSingleNode("wsse:Password", ns);
-                XmlNode nonce = token.SelectSingleNode("wsse:Nonce", ns);
-                XmlNode created = token.SelectSingleNode("wsu:Created", ns);
-                if (user != null && password != null && nonce != null && created != null && user.InnerText == adminUser)
+            StringBuilder list = new StringBuilder("<XConfigUI xmlns=\"" + Namespace + "\"><DefaultPathway>" + SecurityElement.Escape(DefaultPathway ?? "") + "</DefaultPathway>");
+            lock (state)
+                foreach (string pathway in pathwayOrder)
                 {
-                    byte[] n = Convert.FromBase64String(nonce.InnerText);
-                    byte[] rest = Encoding.UTF8.GetBytes(created.InnerText + adminPassword);
-                    byte[] all = new byte[n.Length + rest.Length];
-                    n.CopyTo(all, 0);
-                    rest.CopyTo(all, n.Length);
-                    using (SHA1 sha1 = SHA1.Create())
-                        ok = Convert.ToBase64String(sha1.ComputeHash(all)) == password.InnerText;
+                    Application current = PathwayDefault(pathway);
+                    list.Append("<Pathway><Name>" + SecurityElement.Escape(pathway) + "</Name><Default>" + (current == null ? "" : SecurityElement.Escape(current.Name)) + "</Default>");
+                    foreach (Application app in pathways[pathway])
+                        list.Append(Xml(app));
+                    list.Append("</Pathway>");
                 }
-            }
-            if (!ok)
-                throw new UnauthorizedAccessException("The security token could not be authenticated or authorized.");
+            return list.Append("</XConfigUI>").ToString();
         }
     }
 }
