@@ -238,7 +238,7 @@ namespace Backend.Tests
             // The program's data as its start leaves it: MasterConfig.xml from app_data_orig, ObrefenSettings.xml with the SNMPv3 user.
             Directory.CreateDirectory(Path.Combine(bin, "App_data", "Obrefen"));
             File.Copy(Path.Combine(bin, "app_data_orig", "Obrefen", "MasterConfig.xml"), Path.Combine(bin, "App_data", "Obrefen", "MasterConfig.xml"), true);
-            Host = MpsClientMfpHostStartTests.CreateHost<ObrefenHostRunner>(_folder, HttpsPort);
+            Host = MpsClientMfpHostStartTests.CreateHost<WebHostRunner>(_folder, HttpsPort);
             var settings = XDocument.Load(Path.Combine(_folder, "Obrefen", "ObrefenSettings.xml"));
             settings.Root.Element("SnmpV3AdministratorAccountPassword").Value = "auth-secret";
             settings.Root.Element("SnmpV3PrivacyPassword").Value = "priv-secret";
@@ -253,7 +253,7 @@ namespace Backend.Tests
         }
 
         public int HttpsPort { get; }
-        public ObrefenHostRunner Host { get; }
+        public WebHostRunner Host { get; }
         public ObrefenSnmpDevice Snmp => _snmp;
         public string DeviceRecords { get; }
 
@@ -320,19 +320,6 @@ namespace Backend.Tests
             File.Delete(Path.Combine(certificates, HttpsPort + ".cer"));
             File.Delete(Path.Combine(certificates, HttpsPort + ".pvk"));
             Directory.Delete(_folder, true);
-        }
-    }
-
-    /// <summary>The host's runner, behind the licence check as a verified customer key of the customer leaves it (no key is made).</summary>
-    public class ObrefenHostRunner : WebHostRunner
-    {
-        public void BehindTheCheckFor(Guid customer)
-        {
-            var container = (Autofac.ILifetimeScope)typeof(Mps.Client.Mfp.Service.ServiceBootstrapper)
-                .GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_bootstrapper);
-            var keys = Autofac.ResolutionExtensions.Resolve<Mps.Client.Mfp.SecureJobIndexerProxy.Interfaces.ICustomerKeyProvider>(container);
-            keys.GetType().GetProperty("Registration").SetValue(keys,
-                new Mps.Client.Mfp.SecureJobIndexerProxy.Implementations.CustomerKey { CustomerId = customer.ToString() });
         }
     }
 

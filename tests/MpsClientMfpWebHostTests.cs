@@ -85,6 +85,7 @@ namespace Backend.Tests
             Host.StoreClientCredentials("site", "secret");
             Host.Start();
             Host.StartBehindTheCheck();
+            Host.BehindTheCheckFor(Customer);
             Host.SaveSession(Customer, Asset, "alice", token);
             UserToken = token;
         }
@@ -163,6 +164,14 @@ namespace Backend.Tests
             sessions.SaveSessionAsync(session).Wait();
         }
 
+        /// <summary>Behind the licence check as a verified customer key of the customer leaves it (no key is made).</summary>
+        public void BehindTheCheckFor(Guid customer)
+        {
+            var keys = Container.Resolve<Mps.Client.Mfp.SecureJobIndexerProxy.Interfaces.ICustomerKeyProvider>();
+            keys.GetType().GetProperty("Registration").SetValue(keys,
+                new Mps.Client.Mfp.SecureJobIndexerProxy.Implementations.CustomerKey { CustomerId = customer.ToString() });
+        }
+
         public bool TouchlessPrintUserOptOut(Guid assetId) =>
             Container.Resolve<ISessionService>().GetSessionAsync(assetId).Result.User.UserFeatureSettings.TouchlessPrintUserOptOut;
     }
@@ -217,7 +226,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Pull_print_lists_sums_and_deletes_the_users_held_jobs_through_the_cloud()
+        public void Pull_print_lists_sums_deletes_and_releases_the_users_held_jobs_through_the_cloud()
         {
             using (var client = _host.Client())
             {
@@ -233,11 +242,11 @@ namespace Backend.Tests
                 var left = JArray.Parse(Text(client.GetAsync("api/print/jobs").Result));
                 Assert.Equal(new[] { "Slides.pptx", "Report.pdf" }, left.Select(j => (string)j["documentName"]));
 
-                // Releasing asks for the customer's pull-print setting, and on site the customer is the customer key's:
-                // behind the licence check there is none, so the release fails (its 500 passes on to Katana's 404).
-                var release = Post(client, "api/print/jobs/actions/release", new { JobIds = new[] { (string)left[0]["identifier"] } });
-                Assert.Equal(HttpStatusCode.NotFound, release.StatusCode);
-                Assert.Contains("Customer Id must not be null or empty", _host.RuntimeLog);
+                var released = JObject.Parse(Text(Post(client, "api/print/jobs/actions/release", new { JobIds = new[] { (string)left[0]["identifier"] } })));
+                Assert.Equal((int)Evritro.Mps.SecurePullPrint.iMFP.DataService.Models.JobReleaseStatus.Success, (int)released["jobs"].Single()["releaseStatus"]);
+                Assert.Equal(new[] { "Report.pdf" }, JArray.Parse(Text(client.GetAsync("api/print/jobs").Result)).Select(j => (string)j["documentName"]));
+                Post(client, "api/print/jobs/actions/releaseAll", new { });
+                Assert.Empty(JArray.Parse(Text(client.GetAsync("api/print/jobs").Result)));
             }
             using (var client = _host.Client(deviceHeaders: false))
                 Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("api/print/jobs").Result.StatusCode);
