@@ -95,7 +95,7 @@ namespace Backend.Tests
 
             var started = _host.StartBehindTheCheck();
 
-            Assert.Equal("AccountingServiceHostInitializer AuthorizationServiceHostInitializer AuthServiceHostInitializer ConvAuthServiceHostInitializer MfpDeploymentServiceHostInitializer | KmAuthWebApiApp LexmarkAuthWebApiApp ObrefenAuthWebApiApp WebApp | CloudSettingsChangeNotificationObserverService QueueListeningService", started);
+            Assert.Equal("AccountingServiceHostInitializer AuthorizationServiceHostInitializer AuthServiceHostInitializer ConvAuthServiceHostInitializer MfpDeploymentServiceHostInitializer | KmAuthWebApiApp LexmarkAuthWebApiApp ObrefenAuthWebApiApp WebApp | CloudSettingsChangeNotificationObserverService DeviceControllerService QueueListeningService", started);
             Assert.Contains("Starting Other Child Services...", RuntimeLog());
             _host.Stop();
             // The queue listener sees the stop on a pool thread.

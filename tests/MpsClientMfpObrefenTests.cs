@@ -208,13 +208,16 @@ namespace Backend.Tests
             var bin = AppDomain.CurrentDomain.BaseDirectory;
             var root = bin;
             while (!File.Exists(Path.Combine(root, "scripts", "make-certificate"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            var cloudPort = MpsClientMfpHostStartTests.FreePort();
+            var cloudPort = CloudPort = MpsClientMfpHostStartTests.FreePort();
             HttpsPort = MpsClientMfpHostStartTests.FreePort();
             Directory.CreateDirectory(_folder);
             File.WriteAllText(Path.Combine(_folder, "cloud.json"), new JObject
             {
                 ["Clients"] = new JArray(new JObject { ["ClientId"] = "site", ["ClientSecret"] = "secret", ["CustomerId"] = Customer }),
-                ["Customers"] = new JObject { [Customer.ToString()] = new JObject { ["Settings"] = new JObject { ["CardRegistrationDisabled"] = true } } },
+                ["Customers"] = new JObject
+                {
+                    [Customer.ToString()] = new JObject { ["Settings"] = new JObject { ["CardRegistrationDisabled"] = true }, ["PublicRsaKey"] = CustomerKey.ToXmlString(false) }
+                },
                 ["Users"] = new JArray(new JObject
                 {
                     ["Username"] = "alice", ["Password"] = "pw", ["DisplayName"] = "Alice Example", ["Email"] = "alice@example.com", ["Cards"] = new JArray("04A1B2C3")
@@ -244,14 +247,19 @@ namespace Backend.Tests
             settings.Root.Element("SnmpV3PrivacyPassword").Value = "priv-secret";
             settings.Save(Path.Combine(_folder, "Obrefen", "ObrefenSettings.xml"));
             var communication = Path.Combine(_folder, "App_data", "Configuration", "Communication.json");
-            File.WriteAllText(communication, File.ReadAllText(communication).Replace("127.0.0.1:5001", "127.0.0.1:" + cloudPort));
+            File.WriteAllText(communication, File.ReadAllText(communication).Replace("127.0.0.1:5001", "127.0.0.1:" + cloudPort)
+                .Replace("127.0.0.1:5002", "127.0.0.1:" + (cloudPort + 1)));
 
             Host.StoreClientCredentials("site", "secret");
             Host.Start();
+            Host.BehindTheCheckFor(Customer, CustomerKey.ToXmlString(true));
             Host.StartBehindTheCheck();
-            Host.BehindTheCheckFor(Customer);
         }
 
+        /// <summary>The RSA key of the customer key (its public half known to the cloud).</summary>
+        public static readonly System.Security.Cryptography.RSACryptoServiceProvider CustomerKey = new System.Security.Cryptography.RSACryptoServiceProvider(2048);
+
+        public int CloudPort { get; }
         public int HttpsPort { get; }
         public ObrefenHostRunner Host { get; }
         public ObrefenSnmpDevice Snmp => _snmp;
@@ -326,13 +334,13 @@ namespace Backend.Tests
     /// <summary>The host's runner, behind the licence check as a verified customer key of the customer leaves it (no key is made).</summary>
     public class ObrefenHostRunner : WebHostRunner
     {
-        public void BehindTheCheckFor(Guid customer)
+        public void BehindTheCheckFor(Guid customer, string privateRsaKey = null)
         {
             var container = (Autofac.ILifetimeScope)typeof(Mps.Client.Mfp.Service.ServiceBootstrapper)
                 .GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_bootstrapper);
             var keys = Autofac.ResolutionExtensions.Resolve<Mps.Client.Mfp.SecureJobIndexerProxy.Interfaces.ICustomerKeyProvider>(container);
             keys.GetType().GetProperty("Registration").SetValue(keys,
-                new Mps.Client.Mfp.SecureJobIndexerProxy.Implementations.CustomerKey { CustomerId = customer.ToString() });
+                new Mps.Client.Mfp.SecureJobIndexerProxy.Implementations.CustomerKey { CustomerId = customer.ToString(), PrivateRsaKey = privateRsaKey });
         }
     }
 

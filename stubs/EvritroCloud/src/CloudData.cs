@@ -33,12 +33,14 @@ namespace EvritroCloud
         public List<string> Cards { get; set; } = new List<string>();
     }
 
-    /// <summary>A customer's Secure Pull Print settings, its panel themes by name and its printers' settings by asset id.</summary>
+    /// <summary>A customer's Secure Pull Print settings, its panel themes by name, its printers' settings by asset id and its key.</summary>
     public class Customer
     {
         public JObject Settings { get; set; } = new JObject();
         public Dictionary<string, JObject> Themes { get; set; } = new Dictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
         public Dictionary<Guid, JObject> Printers { get; set; } = new Dictionary<Guid, JObject>();
+        /// <summary>The public half (RSA key XML) of the customer key, which checks the signatures of its sites' connectors.</summary>
+        public string PublicRsaKey { get; set; }
     }
 
     /// <summary>A print job held in the cloud for its owner until it is released or deleted.</summary>

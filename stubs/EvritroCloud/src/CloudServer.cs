@@ -6,9 +6,10 @@
 // checks a device's attestation token, the user info of a user's token), the iMFP data service (/imfp/:
 // settings, themes, printer settings, the held print jobs, listed, released and deleted for their owner's
 // bearer token, and the copy, scan and fax transactions a device reports, printed as they come) and the
-// Secure Print Dashboard's health state (/secure-print-dashboard/). Its data is
-// read at start from a JSON file (see CloudData) and then kept in memory; tokens are random and live
-// an hour. Usage: EvritroCloud.exe <port> [data.json]; it serves http://127.0.0.1:<port>/.
+// Secure Print Dashboard's health state (/secure-print-dashboard/), and the cloud connector's end (see
+// CloudConnector: its web socket on port+1, the requests sent to a site by POST /cloud-connector/requests).
+// Its data is read at start from a JSON file (see CloudData) and then kept in memory; tokens are random and
+// live an hour. Usage: EvritroCloud.exe <port> [data.json]; it serves http://127.0.0.1:<port>/.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,11 +28,13 @@ namespace EvritroCloud
         private readonly CloudData _data;
         private readonly Dictionary<string, IssuedToken> _tokens = new Dictionary<string, IssuedToken>();
         private readonly object _lock = new object();
+        private readonly CloudConnector _connector;
 
         public CloudServer(int port, CloudData data)
         {
             _data = data;
             _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            _connector = new CloudConnector(port + 1, data);
         }
 
         public static void Main(string[] args)
@@ -48,6 +51,7 @@ namespace EvritroCloud
 
         public void Start()
         {
+            _connector.Start();
             _listener.Start();
             new Thread(() =>
             {
@@ -66,7 +70,11 @@ namespace EvritroCloud
             }) { IsBackground = true }.Start();
         }
 
-        public void Dispose() => _listener.Close();
+        public void Dispose()
+        {
+            _connector.Dispose();
+            _listener.Close();
+        }
 
         private void Serve(HttpListenerContext context)
         {
@@ -76,8 +84,12 @@ namespace EvritroCloud
             int status = 200;
             try
             {
-                lock (_lock)
-                    answer = Answer(request, path, ref status);
+                // A site's answer may take minutes and need the cloud meanwhile, so it is waited for outside the lock.
+                if (request.HttpMethod + " " + path == "POST /cloud-connector/requests")
+                    answer = _connector.Request(request.QueryString["client"], Body(request));
+                else
+                    lock (_lock)
+                        answer = Answer(request, path, ref status);
             }
             catch (Exception ex)
             {
