@@ -164,12 +164,12 @@ namespace Backend.Tests
             sessions.SaveSessionAsync(session).Wait();
         }
 
-        /// <summary>Behind the licence check as a verified customer key of the customer leaves it (no key is made).</summary>
-        public void BehindTheCheckFor(Guid customer)
+        /// <summary>Behind the licence check as a verified customer key of the customer leaves it (no Key.dat is made; the tests give its customer and RSA key).</summary>
+        public void BehindTheCheckFor(Guid customer, string privateRsaKey = null)
         {
             var keys = Container.Resolve<Mps.Client.Mfp.SecureJobIndexerProxy.Interfaces.ICustomerKeyProvider>();
             keys.GetType().GetProperty("Registration").SetValue(keys,
-                new Mps.Client.Mfp.SecureJobIndexerProxy.Implementations.CustomerKey { CustomerId = customer.ToString() });
+                new Mps.Client.Mfp.SecureJobIndexerProxy.Implementations.CustomerKey { CustomerId = customer.ToString(), PrivateRsaKey = privateRsaKey });
         }
 
         public bool TouchlessPrintUserOptOut(Guid assetId) =>
