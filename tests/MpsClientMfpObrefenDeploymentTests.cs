@@ -88,8 +88,10 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Obrefen_device_is_checked_set_up_and_removed_through_MfpDeployment_svc()
+        public void Obrefen_device_is_checked_set_up_and_removed_through_MfpDeployment_svc_after_a_card_swipe()
         {
+            // A card swipe at ConvAuth first: its query string is read with System.Web, which under Mono must not hide the program's endpoints.
+            Assert.Equal("VoidResponse", MpsClientMfpObrefenHostTests.Swipe(_host, "FFFF0001").LocalName);
             Assert.True(Deployment(d => d.PreRequisites(Setup(ObrefenDeviceWebServices.Password), out var result).Result && result.PrerequisitesMet));
             Assert.False(IsInstalled());
 

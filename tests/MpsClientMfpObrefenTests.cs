@@ -7,11 +7,13 @@ using System.Net;
 using System.Net.Http;
 using System.Security;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using ElteLix.Mps.Client.Mfp.Constants;
 using ElteLix.Mps.Client.Mfp.Interfaces;
+using Mps.Client.Mfp.Obrefen.Utils;
 using Mps.Client.Mfp.Obrefen.Utils.Enum;
 using Mps.Client.Mfp.Obrefen.Utils.Implementation;
 using Newtonsoft.Json.Linq;
@@ -89,7 +91,7 @@ namespace Backend.Tests
     [Collection("MpsClientMfpHost")]
     public class MpsClientMfpObrefenTests
     {
-        private static string MasterConfig => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app_data_orig", "Obrefen", "MasterConfig.xml");
+        public static string MasterConfig => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app_data_orig", "Obrefen", "MasterConfig.xml");
 
         private static string Root
         {
@@ -220,7 +222,12 @@ namespace Backend.Tests
                 },
                 ["Users"] = new JArray(new JObject
                 {
-                    ["Username"] = "alice", ["Password"] = "pw", ["DisplayName"] = "Alice Example", ["Email"] = "alice@example.com", ["Cards"] = new JArray("04A1B2C3")
+                    ["Username"] = "alice", ["Password"] = "pw", ["DisplayName"] = "Alice Example", ["Email"] = "alice@example.com", ["Cards"] = new JArray("04A1B2C3"), ["CustomerId"] = Customer
+                })
+                ,
+                ["Jobs"] = new JArray(new JObject
+                {
+                    ["Identifier"] = Guid.NewGuid().ToString(), ["Owner"] = "alice", ["DocumentName"] = "Notes.pdf", ["TotalPages"] = 2, ["CustomerId"] = Customer, ["SubmittedTime"] = DateTime.UtcNow
                 })
             }.ToString());
             _cloud = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(bin, "EvritroCloud.exe")}\" {cloudPort} \"{Path.Combine(_folder, "cloud.json")}\"")
@@ -270,6 +277,9 @@ namespace Backend.Tests
 
         public string RuntimeLog => File.ReadAllText(Path.Combine(_folder, "Logs", "Runtime.log"));
 
+        /// <summary>How often the host has asked a device's JBA log whether it holds jobs (ConvAuth does at each sign-in).</summary>
+        public int JbaChecks => Regex.Matches(File.ReadAllText(Path.Combine(_folder, "Logs", "Deployment.log")), "Unhandled jobs detected").Count;
+
         public string[] CloudLines
         {
             get { lock (_cloudLines) return _cloudLines.Where(l => l != null).ToArray(); }
@@ -295,13 +305,13 @@ namespace Backend.Tests
             }
         }
 
-        /// <summary>The cloud stand-in's printed lines that contain the text, waiting for the first.</summary>
-        public string[] CloudLinesWith(string text)
+        /// <summary>The cloud stand-in's printed lines that contain the text, waiting for the first (or as many as asked).</summary>
+        public string[] CloudLinesWith(string text, int atLeast = 1)
         {
             for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
             {
                 var lines = CloudLines.Where(l => l.Contains(text)).ToArray();
-                if (lines.Length > 0 || waited.Elapsed.TotalSeconds > 20)
+                if (lines.Length >= atLeast || waited.Elapsed.TotalSeconds > 20)
                     return lines;
             }
         }
@@ -342,12 +352,14 @@ namespace Backend.Tests
             _host = host;
         }
 
-        private static string Card(string id) => SecurityElement.Escape(
+        internal static string Card(string id) => SecurityElement.Escape(
             "<cardDataPayload><schemaVersion><MajorVersion>1</MajorVersion><MinorVersion>0</MinorVersion><Revision>0</Revision></schemaVersion>"
             + $"<cardReaderType>Proximity</cardReaderType><cardData><proximityCardData><dataSize>{id.Length}</dataSize><data> {id} </data></proximityCardData></cardData></cardDataPayload>");
 
-        private XmlElement Swipe(string card) => _host.Soap("obrefen/ca/ca.svc",
+        internal static XmlElement Swipe(ObrefenHostFixture host, string card) => host.Soap("obrefen/ca/ca.svc",
             $"<InitAuthenticationSessionRequest xmlns=\"{SmartAuth}\"><AuthDetailXml>{Card(card)}</AuthDetailXml></InitAuthenticationSessionRequest>");
+
+        private XmlElement Swipe(string card) => Swipe(_host, card);
 
         private XmlElement Validate(string session, string field = "", string value = "") => _host.Soap("obrefen/ca/ca.svc",
             $"<ValidateAndContinueRequest xmlns=\"{SmartAuth}\"><SessionID>{session}</SessionID><LastFieldID>{field}</LastFieldID><LastFieldValue>{value}</LastFieldValue></ValidateAndContinueRequest>");
@@ -364,6 +376,7 @@ namespace Backend.Tests
         public void ConvAuth_card_swipe_opens_the_device_login_allows_the_cards_user_and_closes_the_session()
         {
             File.WriteAllText(_host.JbaLog, JbaJob("11", "copy", "jba-media-block-1=plain,stationery,210x297,3,1,2,1\njba-total-duplex-sheets=1"));
+            var copies = _host.CloudLines.Count(l => l.Contains("Transaction copy of alice"));
             var before = _host.DeviceCalls("InitiateLogin", 0).Length;
             Assert.Equal("VoidResponse", Swipe("04A1B2C3").LocalName);
             var login = _host.DeviceCalls("InitiateLogin", before + 1);
@@ -375,7 +388,7 @@ namespace Backend.Tests
             Assert.Equal("alice", allowed["AcctUserID", SmartAuth].InnerText);
             Assert.Equal("alice@example.com", allowed["EmailAddress", SmartAuth].InnerText);
             // The device's JBA log is recorded as the user's copy transaction at the cloud.
-            var copy = JObject.Parse(_host.CloudLinesWith("Transaction copy of alice").Single().Split(new[] { ": " }, 2, StringSplitOptions.None)[1]);
+            var copy = JObject.Parse(_host.CloudLinesWith("Transaction copy of alice", copies + 1).Last().Split(new[] { ": " }, 2, StringSplitOptions.None)[1]);
             Assert.Equal(ObrefenHostFixture.Asset, (Guid)copy["AssetId"]);
             Assert.Equal(1, (int)copy["Counts"]["PagesColor"]);
             Assert.Equal(2, (int)copy["Counts"]["PagesBW"]);
@@ -412,14 +425,29 @@ namespace Backend.Tests
             Assert.Equal("Proceed", payload["ProceedState", "http://www.obrefen.com/webservices/JobLimits/1"].InnerText);
             Assert.Equal("J-42", payload.SelectSingleNode("*[local-name()='JobIdentifier']/*").InnerText);
 
+            // The device's convenience authentication path names its asset and HTTPS port; alice signs in at it.
+            var snmp = new SnmpClient(new RecordingLogProvider(), "127.0.0.1", "", 1000, "Xadmin", SnmpAuthType.SHA, "auth-secret", SnmpPrivType.AES, "priv-secret", MpsClientMfpObrefenTests.MasterConfig);
+            Assert.True(snmp.setServerPath("obrefen/ca/ca.svc?" + ConvAuthQueryParams.CreateString(ObrefenHostFixture.Asset.ToString(), "Card_UserPassword", 443)));
+            var copies = _host.CloudLines.Count(l => l.Contains("Transaction copy of alice"));
+            var checks = _host.JbaChecks;
+            Assert.Equal("VoidResponse", Swipe("04A1B2C3").LocalName);
+            var session = ObrefenHostFixture.Asset.ToString("N");
+            Assert.Equal("AccessAllowed", Validate(session).FirstChild.LocalName);
+            for (var waited = Stopwatch.StartNew(); _host.JbaChecks == checks && waited.Elapsed.TotalSeconds < 20; Thread.Sleep(100))
+            {
+            }
+
             File.WriteAllText(_host.JbaLog, JbaJob("21", "copy", "jba-media-block-1=plain,stationery,210x297,3,1,2,1\njba-total-duplex-sheets=1")
                 + JbaJob("22", "scan", "jba-image-block-1=210x297,2,0,0,2,0") + JbaJob("23", "print", "jba-media-block-1=plain,stationery,210x297,0,0,0,0"));
             Assert.Equal("VoidResponse", _host.Soap("obrefen/acc/acc.svc", $"<VoidRequest xmlns=\"{JobLimits}\"/>", "",
                 "http://xml.namespaces.obrefen.com/enterprise/JobLimitsDeviceClient/1/AccountingLogChange").LocalName);
-            Assert.Contains("Device 127.0.0.1 job S21 (copy), account acct-7: 2 black-and-white and 1 colour pages, duplex.", _host.RuntimeLog);
-            Assert.Contains("Device 127.0.0.1 job S22 (scan), account acct-7: 2 black-and-white and 0 colour pages.", _host.RuntimeLog);
-            Assert.DoesNotContain("job S23", _host.RuntimeLog);
+            var copy = JObject.Parse(_host.CloudLinesWith("Transaction copy of alice", copies + 1).Last().Split(new[] { ": " }, 2, StringSplitOptions.None)[1]);
+            Assert.Equal(2, (int)copy["Counts"]["PagesBW"]);
+            Assert.True((bool)copy["Duplex"]);
+            var scan = JObject.Parse(_host.CloudLinesWith("Transaction scan of alice").Single().Split(new[] { ": " }, 2, StringSplitOptions.None)[1]);
+            Assert.Equal(ObrefenHostFixture.Asset, (Guid)scan["AssetId"]);
             Assert.Equal("", File.ReadAllText(_host.JbaLog));
+            Assert.Equal("VoidResponse", Close(session).LocalName);
         }
     }
 }

@@ -66,6 +66,10 @@ namespace Backend.Tests
                 Assert.Equal(HttpStatusCode.Found, redirect.StatusCode);
                 Assert.Equal($"{BaseUrl}?token={asset}&vendorApi=L2ttLw%3d%3d&vendor=km", redirect.Headers.Location.ToString());
                 Assert.Equal(Customer.ToString(), _host.Host.Session(asset));
+                // The panel page shows the device's session with the workflow of the redirect.
+                var page = Text(client.GetAsync(redirect.Headers.Location).Result);
+                Assert.Contains($"\"AssetId\":\"{asset}\"", page);
+                Assert.Contains("\"UseCardAuthentication\":true", page);
 
                 Assert.Equal(HttpStatusCode.Forbidden, Post(client, "km/api/auth", new { Username = "alice", Password = "wrong" }).StatusCode);
                 var signIn = Post(client, "km/api/auth", new { Username = "alice", Password = "pw", CardId = "KM-5" });
@@ -74,6 +78,10 @@ namespace Backend.Tests
                 var token = (string)JObject.Parse(Text(signIn))["AccessToken"]["AccessToken"];
                 Assert.Equal($"{Customer} alice KM-5", _host.Host.Session(asset));
                 Assert.Equal(HttpStatusCode.OK, Post(client, "km/api/auth/register", new { Username = "alice", Password = "pw" }).StatusCode);
+                var jobs = new HttpRequestMessage(HttpMethod.Get, "api/print/jobs");
+                jobs.Headers.Add("Authorization", "Bearer " + token);
+                jobs.Headers.Add("X-Evritro-CustomerId", Customer.ToString());
+                Assert.Equal("Notes.pdf", (string)JArray.Parse(Text(client.SendAsync(jobs).Result)).Single()["documentName"]);
 
                 Assert.Equal(HttpStatusCode.Forbidden, Post(client, "km/api/auth/unlock", "\"\"").StatusCode);
                 var unlock = Post(client, "km/api/auth/unlock", $"\"{token}\"");

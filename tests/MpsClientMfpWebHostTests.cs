@@ -22,7 +22,8 @@ namespace Backend.Tests
     /// <summary>
     /// The host (099) started behind the licence check as MpsClientMfpHostStartTests does, with the certificate of
     /// scripts/make-certificate on its HTTPS port and the Evritro cloud stand-in (its own process) at the cloud
-    /// addresses of Communication.json. The cloud knows the site's client, the user alice and her held jobs; a
+    /// addresses of Communication.json. The cloud knows the site's client, the user alice and her held jobs, and its
+    /// customer's PIN code setting makes the host check the devices' attestation tokens; a
     /// device session of alice's is in the host's session store, as a device sign-in leaves it.
     /// </summary>
     public sealed class WebHostFixture : IDisposable
@@ -56,7 +57,7 @@ namespace Backend.Tests
                 {
                     [Customer.ToString()] = new JObject
                     {
-                        ["Settings"] = new JObject { ["EnablePullPrint"] = true, ["DisplayJobOwner"] = false, ["Theme"] = "Harbour", ["JobRequestLimit"] = 50 },
+                        ["Settings"] = new JObject { ["EnablePullPrint"] = true, ["DisplayJobOwner"] = false, ["Theme"] = "Harbour", ["JobRequestLimit"] = 50, ["PinCodeEnabled"] = true },
                         ["Themes"] = new JObject
                         {
                             ["Harbour"] = new JObject

@@ -260,8 +260,16 @@ namespace HpDevice
             string context = Guid.NewGuid().ToString();
             if (!agent.enablePrePromptCheck)
                 return Prompt(agent, context);
-            PrePromptResult pre = Call<IAuthenticationAgentService, PrePromptResult>(agent.authenticationAgent,
-                c => c.GetPrePromptResult(context, "en-US", agent.serverContextId));
+            PrePromptResult pre;
+            try
+            {
+                pre = Call<IAuthenticationAgentService, PrePromptResult>(agent.authenticationAgent,
+                    c => c.GetPrePromptResult(context, "en-US", agent.serverContextId));
+            }
+            catch (FaultException ex)
+            {
+                return Note("sign-in refused: the agent's fault " + ex.Message);
+            }
             if (pre.resultCode == PrePromptResultCode.Success)
                 return SignedIn(context, pre.authenticationInfo);
             if (pre.resultCode == PrePromptResultCode.ProceedToPrompt)

@@ -115,7 +115,7 @@ namespace IdentityModel.Client
         public IntrospectionResponse(Exception exception) : base(exception) { }
 
         public bool IsActive => Json?["active"]?.Type == JTokenType.Boolean && Json["active"].Value<bool>();
-        public IEnumerable<Claim> Claims => ClaimsFromJson("active");
+        public IEnumerable<Claim> Claims => ClaimsFromJson();
     }
 
     /// <summary>Answer of a userinfo endpoint.</summary>

@@ -47,6 +47,7 @@ namespace Mps.Client.Mfp.Service.Commons.Implementation
 
         public ServiceHost Initialize()
         {
+            MonoConfiguration.Keep();
             var host = CreateServiceHost();
             host.Description.Behaviors.Add(new ContainerInstanceBehavior(_lifetimeScope, typeof(TContract)));
             host.Description.Behaviors.Add(_globalErrorHandlerBehavior);
@@ -250,6 +251,27 @@ namespace Mps.Client.Mfp.Service.Commons.Implementation
                     foreach (var endpointDispatcher in channelDispatcher.Endpoints)
                         endpointDispatcher.DispatchRuntime.InstanceProvider = this;
             }
+        }
+    }
+
+    /// <summary>
+    /// Mono's System.Web swaps the process's configuration system for the web one at its first real use (a
+    /// non-empty query parsed by HttpUtility among them); that one reads the entry program's .config, not the
+    /// domain's (mono-service's domain, the test host's), so the WCF clients then find no endpoints. The swap is
+    /// made to happen here, before any service opens, and the domain's configuration system is put back.
+    /// </summary>
+    internal static class MonoConfiguration
+    {
+        private static readonly System.Reflection.FieldInfo ConfigSystem = typeof(System.Configuration.ConfigurationManager)
+            .GetField("configSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+
+        public static void Keep()
+        {
+            if (ConfigSystem == null)
+                return;
+            var own = ConfigSystem.GetValue(null);
+            System.Web.HttpUtility.ParseQueryString("swap=now");
+            ConfigSystem.SetValue(null, own);
         }
     }
 

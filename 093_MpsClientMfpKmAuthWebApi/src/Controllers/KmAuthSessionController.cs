@@ -13,6 +13,7 @@ namespace Mps.Client.Mfp.Km.Auth.WebApi.Controllers
     using Evritro.Core.CustomerContext.Interfaces;
     using Evritro.Mfp.Services.Lib.Session;
     using Evritro.Mfp.Services.Lib.Session.Interfaces;
+    using ElteLix.Mps.Client.Mfp.Common.Implementation;
     using ElteLix.Mps.Client.Mfp.Interfaces;
     using ICustomerIdResolver = Mps.Client.Mfp.Service.Commons.Interfaces.ICustomerIdResolver;
     using System;
@@ -154,7 +155,7 @@ namespace Mps.Client.Mfp.Km.Auth.WebApi.Controllers
                         SessionId = sessionId,
                         EnterTransactionTime = DateTime.UtcNow
                     },
-                    Device = new SessionDevice { AssetId = sessionId, DeviceType = "km"}
+                    Device = new SessionDevice { AssetId = sessionId, DeviceType = "km", AuthWorkflows = new AuthenticationWorkflows(workflow) }
                 };
                 
 

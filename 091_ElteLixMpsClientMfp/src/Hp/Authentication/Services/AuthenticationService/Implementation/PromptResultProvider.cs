@@ -46,8 +46,8 @@ namespace ElteLix.Mps.Client.Mfp.Hp.Authentication.Services.AuthenticationServic
 
             try
             {
-                // Conversion and the Success branch can throw on a null session, user or token;
-                // the catch below turns that into a logged error.
+                // The Success branch can throw on a null session, user or token; the catch below
+                // turns that into a logged error.
                 var authSessionSession = HpSession.Convert(prePromptResultDetails.Session);
 
                 switch (prePromptResultDetails.PrePromptResultCode)

@@ -793,7 +793,7 @@ namespace ElteLix.Mps.Client.Mfp.Obrefen.ConvAuth
             }
         }
 
-        private static SnmpClient InitializeSnmpClient(string ipAddress, string password, IObrefenEnvironment obrefenEnvironment, ILogProvider logger)
+        public static SnmpClient InitializeSnmpClient(string ipAddress, string password, IObrefenEnvironment obrefenEnvironment, ILogProvider logger)
         {
             SnmpClient snmpClient = null;
 
