@@ -14,7 +14,7 @@ namespace Backend.Tests
     /// <summary>
     /// The DradeVio plug-in (114) served by its example host (as scripts/start-velvetiadradevio runs it,
     /// job "serve") for an MFP of the DRADEVIO MFP stand-in process (SSL, port 50003, the PU Job
-    /// application installed), with the PrintUsage server stand-in (hosted here), an FTP server
+    /// application installed, as a licensed setup leaves it), with the PrintUsage server stand-in (hosted here, with the database), an FTP server
     /// (pyftpdlib on 127.0.0.1:21), a mail server (aiosmtpd) and PrintUsage rows made here: the MFP's printer (card login, fees
     /// A4 0.10/0.50, A3 0.20/1.00), the plug-in's ports and FTP settings, and alice (card 0A1B2C3D4E,
     /// balance 25.50, in a group that may not print or copy in colour) with two held follow-me jobs.
@@ -67,7 +67,7 @@ namespace Backend.Tests
             Directory.CreateDirectory(Path.Combine(Run, "server"));
             File.WriteAllText(Path.Combine(Run, "server", "printers.txt"), Mfp + "\tKM1\tDradeVio\t\t0.10\t0.50\t0.02\n");
 
-            server = new ServiceHost(new PrintUsageServer.PlugInService(Path.Combine(Run, "server")), new Uri("http://127.0.0.1:" + ServerPort + "/PlugInService"));
+            server = new ServiceHost(new PrintUsageServer.PlugInService(Path.Combine(Run, "server"), ConnectionString), new Uri("http://127.0.0.1:" + ServerPort + "/PlugInService"));
             server.AddServiceEndpoint(typeof(VelveTia.Contracts.IPlugInService), new BasicHttpBinding(), "");
             server.Open();
             System.Transactions.Transaction.Current = null; // Mono's ServiceHost.Open leaves an ambient transaction on the thread
@@ -215,6 +215,8 @@ namespace Backend.Tests
             Assert.Contains("delete PrintObject001: deleted", shown);
             Assert.NotNull(plugIn.WaitForLine(Path.Combine("server", "released.txt"), l => l == "q1\t" + plugIn.Mfp));
             Assert.NotNull(plugIn.WaitForLine(Path.Combine("server", "denied.txt"), l => l == "q2\tManual Delete"));
+            // Printed and deleted jobs leave the print queue, so the list shows them no more.
+            Assert.Contains("list: 0 documents", plugIn.Panel("pull", plugIn.Ports[1], "open", "device-login alice", "list", "close"));
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 // Stand-in for the central PrintUsage server, which is not in the repo: its plug-in service
 // (VelveTia.Contracts.IPlugInService) over BasicHttpBinding at http://127.0.0.1:<port>/PlugInService.
-// `PrintUsageServer.exe <dataFolder> [port] [contentPort]` (port 8116 by default; ContentServer.cs). The data folder holds:
+// `PrintUsageServer.exe <dataFolder> [port] [contentPort] [connection=<PrintUsage database connection string>]`
+// (port 8116 by default; ContentServer.cs). Given the PrintUsage database, a held job that is released or
+// denied leaves its PrintQueue rows, as the print server that prints or deletes it does. The data folder holds:
 // - printers.txt, one printer a line, tab-separated: IP, name, model (SolvimexEb2/SolvimexEb3),
 //   printer groups (comma-separated, may be empty), price of a mono page, of a colour page, of a sheet;
 //   a printer's id is its line number (from 1);
@@ -14,6 +16,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -28,11 +31,26 @@ namespace PrintUsageServer
     public class PlugInService : IPlugInService
     {
         private static readonly string[] LargePapers = { "A3", "B4", "LEDGER", "8K", "13INCHLEGAL" };
-        private readonly string folder;
+        private readonly string folder, connection;
 
-        public PlugInService(string folder)
+        public PlugInService(string folder, string connection = null)
         {
             this.folder = folder;
+            this.connection = connection;
+        }
+
+        /// <summary>Takes the job out of the PrintUsage database's print queue (when the server was given the database).</summary>
+        private void Dequeue(string jobId)
+        {
+            if (connection == null)
+                return;
+            using (SqlConnection db = new SqlConnection(connection))
+            using (SqlCommand command = new SqlCommand("DELETE FROM PrintQueue WHERE QUEUE_ID = @QUEUE_ID", db))
+            {
+                command.Parameters.AddWithValue("@QUEUE_ID", jobId);
+                db.Open();
+                command.ExecuteNonQuery();
+            }
         }
 
         private class Printer
@@ -180,6 +198,7 @@ namespace PrintUsageServer
 
         private void Release(string jobId, string printerIp)
         {
+            Dequeue(jobId);
             File.AppendAllText(Path.Combine(folder, "released.txt"), jobId + "\t" + printerIp + Environment.NewLine);
             Console.WriteLine("released job " + jobId + " at " + printerIp);
         }
@@ -222,6 +241,7 @@ namespace PrintUsageServer
         {
             foreach (string id in jobIds)
             {
+                Dequeue(id);
                 File.AppendAllText(Path.Combine(folder, "denied.txt"), id + "\t" + reason + Environment.NewLine);
                 Console.WriteLine("denied job " + id + ": " + reason);
             }
@@ -312,11 +332,13 @@ namespace PrintUsageServer
     {
         public static void Main(string[] args)
         {
+            string connection = args.Where(a => a.StartsWith("connection=")).Select(a => a.Substring("connection=".Length)).FirstOrDefault();
+            args = args.Where(a => !a.StartsWith("connection=")).ToArray();
             string folder = args.Length > 0 ? args[0] : ".";
             int port = args.Length > 1 ? int.Parse(args[1]) : 8116;
             Directory.CreateDirectory(folder);
             Uri address = new Uri("http://127.0.0.1:" + port + "/PlugInService");
-            using (ServiceHost host = new ServiceHost(new PlugInService(folder), address))
+            using (ServiceHost host = new ServiceHost(new PlugInService(folder, connection), address))
             {
                 host.AddServiceEndpoint(typeof(IPlugInService), new BasicHttpBinding(), "");
                 host.Open();
