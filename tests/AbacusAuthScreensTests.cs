@@ -160,7 +160,8 @@ namespace Backend.Tests
             agent.Start();
             try
             {
-                Guid printed = HeldJob(user, "report.pdf", agentPort), deleted = HeldJob(user, "draft.pdf", agentPort), again = HeldJob(user, "memo.pdf", agentPort);
+                Guid printed = HeldJob(user, "report.pdf", agentPort), deleted = HeldJob(user, "draft.pdf", agentPort), again = HeldJob(user, "memo.pdf", agentPort),
+                    old = HeldJob(user, "old.pdf", agentPort);
                 using (var panel = new DeviceBrowser())
                 {
                     // Not logged in: the application's home page sends the panel to the login, which comes back to it.
@@ -185,15 +186,38 @@ namespace Backend.Tests
                     Submit(panel, "PrintRetrievalJobs.aspx", "selected_data", deleted.ToString(), "operation", "delete");
                     Assert.Equal(0, Jobs(deleted));
 
-                    // The older job list of the panel, its options, and a print with them.
-                    Assert.Contains("onselect_multiplelist('" + again + "')", site.Get("followmejobs.aspx", panel));
+                    // The older job list of the panel with the user's Print Options and Delete, its options, a print with them, a delete.
+                    string older = site.Get("followmejobs.aspx", panel);
+                    Assert.Contains("onselect_multiplelist('" + again + "')", older);
+                    Assert.Contains("id=\"btn_options\"", older);
+                    Assert.Contains("id=\"btn_delete\"", older);
                     Assert.Contains("name=\"print_quantity\"", Submit(panel, "followmeprintoptions.aspx", "selected_data", again.ToString(), "operation", "print"));
                     Submit(panel, "followmejobs.aspx", "selected_data", again.ToString(), "operation", "print", "print_quantity", "3");
                     Assert.Equal("3", Attribute(agent.Requests.Last(), "copies"));
                     Assert.Equal(again.ToString(), ((XmlElement)agent.Requests.Last().SelectSingleNode("//job")).GetAttribute("storageid"));
+                    Submit(panel, "followmejobs.aspx", "selected_data", old.ToString(), "operation", "delete");
+                    Assert.Equal("cancel", ((XmlElement)agent.Requests.Last().SelectSingleNode("//job[@storageid='" + old + "']")).GetAttribute("operation"));
+                    Assert.Equal(0, Jobs(old));
                 }
             }
             finally { agent.Stop(); }
+        }
+
+        [Fact]
+        public void SharpFollowMeListOffersNoPrintOptionsOrDeleteToAUserDeniedThem()
+        {
+            string user = User();
+            site.Sql("update TR_Users set printreleasecontrol=@p0 where UserName=@p1", 6, user); // Delete and PrintOptions denied
+            SharpDevice("<config mode=\"pin\"/>");
+            using (var panel = new DeviceBrowser())
+            {
+                site.Get("SharpHome.aspx", panel);
+                Submit(panel, "Pin.aspx", "keyboard_text", user.Substring(1, 8), "fldType", "1");
+                string list = site.Get("followmejobs.aspx", panel);
+                Assert.Contains("id=\"btn_print\"", list);
+                Assert.DoesNotContain("id=\"btn_options\"", list);
+                Assert.DoesNotContain("id=\"btn_delete\"", list);
+            }
         }
 
         [Fact]

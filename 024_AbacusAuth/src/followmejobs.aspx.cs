@@ -94,6 +94,7 @@ namespace AbacusAuth
                 m_User = "Administrator";
             }
 
+			ProcessFlags();
 			FollowMeJobHandler thisFollowme = new FollowMeJobHandler( this, thisDevice, false, 
                 m_User, "sharp", false );
 
@@ -161,7 +162,7 @@ namespace AbacusAuth
 			}
 			else if (strOperation == "delete")
 			{
-				strProcessType = "delete";
+				strProcessType = "cancel";
 			}
                 else if (strOperation == "print-delete")
 				{
