@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -11,7 +10,7 @@ using System.Threading;
 //   HpDevice.exe serve <port> <address> [password=<administrator password>] [serial=..] [model=..] [<address> [option...]]...
 //     one in-memory device per address (127.0.85.11 and the like: all of 127/8 is this machine), each serving
 //     its OXPd services over HTTPS on https://<address>:<port>/oxpd/ (discovery at /oxpd/discovery; a
-//     self-signed certificate for the port is made with makecert when there is none), its state on /status
+//     self-signed certificate for the port is made when there is none, ../HttpsCertificate.cs), its state on /status
 //     and its panel commands on /command (see Device). Runs until killed.
 //   HpDevice.exe status <address>:<port>
 //     prints what the device holds: the registered agents, card readers, open UI contexts, who is signed in,
@@ -55,13 +54,7 @@ namespace HpDevice
         private static int Serve(string[] args)
         {
             int port = int.Parse(args[1]);
-            string certs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", ".mono", "httplistener");
-            if (!File.Exists(Path.Combine(certs, port + ".cer")))
-            {
-                Directory.CreateDirectory(certs);
-                Process.Start(new ProcessStartInfo("makecert", "-r -n CN=127.0.0.1 -sv " + port + ".pvk " + port + ".cer")
-                    { WorkingDirectory = certs, UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
-            }
+            StandIns.HttpsCertificate.Make(port);
             Dictionary<string, Device> devices = new Dictionary<string, Device>();
             Device device = null;
             for (int i = 2; i < args.Length; i++)
