@@ -223,8 +223,7 @@ namespace Backend.Tests
                 ["Users"] = new JArray(new JObject
                 {
                     ["Username"] = "alice", ["Password"] = "pw", ["DisplayName"] = "Alice Example", ["Email"] = "alice@example.com", ["Cards"] = new JArray("04A1B2C3"), ["CustomerId"] = Customer
-                })
-                ,
+                }),
                 ["Jobs"] = new JArray(new JObject
                 {
                     ["Identifier"] = Guid.NewGuid().ToString(), ["Owner"] = "alice", ["DocumentName"] = "Notes.pdf", ["TotalPages"] = 2, ["CustomerId"] = Customer, ["SubmittedTime"] = DateTime.UtcNow
