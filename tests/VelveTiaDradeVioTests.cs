@@ -14,8 +14,8 @@ namespace Backend.Tests
     /// <summary>
     /// The DradeVio plug-in (114) served by its example host (as scripts/start-velvetiadradevio runs it,
     /// job "serve") for an MFP of the DRADEVIO MFP stand-in process (SSL, port 50003, the PU Job
-    /// application installed, as a licensed setup leaves it), with the PrintUsage server stand-in (hosted here, with the database), an FTP server
-    /// (pyftpdlib on 127.0.0.1:21), a mail server (aiosmtpd) and PrintUsage rows made here: the MFP's printer (card login, fees
+    /// application installed, as a licensed setup leaves it), with the PrintUsage server stand-in (hosted here,
+    /// with the database), an FTP server (pyftpdlib on 127.0.0.1:21), a mail server (aiosmtpd) and PrintUsage rows made here: the MFP's printer (card login, fees
     /// A4 0.10/0.50, A3 0.20/1.00), the plug-in's ports and FTP settings, and alice (card 0A1B2C3D4E,
     /// balance 25.50, in a group that may not print or copy in colour) with two held follow-me jobs.
     /// </summary>

@@ -13,7 +13,7 @@ namespace Evritro.Mfp.Services.Lib.Session
 
         /// <summary>The session itself when it is an HP one (or null); else an HP session over its customer, device and user.</summary>
         public static HpSession Convert(ISession session) =>
-            session == null || session is HpSession ? (HpSession)session : new HpSession { CustomerId = session.CustomerId, Device = session.Device, User = session.User };
+            session == null ? null : session as HpSession ?? new HpSession { CustomerId = session.CustomerId, Device = session.Device, User = session.User };
     }
 
     /// <summary>A session over another one's customer, device and user (the wrapped session's own objects).</summary>

@@ -10,8 +10,8 @@ using System.Threading;
 //   HpDevice.exe serve <port> <address> [password=<administrator password>] [serial=..] [model=..] [<address> [option...]]...
 //     one in-memory device per address (127.0.85.11 and the like: all of 127/8 is this machine), each serving
 //     its OXPd services over HTTPS on https://<address>:<port>/oxpd/ (discovery at /oxpd/discovery; a
-//     self-signed certificate for the port is made when there is none, ../HttpsCertificate.cs), its state on /status
-//     and its panel commands on /command (see Device). Runs until killed.
+//     self-signed certificate for the port is made when there is none, ../HttpsCertificate.cs), its state on
+//     /status and its panel commands on /command (see Device). Runs until killed.
 //   HpDevice.exe status <address>:<port>
 //     prints what the device holds: the registered agents, card readers, open UI contexts, who is signed in,
 //     and what happened.

@@ -7,8 +7,8 @@ namespace ObrefenSmartAuthDevice
     /// <summary>
     /// ObrefenSmartAuthDevice.exe &lt;port&gt; [https|http] [records file] [JBA file]: serves the device's smart
     /// authentication service at https://127.0.0.1:&lt;port&gt;/webservices/office/smart_auth/1 (https by
-    /// default; a self-signed certificate for the port is made when there is none, ../HttpsCertificate.cs), and with a JBA
-    /// file its job based accounting log at /acct/, until killed.
+    /// default; a self-signed certificate for the port is made when there is none, ../HttpsCertificate.cs), and
+    /// with a JBA file its job based accounting log at /acct/, until killed.
     /// </summary>
     public static class Program
     {
