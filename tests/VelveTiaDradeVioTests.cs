@@ -224,6 +224,10 @@ namespace Backend.Tests
         {
             string image = Path.Combine(plugIn.Run, "page.tif");
             File.WriteAllText(image, "scanned page");
+            // An earlier run's scans under the names this one takes (the MFP numbers its jobs from 1; one copy may come first).
+            string earlier = Directory.CreateDirectory(Path.Combine(plugIn.Run, "install", "TempFiles")).FullName;
+            File.WriteAllText(Path.Combine(earlier, "SCAN000001.tif"), "older scan");
+            File.WriteAllText(Path.Combine(earlier, "SCAN000002.tif"), "older scan");
             string shown = plugIn.Panel("scan", plugIn.Ports[2], "open alice", "tickets", "scan " + image, "close");
             Assert.Contains("open: user alice, screen JOBTICKET4CHILD", shown);
             Assert.Contains("tickets: JOBTICKET2", shown);
@@ -232,6 +236,7 @@ namespace Backend.Tests
             Assert.NotNull(mail);
             Assert.Contains("alice@example.org", mail);
             Assert.Contains("c2Nhbm5lZCBwYWdl", mail); // the scanned file, base64
+            Assert.DoesNotContain("b2xkZXIgc2Nhbg", mail);
         }
 
         [Fact]

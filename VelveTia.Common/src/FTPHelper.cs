@@ -34,6 +34,7 @@ namespace VelveTia.Common
             this.user = user;
             this.password = password;
             this.port = port;
+            LocalFileExistOperation = FTPLocalFileExistOperation.write;
         }
 
         private FtpWebRequest Request(string path, string method)
@@ -81,7 +82,7 @@ namespace VelveTia.Common
             return names.ToArray();
         }
 
-        /// <summary>Downloads a file of the folder into localPath (a folder).</summary>
+        /// <summary>Downloads a file of the folder into localPath (a folder), over a local file of the same name unless LocalFileExistOperation is skip.</summary>
         public void DownloadFile(string localPath, string fileName)
         {
             string local = Path.Combine(localPath, fileName);
