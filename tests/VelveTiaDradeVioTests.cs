@@ -236,7 +236,7 @@ namespace Backend.Tests
             Assert.NotNull(mail);
             Assert.Contains("alice@example.org", mail);
             Assert.Contains("c2Nhbm5lZCBwYWdl", mail); // the scanned file, base64
-            Assert.DoesNotContain("b2xkZXIgc2Nhbg", mail);
+            Assert.DoesNotContain("b2xkZXIgc2Nhbg", mail); // the older file, base64
         }
 
         [Fact]
