@@ -330,8 +330,8 @@ namespace Abacus.HP.AgentServices
             try
             {
                 // Width and Length are set in tenths of a millimetre: Letter is 215.9 by 279.4 mm
-                // and Ledger is 279.4 by 431.8 mm. Legal and every unlisted size fall into the
-                // default branch and get the Letter dimensions.
+                // and Ledger is 279.4 by 431.8 mm. Legal is 215.9 by 355.6 mm. Every unlisted size
+                // falls into the default branch and gets the Letter dimensions.
                 switch (page)
                 {
                     case MediaSizeId.MEDIA_SIZE_LETTER:
@@ -343,6 +343,9 @@ namespace Abacus.HP.AgentServices
                         doc.Length = 4318;
                         break;
                     case MediaSizeId.MEDIA_SIZE_LEGAL:
+                        doc.Width = 2159;
+                        doc.Length = 3556;
+                        break;
                     default:
                         doc.Width = 2159;
                         doc.Length = 2794;
