@@ -174,6 +174,11 @@ namespace Abacus.Konica
             bool bRes = false;
             // Create a Setup Manager
             MainControlManagerFacade setupManager = m_SetupCommonManager.CreateSetupManager(m_oDeviceSettings.IPAddress, m_AdminPassword, null, null);
+            if (setupManager == null)
+            {
+                this.SetError("Cannot get OpenAPI Setting of the target MFP.", -1);
+                return false;
+            }
             // Create a Setting
             PrintWithoutAuthSetting printWithoutAuthSetting = new PrintWithoutAuthSetting(bEnable, bEnable);
             printWithoutAuthSetting.Enable = bEnable;
@@ -270,6 +275,7 @@ namespace Abacus.Konica
                 {
                     LogManager.Trace("KonicaSetup.Install", TraceCategoryType.SourceCodeLevelDebugging, "Application already installed. please uninstall first");
                     this.SetError("Another copy of the application is already installed. Please uninstall first before installing the new one", -400);
+                    return false;
                 }
 
                 // If account mapping is turned on, set the limits also
@@ -955,6 +961,13 @@ namespace Abacus.Konica
             // Create a Setup Manager
             MainControlManagerFacade setupManager = m_SetupCommonManager.CreateSetupManager(ipAddress, adminPassword, null, null);
 
+            if (setupManager == null)
+            {
+                statusInfo.Result = false;
+                statusInfo.ErrorInfo = "  Failure. " + Environment.NewLine + "    Cannot get OpenAPI Setting of the target MFP.";
+                return statusInfo;
+            }
+
             // Register the application
             ResApplicationRegistration resApplication = new ResApplicationRegistration();
             // Only a TotalStatus of "1" counts as success. Every other value is reported with the
@@ -982,8 +995,13 @@ namespace Abacus.Konica
             // replaces the authentication manager held by the instance.
             if (!InitSetupManager(ApplicationType.JobManagement))
                 return false;
-            InitializeLogSettings("AbacusLogger", "MFP1", APP_IDENTITY, "10.0.0.203", 50002);
-            RegisterApplication("10.0.0.57", "12345678", m_JobApplicationSetting);
+            InitializeLogSettings("AbacusLogger", m_oDeviceSettings.NodeName, APP_IDENTITY, m_oDeviceSettings.ServerAddress, m_oDeviceSettings.Port);
+            StatusInfo statusInfo = RegisterApplication(m_oDeviceSettings.IPAddress, m_AdminPassword, m_JobApplicationSetting);
+            if (statusInfo.Result != true)
+            {
+                this.SetError(statusInfo.ErrorInfo, -1);
+                return false;
+            }
             return true;
         }
         #endregion
