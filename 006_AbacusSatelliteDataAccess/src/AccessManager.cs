@@ -132,8 +132,11 @@ namespace Abacus.Satellite.DataAccess
                 LogManager.Trace("clenupjobstore", TraceCategoryType.ApplicationTrace, "cleaning the job log");
                 try
                 {
-                    string strSQLCommand = "delete from Tr_JobStore";
-                    int iRowsDeleted = SqlHelper.ExecuteNonQuery(GetCS(), CommandType.Text, strSQLCommand);
+                    int iRowsDeleted = 0;
+                    foreach (string docid in id)
+                    {
+                        iRowsDeleted += SqlHelper.ExecuteNonQuery(GetCS(), CommandType.Text, "delete from Tr_JobStore where storeid=@storeid", new SqlParameter("@storeid", new Guid(docid)));
+                    }
                     Error = iRowsDeleted.ToString();
                     return true;
 
@@ -579,6 +582,7 @@ namespace Abacus.Satellite.DataAccess
                 {
                     try
                     {
+                        iTotal++;
                         strSQLCommand = string.Empty;
                         strSQLCommand = "INSERT INTO TR_Devices(";
                         strSQLCommand += "[DeviceID],";
@@ -705,8 +709,6 @@ namespace Abacus.Satellite.DataAccess
                             tmpCopyBoxName, tmpIPAddress, tmpFollowmeDriverName };
                         strSQLCommand += BuildValuesClause(values.Length, DbType == eDataBaseType.MSAccess);
 
-                        iTotal++;
-
                         if (DbType == eDataBaseType.MSAccess)
                         {
                             if (ExecuteNonQueryOleDB(connection, strSQLCommand, values) < 1)
@@ -734,7 +736,7 @@ namespace Abacus.Satellite.DataAccess
 
 
                     }
-                    catch (Exception ex) { LogManager.Trace("ProcessDevices", ex); }
+                    catch (Exception ex) { LogManager.Trace("ProcessDevices", ex); iFailed++; }
                 }
 
                 
