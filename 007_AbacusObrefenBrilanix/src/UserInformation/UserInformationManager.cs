@@ -63,6 +63,7 @@ namespace Abacus.Obrefen.Brilanix.UserInformation
                         copyDisallowed = oUser.Permissions.DeviceOperation.IsDenied(eDeviceOperationPermissions.Copy);
                         printDisallowed = oUser.Permissions.DeviceOperation.IsDenied(eDeviceOperationPermissions.Print);
                         scanDisallowed = oUser.Permissions.DeviceOperation.IsDenied(eDeviceOperationPermissions.Scan);
+                        faxDisallowed = oUser.Permissions.DeviceOperation.IsDenied(eDeviceOperationPermissions.FAX);
                         IfaxDisallowed = oUser.Permissions.DeviceOperation.IsDenied(eDeviceOperationPermissions.IFax);
                     }
                     // The document is built by concatenation, so every value inserted into it must
@@ -140,8 +141,7 @@ namespace Abacus.Obrefen.Brilanix.UserInformation
                               <usi2:Description>Fax Allowed </usi2:Description>
                               <usi2:Current>Uncountable</usi2:Current>";
 
-                    // faxDisallowed is never set from the permissions, so this limit is always
-                    // NoLimit.
+                    // faxDisallowed is read from the Fax permission above.
                     strUserInfoXML += "<usi2:Limit>" + (faxDisallowed ? "Nonusable" : "NoLimit") + "</usi2:Limit>";
 
                     strUserInfoXML += @"<usi2:Service type=""fax"" colormode=""monochrome""/>
