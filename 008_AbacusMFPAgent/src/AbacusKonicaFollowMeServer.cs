@@ -40,6 +40,10 @@ namespace AbacusMFPAgent
         int AddToMap(string strID)
         {
             int nID = ConvartToID(strID);
+            while (_screenIDMap.ContainsKey(nID.ToString()))
+            {
+                nID++;
+            }
             _screenIDMap.Add(nID.ToString(), strID);
             return nID;
         }
@@ -85,7 +89,7 @@ namespace AbacusMFPAgent
 
         void AddUser(string strIP, LoggedonUser oUser)
         {
-            _userdevicemap.Add(strIP, oUser);
+            _userdevicemap[strIP] = oUser;
         }
 
         void ResetUser(string strIP)
