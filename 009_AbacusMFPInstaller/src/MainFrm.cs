@@ -412,8 +412,20 @@ namespace AbacusMFPInstaller
         /// </summary>
         private void SaveApplicationSettings()
         {
+            if (this.cmbSDKVersion.SelectedItem == null)
+            {
+                System.Windows.Forms.MessageBox.Show("Please select SDK version");
+                return;
+            }
+            int appPort;
+            if (!int.TryParse(this.txtAppPort.Text, out appPort))
+            {
+                System.Windows.Forms.MessageBox.Show("Please enter valid application port");
+                this.txtAppPort.Focus();
+                return;
+            }
             this._SdkVersion = this.cmbSDKVersion.SelectedItem.ToString();
-            this._ApplicationPort = System.Convert.ToInt32(this.txtAppPort.Text);
+            this._ApplicationPort = appPort;
             this._useSSL = this.chkUseSSL.Checked;
             AbacusMFPCommonLib.SettingsWriter Writer = new AbacusMFPCommonLib.SettingsWriter(AbacusMFPCommonLib.eModuleType.Konica);
             Writer.WriteStringValue("konicaapiversion", this._SdkVersion);
