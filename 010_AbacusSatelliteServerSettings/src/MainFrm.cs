@@ -285,10 +285,12 @@ namespace AbacusSatelliteServerSettings
                 MessageBox.Show("Download Cache request submitted to satellite server status=" + status.ToString());
                 return true;
             }
-            catch (Exception)
+            catch (Exception x)
             {
+                LogManagement.LogManager.Trace("ProcessDownload", x);
+                MessageBox.Show("Failed to submit Download Cache request Error =" + x.Message);
             }
-            // Any exception is swallowed, and false is returned with no message to the user.
+            // Any exception is logged and shown to the user, and false is returned.
             return false;
         }
 
@@ -335,6 +337,8 @@ namespace AbacusSatelliteServerSettings
             }
             catch (Exception ex)
             {
+                LogManagement.LogManager.Trace("oserver_RegisterCompleted", ex);
+                MessageBox.Show("Failed to Register Error =" + ex.Message);
             }
             finally
             {
