@@ -43,9 +43,11 @@ namespace Abacus.BEEB
 		private Thread m_spawnedThread;
 		private bool m_bStopThread;
 		private bool m_bCurSpawned;
+		private bool m_bLoginHandedOff;
 		private ObrefenLog log;
 		private bool m_bAsyncStart = true;
 		private string logPath = "";
+		private string m_clientAddress = "";
 
 		[XmlType(Namespace = csSAExtNamespace)]
 		public class PingRequest
@@ -138,6 +140,16 @@ namespace Abacus.BEEB
 			m_spawnedThread = null;
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_spawnedThread != null && !m_bLoginHandedOff)
+			{
+				m_bStopThread = true;
+				m_spawnedThread.Interrupt();
+			}
+			base.Dispose(disposing);
+		}
+
 		public void AsyncStartworkNew()
 		{
 			DebugLog("[Async thread new start]");
@@ -199,6 +211,7 @@ namespace Abacus.BEEB
 				{
 					DebugLog("[Async exception during HandleLogin: " + ex.ToString() + "]");
 				}
+				break;
 			}
 			m_bStopThread = false;
 			m_bAsyncStart = false;
@@ -259,6 +272,7 @@ namespace Abacus.BEEB
 		public override xrxServer.VoidResponse InitAuthenticationSession([XmlArrayItem("AuthDetailXml", Namespace = csSANamespace, IsNullable = false)] [XmlArray(Namespace = csSANamespace)] string[] InitAuthenticationSessionRequest)
 		{
 			string clientAddress = Context.Request.UserHostAddress;
+			m_clientAddress = clientAddress;
 			sharedState = new SharedState(clientAddress);
 			sharedState.SetAuthMediaType(AuthenticateMediaType.None);
 			DebugLog("[InitAuthenticationSession request received...]");
@@ -273,7 +287,7 @@ namespace Abacus.BEEB
 				DebugLog("InitAuthenticationSessionRequest length : " + InitAuthenticationSessionRequest.Length);
 				if (InitAuthenticationSessionRequest.Length >= 1 && InitAuthenticationSessionRequest[0].Length > 16)
 				{
-					DebugLog("xml string : " + InitAuthenticationSessionRequest[0]);
+					DebugLog("xml string length : " + InitAuthenticationSessionRequest[0].Length);
 					try
 					{
 						XmlSerializer payloadSerializer = new XmlSerializer(typeof(cardDataPayload));
@@ -288,8 +302,9 @@ namespace Abacus.BEEB
 								tracks cardTracks = (tracks)payload.cardData.Item;
 								for (int i = 0; i < cardTracks.track.Length; i++)
 								{
-									DebugLog("track " + cardTracks.track[i].trackNumber + " : " + cardTracks.track[i].trackData);
+									DebugLog("track " + cardTracks.track[i].trackNumber);
 								}
+								sharedState.setCardID((cardTracks.track.Select(track => track.trackData).FirstOrDefault(data => !string.IsNullOrWhiteSpace(data)) ?? "").Trim(s_cardDataTrimChars));
 								break;
 
 							case cardReaderType.Proximity:
@@ -299,7 +314,7 @@ namespace Abacus.BEEB
 									proxData.data = proxData.data.TrimStart(s_cardDataTrimChars);
 									proxData.data = proxData.data.TrimEnd(s_cardDataTrimChars);
 									sharedState.setCardID(proxData.data);
-									DebugLog("proxData size : " + proxData.dataSize + " , data : " + proxData.data);
+									DebugLog("proxData size : " + proxData.dataSize);
 									break;
 								}
 
@@ -364,6 +379,7 @@ namespace Abacus.BEEB
 				DebugLog("[async start]");
 				if (1 == g_MultiUseThread)
 				{
+					m_bLoginHandedOff = true;
 					m_spawnedThread.Interrupt();
 				}
 				else
@@ -432,7 +448,7 @@ namespace Abacus.BEEB
 			}
 
 			sharedState = new SharedState(Context.Request.UserHostAddress);
-			DebugLog("Disabling card id " + sharedState.getCardID());
+			DebugLog("Disabling card id");
 			if (CloseSessionRequest.Reason != xrxServer.CloseSessionReasonType.xePowerOn && CloseSessionRequest.SessionID != sharedState.getSessionID())
 			{
 				DebugLog("[Error: NoSuchSession]");
@@ -495,7 +511,7 @@ namespace Abacus.BEEB
 		{
 			DebugLog("[In HandleLogin]");
 			string sessionID = Guid.NewGuid().ToString();
-			string clientAddress = Context.Request.UserHostAddress;
+			string clientAddress = m_clientAddress;
 			sharedState = new SharedState(clientAddress);
 			sharedState.setSessionID(sessionID);
 
@@ -688,7 +704,7 @@ namespace Abacus.BEEB
 					if (user != null)
 					{
 						GrantAccess(response, user);
-						DebugLog("logged on user: " + user.ID + " for card:" + sharedState.getCardID());
+						DebugLog("logged on user: " + user.ID);
 					}
 					else if (sharedState.GetAllowSelfRegistration())
 					{
@@ -736,7 +752,7 @@ namespace Abacus.BEEB
 					if (user != null)
 					{
 						GrantAccess(response, user);
-						DebugLog("logged on user: " + user.ID + " for card:" + sharedState.getCardID());
+						DebugLog("logged on user: " + user.ID);
 					}
 					else
 					{
@@ -811,16 +827,16 @@ namespace Abacus.BEEB
 								if (user != null)
 								{
 									GrantAccess(response, user);
-									DebugLog("first time logged on user: " + user.ID + " for card:" + sharedState.getCardID());
+									DebugLog("first time logged on user: " + user.ID);
 								}
 								else
 								{
-									DebugLog("Get user info by cardID failed. CardID=" + cardID);
+									DebugLog("Get user info by cardID failed.");
 								}
 							}
 							else
 							{
-								DebugLog("Unable to update cardID of user: UserName=" + userName + ", CardID=" + cardID);
+								DebugLog("Unable to update cardID of user: UserName=" + userName);
 								throwAbort("", Resources.LanguageStrings.Get("ERROR_INVALID_USER_OR_PASSWORD"), "Failed", "Failed");
 								response = null;
 							}
@@ -834,7 +850,7 @@ namespace Abacus.BEEB
 								if (user != null)
 								{
 									GrantAccess(response, user);
-									DebugLog("first update logged on user: " + user.ID + " for card:" + sharedState.getCardID());
+									DebugLog("first update logged on user: " + user.ID);
 								}
 								else
 								{
