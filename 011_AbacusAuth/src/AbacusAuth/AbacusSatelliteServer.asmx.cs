@@ -344,6 +344,7 @@ namespace AbacusAuth
                     return false;
                 }
                 string strError = "No data";
+                bool bDevicesFailed = false;
                 if (oCache.IsDeviceCacheChanged)
                 {
                     LogManager.Trace("ProcessCacheRequest", TraceCategoryType.DataProcessing, "--updating devices cache--");
@@ -356,6 +357,7 @@ namespace AbacusAuth
                     else
                     {
                         bStatus = oDataAccess.ProcessDevices(oCache.Devices, out strError);
+                        bDevicesFailed = !bStatus;
                         LogManager.Trace("ProcessCacheRequest", TraceCategoryType.DataProcessing, "Device status=" , bStatus.ToString());
                     }
                 }              
@@ -370,7 +372,7 @@ namespace AbacusAuth
                     }
                     else
                     {
-                        bStatus = oDataAccess.ProcessUsersCache(oCache.Users, out strError);
+                        bStatus = oDataAccess.ProcessUsersCache(oCache.Users, out strError) && !bDevicesFailed;
                         LogManager.Trace("ProcessCacheRequest", TraceCategoryType.DataProcessing, "Users status=" , bStatus.ToString());
                     }
                 }
