@@ -399,7 +399,7 @@ namespace AbacusAuth
         {
             try
             {
-                IResourceReader rr = new ResourceReader("Resource");
+                ResourceSet rr = Resources.Resource.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.CurrentUICulture, true, true);
                 IDictionaryEnumerator IDE = rr.GetEnumerator();
 
                 while(IDE.MoveNext())
@@ -887,6 +887,7 @@ namespace AbacusAuth
                         {
                             oFeatureCopy.allow = bCopyAllow;
 
+                            if (oFeatureCopy.settingconstraints != null)
                             foreach (MFPWebService.ACL_PROPERTY_TYPE pptype in oFeatureCopy.settingconstraints)
                             {
                                 if (pptype.setting != null)
@@ -941,7 +942,7 @@ namespace AbacusAuth
                                         {
                                             stype.Value = false;
                                         }
-                                        else if (stype.sysname.ToLower() == "SINGLE-COLOR".ToLower() || stype.sysname.ToLower() == "DUAL-COLOR".ToLower() || stype.sysname.ToLower() == "TRIPLE-COLOR".ToLower() || stype.sysname.ToLower() == "TRIPLE-FULL-COLOR".ToLower())
+                                        else if (stype.sysname.ToLower() == "SINGLE-COLOR".ToLower() || stype.sysname.ToLower() == "DUAL-COLOR".ToLower() || stype.sysname.ToLower() == "TRIPLE-COLOR".ToLower() || stype.sysname.ToLower() == "TRIPLE-FULL-COLOR".ToLower() || stype.sysname.ToLower() == "FULL-COLOR".ToLower())
                                         {
                                             stype.Value = bColorAllow;
                                         }                                        
