@@ -89,7 +89,7 @@ namespace AbacusAuth
         {
             string lstrHTML = string.Empty;
             int lCurrentPage = 0;
-            int lPageSize = 0;
+            int lPageSize = 10;
             string lstrVal = string.Empty;
             string lstrcp = string.Empty;
 
