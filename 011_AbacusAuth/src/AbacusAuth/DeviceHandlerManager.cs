@@ -539,7 +539,7 @@ namespace AbacusAuth
 
 
 
-                        string txt = _docname + HtmlNewLineFeed;
+                        string txt = System.Web.HttpUtility.HtmlEncode(_docname) + HtmlNewLineFeed;
                         txt += (bColor ? "BW" : "Color") + HtmlNewLineFeed;
                         txt += _size + HtmlNewLineFeed;
                         txt += _pages + HtmlNewLineFeed;
