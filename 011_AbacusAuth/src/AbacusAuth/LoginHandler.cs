@@ -127,7 +127,7 @@ namespace AbacusAuth
             {
                 foreach (string key in keys)
                 {
-                    string[] strings = key.Split(new char[] { '=' });
+                    string[] strings = key.Split(new char[] { '=' }, 2);
                     if (strings != null && strings.Length > 0)
                     {
                         string Key = string.Empty;
