@@ -126,14 +126,13 @@ namespace AbacusAuth
         }
 
         /// <summary>
-        /// Unlike the list request, the page size here defaults to 0 when "ps" is absent. BuildHTML
-        /// then divides by zero, returns empty, and the default table is shown.
+        /// As in the list request, the page size here defaults to 10 when "ps" is absent.
         /// </summary>
         private string ProcessFilterRequest()
         {
             string htmlData = string.Empty;
             int iCurrentPage = 0;
-            int iPageSize = 0;
+            int iPageSize = 10;
             string cpVal = string.Empty;
             string psVal = string.Empty;
 
@@ -579,10 +578,10 @@ namespace AbacusAuth
                 strProjectNumber = this.CurrentPage.Session["selected_project"].ToString();
             }
 
-            // With no project selected in session, a fixed project number is used instead.
+            // With no project selected in session, there is no data to list.
             if (strProjectNumber == String.Empty)
             {
-                strProjectNumber = "006001000";
+                return null;
             }
 
             DataSet ds = null;
