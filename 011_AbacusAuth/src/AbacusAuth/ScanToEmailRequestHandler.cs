@@ -230,7 +230,7 @@ namespace AbacusAuth
                 LogManager.Trace("ProcessEmailRequest", e);
             }
 
-            return true;
+            return false;
         }
 
         public string ProcessAttachment(string filepath)
