@@ -219,12 +219,12 @@ namespace AbacusAuth
             while (e.MoveNext() && e.Current != null)
             {
                 MFPWebService.PROPERTY_SET_TYPE archprop = (MFPWebService.PROPERTY_SET_TYPE)e.Current;
-                // The method returns as soon as it meets a property whose sysname is not
-                // "color-mode". Properties after that one are not examined, so a colour mode
-                // listed after, say, a papersize entry adds nothing.
+                // Properties whose sysname is not "color-mode" are skipped, and the scan goes on
+                // to the next property, so a colour mode listed after, say, a papersize entry
+                // is still counted.
                 if (archprop.sysname != "color-mode") //only consider color-mode type of properties
                 {
-                    return;
+                    continue;
                 }
 
                 if (pt.sheetcount == null) return;
