@@ -52,7 +52,8 @@ namespace AbacusAuth
                 return null;
             }
 
-            string keyGetJobId = ".1.3.6.1.4.1.253.8.59.6.1.1.5";
+            string jobIdRoot = ".1.3.6.1.4.1.253.8.59.6.1.1.5";
+            string keyGetJobId = jobIdRoot;
 
             // Loop wile there are records.
             while (true)
@@ -71,6 +72,12 @@ namespace AbacusAuth
                     foreach (KeyValuePair<Oid, AsnType> entry in result)
                     {
                         kvp = entry;
+                        break;
+                    }
+
+                    // Stop when the walk leaves the job table.
+                    if (!("." + kvp.Key.ToString()).StartsWith(jobIdRoot + ".", StringComparison.Ordinal))
+                    {
                         break;
                     }
 
