@@ -102,7 +102,7 @@ namespace AbacusAuth
             string _html = string.Empty;
 
             int CurrentPageIndex = 0;
-            int PageSize = 0;
+            int PageSize = 10;
             string s_ps = string.Empty;
             string s_cp = string.Empty;
 
