@@ -32,13 +32,12 @@ namespace Obrefen.SNMP
             Timeout = timeout;
             this.GetString = publicStr;
             SetString = privateStr;
-            // Both calls swallow SNMP failures, so this method always returns true even when
-            // nothing was read.
+            // Both calls swallow SNMP failures; the result reports whether both reads succeeded.
             SetType();   
 
                 SetDeviceData();
              
-            return true;
+            return m_device != null && m_deviceDataRead;
         }
         // Set Type
 
@@ -51,16 +50,21 @@ namespace Obrefen.SNMP
                 _getVarList.Add(_getVar);
 
                 // SNMP v1 GET of a single variable; [0] is its only binding. A timeout or error
-                // throws and leaves m_device unchanged.
+                // throws and leaves m_device null.
                 Variable _getVarBinding = Lextm.SharpSnmpLib.Manager.Get(VersionCode.V1, IPEndPoint, CommunityStringRead, _getVarList, Instance.Timeout)[0];
                 m_device = _getVarBinding.Data.ToString();
   }
-            catch { }
+            catch { m_device = null; }
 
         }
         // get device data (indexes)
         public void SetDeviceData()
         {
+            m_processorIndex = null;
+            m_scannerIndex = null;
+            m_printerIndex = null;
+            m_finisherIndexes = null;
+            m_deviceDataRead = false;
             try
             {
                 // Columns 1 to 3 are requested, so each row holds index [n,0], type [n,1] and
@@ -92,6 +96,7 @@ namespace Obrefen.SNMP
                 		  }
                     }
                 }
+                m_deviceDataRead = true;
             }catch { }
         }
 
@@ -205,6 +210,7 @@ namespace Obrefen.SNMP
                 return m_printerIndex;
             }
         }
+        private bool m_deviceDataRead;
         private List<string> m_finisherIndexes;
         public List<string> FinisherIndexes
         {
