@@ -80,18 +80,22 @@ namespace Obrefen.SNMP
             FileInfo CurrentDebugFile = new FileInfo(debugFilename);
 
             // Once the log passes 5,000,000 bytes it is renamed with the current day, e.g.
-            // Debug.xml becomes Debug25-12-2023.xml. A second rotation on the same day would
-            // target an existing name and File.Move would throw.
+            // Debug.xml becomes Debug25-12-2023.xml. A further rotation on the same day adds a
+            // numeric suffix so an existing name is not reused.
             if (CurrentDebugFile != null && CurrentDebugFile.Exists && CurrentDebugFile.Length > 5000000)
             {
                 String NewFile = debugFilename.Replace(".xml", DateTime.Now.ToString("dd-MM-yyyy") + ".xml");
+                int suffix = 1;
+                while (File.Exists(NewFile))
+                    NewFile = debugFilename.Replace(".xml", DateTime.Now.ToString("dd-MM-yyyy") + "_" + suffix++ + ".xml");
 
                 File.Move(debugFilename, NewFile);
+                CurrentDebugFile.Refresh();
                 
             }
 
-            // CurrentDebugFile still reflects the state before the move, so after a rotation
-            // Exists stays true and no fresh root is written before Load.
+            // CurrentDebugFile is refreshed after a rotation, so a fresh root is written before
+            // Load.
             if (!CurrentDebugFile.Exists)
             {
                 XmlDocument debugDoc = new XmlDocument();
@@ -269,6 +273,10 @@ namespace Obrefen.SNMP
                     string lookUpOid = location.InnerText;
 
                     lookUpOid = replaceVariablesInOID(lookUpOid);
+
+                    if (lookUpOid.Contains("X")) {
+                        lookUpOid = lookUpOid.Replace("X", location.Attributes["index"].InnerText);
+                    }
 
                     List<Variable> oids = new List<Variable>();
                     oids.Add(new Variable(new ObjectIdentifier(lookUpOid)));
