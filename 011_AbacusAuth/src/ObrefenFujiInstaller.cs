@@ -132,7 +132,7 @@ public class ObrefenFujiInstaller : AbacusAuth.BaseAjaxHandler
             if (_authenticationmodes.Status != null)
                 __response += "Device status: " + _authenticationmodes.Status + "<br>";
 
-            if (_authenticationmodes.Status.Contains("needReboot"))
+            if (_authenticationmodes.Status != null && _authenticationmodes.Status.Contains("needReboot"))
             {
                 __response += "<b> Device Needs to be Restarted. Click Restart Device Button</b>";
             }
