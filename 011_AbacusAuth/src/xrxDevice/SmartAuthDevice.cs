@@ -23,7 +23,7 @@ namespace xrxDevice {
             }
             System.Net.ServicePointManager.ServerCertificateValidationCallback = (System.Net.Security.RemoteCertificateValidationCallback)System.Delegate.Combine(prevRemoteValidation, _AA_EXECNET_BND__override_delegate);
                 
-                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
             MirrorPlus.FrameWork.LogManagement.LogManager.Trace("SmartAuthDeviceService.SecurityProtocol:" + System.Net.ServicePointManager.SecurityProtocol);
         }
