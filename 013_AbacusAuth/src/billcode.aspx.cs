@@ -49,6 +49,10 @@ namespace AbacusAuth
 						{
 							_isContinueOK = true;
 						}
+						else
+						{
+							_isContinueOK = false;
+						}
 					}
 				}
 			}
