@@ -248,8 +248,8 @@ namespace ASP {
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void @__BuildControlTree(global::ASP.eipfollowmejobs_aspx @__ctrl) {
-            @__ctrl.EnableEventValidation = false;
-            @__ctrl.EnableViewStateMac = false;
+            @__ctrl.EnableEventValidation = true;
+            @__ctrl.EnableViewStateMac = true;
             @__ctrl.ViewStateEncryptionMode = System.Web.UI.ViewStateEncryptionMode.Never;
             this.InitializeCulture();
             @__ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__Render__control1));
@@ -264,11 +264,11 @@ namespace ASP {
                     "t type=\"text/javascript\" src=\"");
             @__w.Write(System.Configuration.ConfigurationManager.AppSettings["WidgetRoot"]);
             this.WriteUTF8ResourceString(__w, 0, 3289, true);
-            __w.Write(_CurrentUser);
+            __w.Write(System.Web.HttpUtility.HtmlAttributeEncode(_CurrentUser));
             __w.Write("\" />\r\n        <input type=\"hidden\" name=\"selected_data\" id=\"selected_data\" value" +
                     "=\"\" />\r\n        <input type=\"hidden\" name=\"user_action\" id=\"user_action\" value=" +
                     "\"\" />\r\n        <input type=\"hidden\" name=\"deviceserial\" id=\"deviceserial\" value=\"");
-            __w.Write(_DeviceSerial);
+            __w.Write(System.Web.HttpUtility.HtmlAttributeEncode(_DeviceSerial));
             this.WriteUTF8ResourceString(__w, 3289, 1228, true);
             __w.Write(Session["DisplayWidth"]);
             __w.Write("\" size=\"");
