@@ -63,8 +63,8 @@ namespace ASP {
         /// </remarks>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void @__BuildControlTree(global::ASP.eipjoboptions_aspx @__ctrl) {
-            @__ctrl.EnableEventValidation = false;
-            @__ctrl.EnableViewStateMac = false;
+            @__ctrl.EnableEventValidation = true;
+            @__ctrl.EnableViewStateMac = true;
             @__ctrl.ViewStateEncryptionMode = global::System.Web.UI.ViewStateEncryptionMode.Never;
             @__ctrl.EnableViewState = false;
             this.InitializeCulture();
