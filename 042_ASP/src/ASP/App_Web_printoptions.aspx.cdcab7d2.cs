@@ -36,7 +36,7 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void @__BuildControlTree(ASP.printoptions_aspx __ctrl) {
             __ctrl.EnableEventValidation = false;
-            __ctrl.EnableViewStateMac = false;
+            __ctrl.EnableViewStateMac = true;
             __ctrl.ViewStateEncryptionMode = System.Web.UI.ViewStateEncryptionMode.Never;
             this.InitializeCulture();
             __ctrl.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__Render__control1));
