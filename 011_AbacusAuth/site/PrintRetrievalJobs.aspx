@@ -7,7 +7,7 @@
 <script type="text/javascript">
 list_size = <%= _pagesize %>;
 list_pages = <%= _maxpages %>;
-function load() { if (_ge("list").innerHTML == "") loadlist("AJAXHandler.aspx?tp=jobs"); }
+function load() { list_url = "AJAXHandler.aspx?tp=jobs"; if (_ge("list").innerHTML == "") loadlist(list_url); }
 function joboperation(operation, page) {
     if (_ge("selected_data").value == "") return;
     document.forms[0].action = page;

@@ -94,8 +94,10 @@ namespace AbacusAuth
             {
                 Session["DeviceSession"] = oSession;
 
+                CheckForObrefenDevice();
                 ProcessUsagePermissions();
                 ProcessRequest();
+                ProcessDisplayJobs();
 
             }
             else
