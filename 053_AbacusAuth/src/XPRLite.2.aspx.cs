@@ -59,7 +59,7 @@ namespace AbacusAuth
         private void ReadPrintSettings()
         {
             StringBuilder debugmessage = new StringBuilder();
-            System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             // device serial will come from different places depending
             // on platform. In Samsung, xesinfo object parameters not currently
@@ -235,7 +235,7 @@ namespace AbacusAuth
             
             try
             {
-                _enable_print_options = HttpSettings.CheckShowOptions();
+                _enable_print_options = _enable_print_options || (HttpSettings.CheckShowOptions() && _deviceType != DeviceType.Obrefen && _deviceType != DeviceType.ObrefenAltaLink);
             }
             catch(Exception ee)
             {
