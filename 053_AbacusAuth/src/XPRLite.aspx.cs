@@ -190,7 +190,7 @@ namespace AbacusAuth
 
 
             // the no authentication URL for Fuji passes User and Serial in the query string
-            if (Request.QueryString["User"] != null)
+            if (Request.QueryString["User"] != null && _userName.Length == 0)
             {
                 _userName = Request.QueryString["User"];
             }
@@ -313,7 +313,7 @@ namespace AbacusAuth
                         _deviceSerialNumber = sharpSession.Device.SerialNumber;
                     }
 
-                    if (_userName.Length == 0)
+                    if (_userName.Length == 0 || _userName == Request.QueryString["User"])
                     {
                         // for first time login, user should press Login button
 
