@@ -132,7 +132,7 @@ namespace AppCommLib
             if (BrowserEvent != null)
             {
                 //ブラウザからのデータを取得
-                m_BrowserEventArgs = new BrowserEventArgs();
+                BrowserEventArgs m_BrowserEventArgs = new BrowserEventArgs();
 
                 m_BrowserEventArgs.FunctionID = id;
                 m_BrowserEventArgs.IPAddress = (String)receiveData["ip"];
