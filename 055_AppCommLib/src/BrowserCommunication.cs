@@ -90,10 +90,11 @@ namespace AppCommLib
         }
 
         //サーバー起動
-        public void ServerStart(int port)
+        public bool ServerStart(int port)
         {
             m_Server = new TcpIpServer(port);
             m_Server.ReceiveEvent += this.ReceiveEvent;
+            return m_Server.errorException == null;
         }
         //サーバー停止
         public void ServerStop()

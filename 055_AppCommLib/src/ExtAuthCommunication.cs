@@ -35,10 +35,11 @@ namespace AppCommLib
             ServerStop();
         }
 
-        public void ServerStart(int port)
+        public bool ServerStart(int port)
         {
             m_Server = new TcpIpServer(port);
             m_Server.ReceiveEvent += new TcpIpServer.ReceiveEventHandler(this.ReceiveEvent);
+            return m_Server.errorException == null;
         }
 
         public void ServerStop()

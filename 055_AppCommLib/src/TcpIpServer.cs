@@ -181,6 +181,8 @@ namespace AppCommLib
                 catch (SocketException exc)
                 {
                     logger.Error("SocketException" + exc.Message);
+                    // 次の接続を待てるようにする。
+                    serverSoc.BeginAccept(new AsyncCallback(this.AcceptCallback), serverSoc);
                 }
                 catch (ArgumentNullException exc)
                 {
@@ -231,6 +233,8 @@ namespace AppCommLib
             catch (SocketException exc)
             {
                 isSuccess = false;
+                this.m_ErrorMes = exc.Message;
+                this.m_Exception = exc;
                 logger.Error("SocketException" + exc.Message);
             }
             catch (ArgumentNullException exc)
@@ -319,9 +323,17 @@ namespace AppCommLib
             {
                 try
                 {
-                    client.Receive(readBuffer);
+                    int readLength = client.Receive(readBuffer);
                     System.Text.Encoding enc = System.Text.Encoding.GetEncoding("utf-8");
-                    receiveMes = System.Text.Encoding.UTF8.GetString(readBuffer);
+                    MemoryStream received = new MemoryStream();
+                    received.Write(readBuffer, 0, readLength);
+                    // 残りのデータを受信する
+                    while (readLength > 0 && client.Available > 0)
+                    {
+                        readLength = client.Receive(readBuffer);
+                        received.Write(readBuffer, 0, readLength);
+                    }
+                    receiveMes = System.Text.Encoding.UTF8.GetString(received.ToArray());
                 }
                 catch (SocketException exc)
                 {
