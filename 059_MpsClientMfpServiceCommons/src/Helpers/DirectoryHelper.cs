@@ -29,7 +29,15 @@ namespace Mps.Client.Mfp.Service.Commons.Helpers
             {
                 // The folderName is used as a search pattern, so wildcard characters in it widen
                 // the match.
-                DirectoryInfo[] possibleFolders = folder.GetDirectories(folderName, SearchOption.AllDirectories);
+                DirectoryInfo[] possibleFolders;
+                try
+                {
+                    possibleFolders = folder.GetDirectories(folderName, SearchOption.AllDirectories);
+                }
+                catch (System.UnauthorizedAccessException)
+                {
+                    possibleFolders = new DirectoryInfo[0];
+                }
 
                 // if there are options, check if they meet the extra criteria
                 if (possibleFolders.Any())
