@@ -86,8 +86,8 @@ namespace Mps.Client.Mfp.Service.Commons.Utilities.Implementation
             {
                 try
                 {
-                    // ReadCertificateFromDisk swallows its own errors, so a file that cannot be
-                    // read or parsed can still be added here as an empty certificate object.
+                    // ReadCertificateFromDisk throws when a file cannot be read or parsed, so the
+                    // file is logged below and skipped.
                     var cert = ReadCertificateFromDisk(fileName);
                     returnList.Add(cert);
 
@@ -103,8 +103,7 @@ namespace Mps.Client.Mfp.Service.Commons.Utilities.Implementation
         }
 
         /// <summary>
-        /// Never throws for unreadable or invalid files: it logs and returns the certificate as
-        /// constructed, without imported data.
+        /// Logs and rethrows when a file is unreadable or not a valid certificate.
         /// </summary>
         private X509Certificate2 ReadCertificateFromDisk(string path)
         {
@@ -130,11 +129,13 @@ namespace Mps.Client.Mfp.Service.Commons.Utilities.Implementation
             {
                 _logger.Deployment.LogError(Vendor.DEPLOYMENT, ex,
                     "Exception caught in [CertificateProvider.ReadCertificateFromDisk] Installer does not have access to that type of file.");
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.Deployment.LogError(Vendor.DEPLOYMENT, ex,
                     "Exception caught in [CertificateProvider.ReadCertificateFromDisk] Installer does not have access to that type of file.");
+                throw;
             }
             return cert;
         }
