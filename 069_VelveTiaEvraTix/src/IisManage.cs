@@ -125,17 +125,18 @@ namespace VelveTia.EvraTix
             // CreateNewSite takes the site comment, an array of bindings and the root folder,
             // which is the "web" subfolder of installPath.
             object[] param = new object[] { siteName, new  object[] {siteCom}, siteDirPath};
-            iisVDir.Invoke("CreateNewSite", param);//创建站点
-            iisVDir.Properties["AccessExecute"][0] = true;
-            iisVDir.Properties["AccessScript"][0] = true;
-            iisVDir.Properties["AuthAnonymous"][0] = true;
-            iisVDir.Properties["AccessRead"][0] = true;
-            iisVDir.Properties["AccessWrite"][0] = true;
-            iisVDir.CommitChanges();
+            object newSiteNum = iisVDir.Invoke("CreateNewSite", param);//创建站点
+            DirectoryEntry siteRoot = new DirectoryEntry(string.Format(@"IIS://localhost/w3svc/{0}/Root", newSiteNum));
+            siteRoot.Properties["AccessExecute"][0] = true;
+            siteRoot.Properties["AccessScript"][0] = true;
+            siteRoot.Properties["AuthAnonymous"][0] = true;
+            siteRoot.Properties["AccessRead"][0] = true;
+            siteRoot.Properties["AccessWrite"][0] = false;
+            siteRoot.CommitChanges();
 
-            // The site number is assigned by CreateNewSite, so it is looked up by name again
-            // before the site is started.
-            string webpath = string.Format(@"IIS://localhost/w3svc/{0}", GetWebSiteNum(siteName));
+            // The site number is assigned by CreateNewSite, and that number is used to start
+            // the site.
+            string webpath = string.Format(@"IIS://localhost/w3svc/{0}", newSiteNum);
             DirectoryEntry site = new DirectoryEntry(webpath);
             site.Invoke("Start", new object[0]);         
         }
@@ -166,9 +167,8 @@ namespace VelveTia.EvraTix
         }
         public static string GetWebSiteNum(string siteName)
         {
-            // siteName is used as a regular expression, so it matches anywhere in the text and any
-            // regex characters in it take effect; the first site that matches wins.
-            Regex rx = new Regex(siteName);
+            // siteName must match the whole text literally; the first site that matches wins.
+            Regex rx = new Regex("^" + Regex.Escape(siteName) + "$");
             string comment;
             string iisPath = string.Format(@"IIS://localhost/w3svc");
             DirectoryEntry iisVDir = new DirectoryEntry(iisPath);
@@ -176,8 +176,8 @@ namespace VelveTia.EvraTix
             {
                 if (child.SchemaClassName == "IIsWebServer")
                 {
-                    // Bindings are tested before the site comment, so a name that also occurs
-                    // inside another site's binding text selects that site.
+                    // Bindings are tested before the site comment, so a name equal to another
+                    // site's binding text selects that site.
                     if (child.Properties["ServerBindings"].Value != null)
                     {
                         comment = child.Properties["ServerBindings"].Value.ToString();
@@ -264,7 +264,7 @@ namespace VelveTia.EvraTix
                 newapp.Properties["AccessRead"][0] = true;
                 newapp.Properties["AccessExecute"][0] = true;
                 newapp.Properties["AccessScript"][0] = true;
-                newapp.Properties["AccessWrite"][0] = true;
+                newapp.Properties["AccessWrite"][0] = false;
                 newapp.Properties["Path"][0] = physicalDir;
                 newapp.Invoke("AppCreate", true);//为此虚拟目录创建应用程序，　true的话就启用，false为不启用，为基本目录创建
                 
@@ -291,7 +291,7 @@ namespace VelveTia.EvraTix
 
                 iisRoot = new DirectoryEntry("IIS://localhost/W3SVC/1/root");
                 // The object is removed by its metabase class and name from the root of site 1.
-                iisRoot.Invoke("Delete", new object[] { "IIsVirtualDir", virtualdirname });
+                iisRoot.Invoke("Delete", new object[] { "IIsWebVirtualDir", virtualdirname });
                 iisRoot.CommitChanges();
             }
             catch (Exception err)
