@@ -92,7 +92,7 @@ namespace VelveTia.EvraTix.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap UDS {
             get {
-                object obj = ResourceManager.GetObject("FORMULA 1", resourceCulture);
+                object obj = ResourceManager.GetObject("UDS", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
