@@ -80,6 +80,7 @@ namespace InstallerTemporaryEncryption
             }
             catch(Exception ex)
             {
+                Environment.ExitCode = 1;
                 if (ex.InnerException != null)
                 {
                     System.Diagnostics.EventLog.WriteEntry("DMSA for SIMS Installer Encryption", ex.Message + Environment.NewLine + ex.InnerException, System.Diagnostics.EventLogEntryType.Error, 0);
