@@ -63,6 +63,8 @@ namespace Mps.Client.Mfp.Canon.Deployment
             // no desktop session.
             chromeOptions.AddArgument("--headless");
             IWebDriver Driver = new ChromeDriver(chromeOptions);
+            try
+            {
             SuccessFlag = false;
             // Every step below assumes the admin session opened here; the printer's pages are only
             // reachable after this login.
@@ -87,8 +89,12 @@ namespace Mps.Client.Mfp.Canon.Deployment
             // Returns to the printer's top page so the restart starts from a known page.
             Driver.Url = DeviceAddress;
             RestartPrinter(Driver);
+            }
+            finally
+            {
             Driver.Close();
             Driver.Quit();
+            }
             // True only if the last install step that set the flag succeeded; on the licence path
             // the applet result overwrites the login result.
             return SuccessFlag;
@@ -99,12 +105,18 @@ namespace Mps.Client.Mfp.Canon.Deployment
             ChromeOptions chromeOptions = new ChromeOptions();
             chromeOptions.AddArgument("--headless");
             IWebDriver Driver = new ChromeDriver(chromeOptions);
+            try
+            {
             // The applet is removed before the login service, the reverse of the install order.
             DeviceLogin(Driver);
             UnInstallPrintReleaseApp(Driver);
             UnInstallLoginService(Driver);
+            }
+            finally
+            {
             Driver.Close();
             Driver.Quit();
+            }
         }
 
         public bool IsInstalled()
@@ -113,6 +125,8 @@ namespace Mps.Client.Mfp.Canon.Deployment
             ChromeOptions chromeOptions = new ChromeOptions();
             chromeOptions.AddArgument("--headless");
             IWebDriver Driver = new ChromeDriver(chromeOptions);
+            try
+            {
             DeviceLogin(Driver);
 
             // Opening the system application page can land on an access error; the printer then
@@ -124,9 +138,7 @@ namespace Mps.Client.Mfp.Canon.Deployment
                 RestartPrinter(Driver);
                 WaitForRestartPrinter(Driver);
                 DeviceLogin(Driver);
-                Driver.FindElement(By.ClassName("App1_4")).Click();
-                Driver.FindElement(By.XPath("//*[@id='navigation']/ul[5]/li/ul/li[3]")).Click();
-                Driver.FindElement(By.XPath("//*[@id='contents']/div[3]/div/ul/li[7]/a")).Click();
+                Driver.FindElement(By.ClassName("App2_1")).Click();
             }
 
             Driver.FindElement(By.Id("smsui_id_common_menubar_link_exSysAppMng")).Click();
@@ -146,8 +158,12 @@ namespace Mps.Client.Mfp.Canon.Deployment
                 }
                 i++;
             }
+            }
+            finally
+            {
             Driver.Close();
             Driver.Quit();
+            }
             return loginAppStatus;
         }
 
@@ -353,12 +369,15 @@ namespace Mps.Client.Mfp.Canon.Deployment
 
         private void UnInstallPrintReleaseApp(IWebDriver Driver)
         {
-            WaitForElement(Driver, "smsui_id_common_menubar_link_exSysAppMng");
-            Driver.FindElement(By.Id("smsui_id_common_header_link_portal")).Click();
+            if (IsElementVisible(Driver, By.Id("smsui_id_common_header_link_portal")))
+            {
+                WaitForElement(Driver, "smsui_id_common_menubar_link_exSysAppMng");
+                Driver.FindElement(By.Id("smsui_id_common_header_link_portal")).Click();
+            }
             Driver.FindElement(By.ClassName("App2_2")).Click();
-            // Looks for the login service name anywhere in the page, and the action buttons always
+            // Looks for the applet name anywhere in the page, and the action buttons always
             // target the first table row.
-            if (Driver.PageSource.Contains(LOGIN_APP_NAME))
+            if (Driver.PageSource.Contains(PRINT_APP_NAME))
             {
                 // The app is stopped, then its licence is disabled and deleted, and only then is
                 // it uninstalled; the uninstall step depends on that order.
@@ -388,7 +407,6 @@ namespace Mps.Client.Mfp.Canon.Deployment
                 DeviceLogin(Driver);
                 Driver.FindElement(By.ClassName("App2_2")).Click();
                 Driver.FindElement(By.Id("smsui_id_common_menubar_link_exSysAppMng")).Click();
-                Driver.FindElement(By.Id("smsui_id_loginAppMng_loginAppTable_btn_uninstall_1")).Click();
                 Driver.FindElement(By.Id("smsui_id_loginAppMng_loginAppTable_link_appName_1")).Click();
                 Driver.FindElement(By.Id("smsui_id_appLicInfo_button_licenseMng")).Click();
                 Driver.FindElement(By.Id("smsui_id_appLicMng_btn_disableLic")).Click();
