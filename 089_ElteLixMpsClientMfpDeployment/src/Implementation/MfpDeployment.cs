@@ -102,9 +102,9 @@ namespace ElteLix.Mps.Client.Mfp.Deployment.Implementation
                 _logger.Deployment.Log(Constants.Vendor.Evritro, "[MfpDeployment.Install]", Array.Empty<object>());
                 foreach (var kv in setupDetails)
                 {
-                    // Any key containing "pass" in any case, such as "AdminPassword", has its
+                    // Any key containing "pass" or "token" in any case, such as "AdminPassword", has its
                     // value masked in the log; other values are logged as given.
-                    if(kv.Key.IndexOf("pass", StringComparison.OrdinalIgnoreCase) >= 0)
+                    if(kv.Key.IndexOf("pass", StringComparison.OrdinalIgnoreCase) >= 0 || kv.Key.IndexOf("token", StringComparison.OrdinalIgnoreCase) >= 0)
                         _logger.Deployment.Log(Constants.Vendor.Evritro, $"[MfpDeployment.Install] Key: {kv.Key} Value: ******* ", Array.Empty<object>());
                     else
                         _logger.Deployment.Log(Constants.Vendor.Evritro, $"[MfpDeployment.Install] Key: {kv.Key} Value: {kv.Value} ", Array.Empty<object>());
