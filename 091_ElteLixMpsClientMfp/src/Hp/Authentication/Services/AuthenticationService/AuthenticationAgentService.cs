@@ -101,8 +101,8 @@ namespace ElteLix.Mps.Client.Mfp.Hp.Authentication.Services.AuthenticationServic
         }
 
         /// <summary>
-        /// Exceptions are logged and swallowed; in that case postPrompt is still the freshly
-        /// created object, so its PostPromptResult may be unset.
+        /// Exceptions are logged and answered with an Error post-prompt result, so the device
+        /// always receives a result code.
         /// </summary>
         public PostPromptResult GetPostPromptResult(
             string authenticationContextId,
@@ -172,6 +172,13 @@ namespace ElteLix.Mps.Client.Mfp.Hp.Authentication.Services.AuthenticationServic
             catch (Exception e)
             {
                 _logger.Runtime.LogError(Vendor.Hp, "[AuthenticationAgentService.GetPostPromptResult]error with context Id '" + serverContextId + "'. ", e);
+                var errorDetails = new PostPromptResultDetails()
+                {
+                    PostPromptResultCode = PostPromptResultCode.Error,
+                    CardId = "Not Set",
+                    UserDetailsResult = new GetUserDetailsResult { Success = false, ErrorMessage = global::Resources.Auth.GlobalResource.DEFAULT_ERROR_MESSAGE }
+                };
+                _promptResultProviderFactory().ConstructPostPromptResult(errorDetails, out postPrompt);
             }
             return postPrompt.PostPromptResult;
         }
