@@ -71,10 +71,9 @@ namespace Mps.Client.Mfp.Km.Deployment.Implementation
         pullPrintApplicationInfo.FunctionVersion.ApplicationType = ApplicationType.PullApplication;
         pullPrintApplicationInfo.FunctionVersion.Major = PullPrintProvisioningOptions.AppConfig.FunctionVersionMajor;
         pullPrintApplicationInfo.FunctionVersion.Minor = PullPrintProvisioningOptions.AppConfig.FunctionVersionMinor;
-        // Major and minor are joined as decimal text before parsing, so 3 and 5 give "35" and
-        // pass; 4 and 0 give "40" and pass, but 3 and 10 give "310", and a negative minor such as
-        // 3 and -1 gives "3-1", which makes Convert.ToInt32 throw FormatException.
-        if (Convert.ToInt32(Convert.ToString(pullPrintApplicationInfo.FunctionVersion.Major) + Convert.ToString(pullPrintApplicationInfo.FunctionVersion.Minor)) >= 35)
+        // Major and minor are compared as numbers against 3.5, so 3 and 5 pass, 4 and 0 pass,
+        // 3 and 10 pass, and 2 and 10 do not.
+        if (Convert.ToInt32(pullPrintApplicationInfo.FunctionVersion.Major) > 3 || (Convert.ToInt32(pullPrintApplicationInfo.FunctionVersion.Major) == 3 && Convert.ToInt32(pullPrintApplicationInfo.FunctionVersion.Minor) >= 5))
         {
             // Only versions at or above the threshold need the solution key file; below it a
             // missing file is not checked and setup continues.
