@@ -314,9 +314,9 @@ namespace Mps.Client.Mfp.MessageQueue.Implementation
                 };
                 var jobsReleased = await _sppJobsService.ReleaseAllJobsAsync(token, request, "hp");
 
-                // The result is true only when no job reports Success, and an empty job list also
-                // gives true.
-                return jobsReleased.Jobs.All(j => j.ReleaseStatus != JobReleaseStatus.Success);
+                // The result is true only when every job reports Success, and an empty job list
+                // gives false.
+                return jobsReleased.Jobs.Any() && jobsReleased.Jobs.All(j => j.ReleaseStatus == JobReleaseStatus.Success);
             }
             catch (Exception exception)
             {
