@@ -82,7 +82,8 @@ namespace Mps.Client.Mfp.SecureJobIndexerProxy.Implementations
             Guid customerId, Guid assetId, CancellationToken cancellationToken = default(CancellationToken))
         {
             // A null result is treated as a cache miss, so a null is fetched again on every call.
-            var cachedValue = _cache.GetValue<SecurePrinterSettingsResponse>(customerId, _deviceSettingsCacheKey);
+            var deviceSettingsKey = $"{_deviceSettingsCacheKey}:{assetId}";
+            var cachedValue = _cache.GetValue<SecurePrinterSettingsResponse>(customerId, deviceSettingsKey);
             if (cachedValue != null)
             {
                 return cachedValue;
@@ -90,7 +91,7 @@ namespace Mps.Client.Mfp.SecureJobIndexerProxy.Implementations
 
             var response = await GetUncachedDeviceSettingsAsync(customerId, assetId, cancellationToken);
             // A 404 yields an empty response, and that empty response is cached like a real one.
-            _cache.SetValue(customerId, _deviceSettingsCacheKey, response);
+            _cache.SetValue(customerId, deviceSettingsKey, response);
             return response;
         }
 
