@@ -425,7 +425,7 @@ namespace Mps.Client.Mfp.Service.Services
                 config.Element("SnmpV2GetCommunityName").SetValue(encGetName);
                 // The flag written is the result of Encrypt, so the stored value and its flag stay
                 // consistent.
-                config.Element("SnmpV2GetCommunityNameEncrypted").SetValue(getEncrypted);
+                config.SetElementValue("SnmpV2GetCommunityNameEncrypted", getEncrypted);
                 needsSave = true;
             }
             // The set community, V3 passwords and LDAP password below repeat the same
@@ -441,7 +441,7 @@ namespace Mps.Client.Mfp.Service.Services
             {
                 setEncrypted = SimpleAesEncryptor.Encrypt(SnmpV2SetCommunityName, out var encSetName);
                 config.Element("SnmpV2SetCommunityName").SetValue(encSetName);
-                config.Element("SnmpV2SetCommunityNameEncrypted").SetValue(setEncrypted);
+                config.SetElementValue("SnmpV2SetCommunityNameEncrypted", setEncrypted);
                 needsSave = true;
             }
             // When no account name is configured, "Xadmin" is used.
@@ -457,7 +457,7 @@ namespace Mps.Client.Mfp.Service.Services
             {
                 v3Encrypted = SimpleAesEncryptor.Encrypt(SnmpV3AdministratorAccountPassword, out var encV3Name);
                 config.Element("SnmpV3AdministratorAccountPassword").SetValue(encV3Name);
-                config.Element("SnmpV3AdministratorAccountPasswordEncrypted").SetValue(v3Encrypted);
+                config.SetElementValue("SnmpV3AdministratorAccountPasswordEncrypted", v3Encrypted);
                 needsSave = true;
             }
 
@@ -480,7 +480,7 @@ namespace Mps.Client.Mfp.Service.Services
             {
                 v3PrivacyEncrypted = SimpleAesEncryptor.Encrypt(SnmpV3PrivacyPassword, out var encPass);
                 config.Element("SnmpV3PrivacyPassword").SetValue(encPass);
-                config.Element("SnmpV3PrivacyPasswordEncrypted").SetValue(v3PrivacyEncrypted);
+                config.SetElementValue("SnmpV3PrivacyPasswordEncrypted", v3PrivacyEncrypted);
                 needsSave = true;
             }
             // A missing setting defaults to AES, but a value that does not parse falls back to
@@ -505,7 +505,7 @@ namespace Mps.Client.Mfp.Service.Services
             {
                 ldapEncrypted = SimpleAesEncryptor.Encrypt(LdapPassword, out var encLdapPassword);
                 config.Element("LdapPassword").SetValue(encLdapPassword);
-                config.Element("LdapPasswordEncrypted").SetValue(ldapEncrypted);
+                config.SetElementValue("LdapPasswordEncrypted", ldapEncrypted);
                 needsSave = true;
             }
             MasterConfigFilePath = AppDataLocator.GetFile(Vendor.Obrefen, "MasterConfig.xml");
