@@ -154,8 +154,8 @@ namespace Mps.Client.Mfp.WebHost.Implementation
         }
 
         /// <summary>
-        /// Reads a query parameter from the first "Referrer" header value. The key check ignores
-        /// case, but the indexer lookup that follows uses id exactly as given.
+        /// Reads a query parameter from the first "Referrer" header value. The key is matched
+        /// without regard to case.
         /// </summary>
         private string ExtractIdFromReferrerQuery(IDictionary<string, IEnumerable<string>> headers, string id)
         {
@@ -173,9 +173,10 @@ namespace Mps.Client.Mfp.WebHost.Implementation
 
                         if (queryString != null)
                         {
-                            if (queryString.AllKeys.Contains(id, StringComparer.OrdinalIgnoreCase))
+                            var matchedKey = queryString.AllKeys.FirstOrDefault(k => string.Equals(k, id, StringComparison.OrdinalIgnoreCase));
+                            if (matchedKey != null)
                             {
-                                extracted = queryString[id];
+                                extracted = queryString[matchedKey];
                             }
                         }
                     }
