@@ -98,9 +98,13 @@ namespace Mps.Client.Mfp.WebHost.Implementation
                 response.Version = themeResponse.Version;
                 if (themeResponse.Mfp != null)
                 {
-                    // BuildTheme replaces the whole object, so the Version set above is lost and
-                    // the default images are not merged in.
+                    // BuildTheme replaces the whole object, so the Version and the default images
+                    // are applied again below.
                     response = Theme.BuildTheme(themeResponse, themeName, _unstyledCss);
+                    response.Version = themeResponse.Version;
+                    response.FinishingOptionsImageSourceValues = MergeDefaults(_defaultTheme.FinishingOptionsImageSourceValues, response.FinishingOptionsImageSourceValues);
+                    response.ImageSourceValues = MergeDefaults(_defaultTheme.ImageSourceValues, response.ImageSourceValues);
+                    response.VendorLogoImageSourceValues = MergeDefaults(_defaultTheme.VendorLogoImageSourceValues, response.VendorLogoImageSourceValues);
                 }
             }
             catch (Exception e)
@@ -118,6 +122,19 @@ namespace Mps.Client.Mfp.WebHost.Implementation
         public Theme GetDefaultTheme()
         {
             return _defaultTheme;
+        }
+
+        private static Dictionary<string, T> MergeDefaults<T>(IEnumerable<KeyValuePair<string, T>> defaults, IEnumerable<KeyValuePair<string, T>> values)
+        {
+            var merged = defaults.ToDictionary(kv => kv.Key, kv => kv.Value);
+            if (values != null)
+            {
+                foreach (var kv in values)
+                {
+                    merged[kv.Key] = kv.Value;
+                }
+            }
+            return merged;
         }
 
         private string GetUnstyledCss(string cssPath)
