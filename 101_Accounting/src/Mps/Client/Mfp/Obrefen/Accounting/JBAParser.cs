@@ -203,15 +203,18 @@ namespace Mps.Client.Mfp.Obrefen.Accounting
 
             JBAJob job = null;
 
-            // These lookups sit outside the try, so a section without job-identifier or job-owner
-            // throws up to ParseJBAString and ends the whole parse.
-            string xrxJobId = jobParams[JBA_JOB_ID];
-            string jobOwner = jobParams[JBA_JOB_OWNER];
+            // These lookups sit inside the try, so a section without job-identifier or job-owner
+            // gives a null job and the parse goes on with the next section.
+            string xrxJobId = null;
+            string jobOwner = null;
 
-            _logger.Log(Vendor.OBREFEN, "Processing job: " + xrxJobId);
-            _logger.Log(Vendor.OBREFEN, "Job Owner: " + jobOwner);
             try
             {
+                xrxJobId = jobParams[JBA_JOB_ID];
+                jobOwner = jobParams[JBA_JOB_OWNER];
+
+                _logger.Log(Vendor.OBREFEN, "Processing job: " + xrxJobId);
+                _logger.Log(Vendor.OBREFEN, "Job Owner: " + jobOwner);
                 string jobId = (jobParams.ContainsKey(JBA_SYSTEM_JOB_ID)) ? jobParams[JBA_SYSTEM_JOB_ID] : "<Unknown system Job ID>";
                 string jobType = (jobParams.ContainsKey(JBA_SYSTEM_JOB_TYPE)) ? jobParams[JBA_SYSTEM_JOB_TYPE] : "";
 
@@ -406,13 +409,15 @@ namespace Mps.Client.Mfp.Obrefen.Accounting
                 string[] data = mediaBlock.Split(',');
                 if (data.Length >= 4)
                 {
-                    // The sheet count is read but never added to the totals.
+                    // The sheet count is counted as mono when the block has no mono/color split.
                     int.TryParse(data[3], out sheetCount); // this attribute includes only simplex impressions
                     if (data.Length >= 7)
                     {
                         int.TryParse(data[5], out monoCount);
                         int.TryParse(data[6], out colorCount);
                     }
+                    else
+                        monoCount = sheetCount;
                 }
 
                 numMono += monoCount;
