@@ -66,14 +66,14 @@ namespace Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy {
         [System.ServiceModel.ServiceKnownType(typeof(AttributedURI))]
         GetDADHDefaultApplicationResponse GetDADHDefaultApplication(GetDADHDefaultApplicationRequest request);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetPathwayDefaultAp" +
-            "plication", ReplyAction="*")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.NoSuchApplication), Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetPathwayDefaultAp" +
-            "plication", Name="NoSuchApplication")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.FunctionalityNotSupported), Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetPathwayDefaultAp" +
-            "plication", Name="FunctionalityNotSupported")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.ApplicationNotEnabled), Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetPathwayDefaultAp" +
-            "plication", Name="ApplicationNotEnabled")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetDADHDefaultAppli" +
+            "cation", ReplyAction="*")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.NoSuchApplication), Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetDADHDefaultAppli" +
+            "cation", Name="NoSuchApplication")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.FunctionalityNotSupported), Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetDADHDefaultAppli" +
+            "cation", Name="FunctionalityNotSupported")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Mps.Client.Mfp.Obrefen.Deployment.UiConfigServiceProxy.ApplicationNotEnabled), Action="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetDADHDefaultAppli" +
+            "cation", Name="ApplicationNotEnabled")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
         [System.ServiceModel.ServiceKnownType(typeof(AttributedURI))]
         SetDADHDefaultApplicationResponse SetDADHDefaultApplication(SetDADHDefaultApplicationRequest request);
