@@ -80,7 +80,7 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
 
                     // The set counts as successful only when ErrorStatus is 0, which means
                     // noError.
-                    success = response.Pdu().ErrorStatus.ToInt32() == 0;
+                    success = !(response is ReportMessage) && response.Pdu().ErrorStatus.ToInt32() == 0;
                 }                
                 else if(response.Pdu().ErrorStatus.ToInt32() == 0)
                 {                    
