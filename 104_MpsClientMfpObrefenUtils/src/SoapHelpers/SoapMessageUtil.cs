@@ -11,9 +11,9 @@ namespace Mps.Client.Mfp.Obrefen.Utils.SoapHelpers
 		public static Message CreateMessageCopy(Message message, XmlDictionaryReader body)
 		{
 			Message messagecopy = Message.CreateMessage(message.Version, message.Headers.Action, body);
-			if (message.Headers.Count > 0)
+			for (int i = 0; i < message.Headers.Count; i++)
 			{
-				messagecopy.Headers.CopyHeaderFrom(message, 0);
+				messagecopy.Headers.CopyHeaderFrom(message, i);
 			}
 			messagecopy.Properties.CopyProperties(message.Properties);
 			return messagecopy;
