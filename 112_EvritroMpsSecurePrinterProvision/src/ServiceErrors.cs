@@ -102,8 +102,8 @@ namespace Evritro.Mps.Secure.Printer.Provisioning
             return new Error(
                     errorCode: "ProvisioningOperationExpired",
                     httpStatusCode: HttpStatusCode.GatewayTimeout,
-                    userMessage: "Provisioning operation '{{ProvisioningOperationId}}' has expired.",
-                    adminMessage: "Provisioning operation '{{ProvisioningOperationId}}' has expired.",
+                    userMessage: "Provisioning operation '{{OperationId}}' has expired.",
+                    adminMessage: "Provisioning operation '{{OperationId}}' has expired.",
                     parameters: new { operationId = id });
         }
 
