@@ -251,6 +251,7 @@ namespace VelveTia.DradeVio
                 }
 
 
+                cardId = null;
                 PrintersEntity printer = PrintersBLL.GetPrinterByPrinterIP(m_MFPIpAddress);
                 if (printer == null)
                 {
@@ -334,8 +335,8 @@ namespace VelveTia.DradeVio
                         if (UserNamePasswordLogin(username, password))
                         {
                             LogHelper.WriteLog(string.Format("OnAuthenticate, panel user name:{0}, PrinterName:{1}", username, printer.PrinterName));
-                            UsersEntity user = UsersBLL.GetUserByName(username);
-                            if (releaseAll)
+                            UsersEntity user = UsersBLL.GetUserByID(Convert.ToInt32(m_AuthUser.UserID));
+                            if (releaseAll && user != null)
                             {
                                 LogHelper.WriteLog(string.Format("Release all job, user {0} on printer {1}", user.UserName, printer.PrinterName));
                                 this.ReleaseJobs(user, printer);
@@ -567,7 +568,7 @@ namespace VelveTia.DradeVio
             if (puFunctions != null)
             {
                 allowMonoPrint = puFunctions.MonoPrint == "Y" ? true : false;
-                AllowColorPrint = puFunctions.ColorCopy == "Y" ? true : false;
+                AllowColorPrint = puFunctions.ColorPrint == "Y" ? true : false;
                 AllowCopy = puFunctions.MonoCopy == "Y" ? true : false;
                 AllowColorCopy = puFunctions.ColorCopy == "Y" ? true : false;
                 AllowScan = puFunctions.Scan == "Y" ? true : false;
