@@ -91,7 +91,7 @@ namespace VelveTia.DradeVio
         #region Parser
 
         /// <summary>
-        /// Walks the direct children of the first child of the document and fills one group of
+        /// Walks the direct children of the root element of the document and fills one group of
         /// fields per known element name. Child elements are read by position rather than by name,
         /// so their order within each element is part of the expected format. Any exception that a
         /// section does not catch itself stops the walk. Sections already read keep their values,
@@ -109,9 +109,9 @@ namespace VelveTia.DradeVio
                 customValues.Values = new Dictionary<string, string>();
                 addresses = new List<Address>();
 
-                // ChildNodes[0] is the first node of the document. An XML declaration or comment
-                // before the root element would be that node instead.
-                foreach (XmlNode xmlNode in xmlDocument.ChildNodes[0].ChildNodes)
+                // DocumentElement is the root element, so an XML declaration or comment before it
+                // is skipped.
+                foreach (XmlNode xmlNode in xmlDocument.DocumentElement.ChildNodes)
                 {
                     string nodeName  = xmlNode.Name;
                     if (nodeName != null)
