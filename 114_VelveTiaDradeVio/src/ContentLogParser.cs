@@ -65,8 +65,8 @@ namespace VelveTia.DradeVio
                         if (documentReader.NodeType == XmlNodeType.Element)
                         {
                             // Element names are matched case-insensitively, by converting them to
-                            // upper case in the current culture.
-                            switch (documentReader.Name.ToUpper())
+                            // upper case in the invariant culture.
+                            switch (documentReader.Name.ToUpperInvariant())
                             {
                                 case "JOBID":
                                     {
