@@ -1847,7 +1847,8 @@ namespace VelveTia.DradeVio
 			// on an empty image name.
 			if (!string.IsNullOrEmpty(oldImgFileName) && !string.IsNullOrEmpty(newFunctionGUID))
 			{
-				int suffixLength = oldImgFileName.Length - oldImgFileName.IndexOf('.') + 1;
+				// The suffix keeps the type mark before the extension ("&.pdf", "@.xps"); a name without an extension keeps none.
+				int suffixLength = oldImgFileName.IndexOf('.') <= 0 ? 0 : oldImgFileName.Length - oldImgFileName.IndexOf('.') + 1;
 				returnString = newFunctionGUID + oldImgFileName.Substring(oldImgFileName.Length - suffixLength, suffixLength);
 			}
 			return returnString;
