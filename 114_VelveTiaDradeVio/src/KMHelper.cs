@@ -859,7 +859,7 @@ namespace VelveTia.DradeVio
                 (setApplicationRequest.Application as AuthenticationApplicationInfo).PrimaryServer.TimeOut = 30;
                 LogHelper.WriteLog(string.Format("SetupApplicationAuth. PrimaryServer IP {0}", dataServerPrimaryIP));
 
-                (setApplicationRequest.Application as AuthenticationApplicationInfo).SecondaryServer.Address = dataServerPrimaryIP;
+                (setApplicationRequest.Application as AuthenticationApplicationInfo).SecondaryServer.Address = dataServerSecondaryIP;
                 (setApplicationRequest.Application as AuthenticationApplicationInfo).SecondaryServer.PortNo = AuthAppportNo;
                 (setApplicationRequest.Application as AuthenticationApplicationInfo).SecondaryServer.TimeOut = 30;
                 (setApplicationRequest.Application as AuthenticationApplicationInfo).EnableCacheFunction = false;
@@ -1356,6 +1356,11 @@ namespace VelveTia.DradeVio
                         errorInfo += "OpenAPI SSL port must be 50003";
                         isSucceed = false;
                     }
+                }
+                else
+                {
+                    errorInfo += "Failed to get device description. ";
+                    isSucceed = false;
                 }
                 return isSucceed;
             }
