@@ -165,6 +165,7 @@ namespace VelveTia.DradeVio
         {
             e.Response.Result = true;
             m_MFPIpAddress = e.IPAddress;
+            m_UserName = null;
         }
 
         // Callback function of [InitialPanelScreenRequest] event
