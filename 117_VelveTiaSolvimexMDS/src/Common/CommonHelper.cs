@@ -331,6 +331,10 @@ namespace VelveTia.SolvimexMDS.Common
             {
                 //打印机
                 PrintersEntity printerEntity = VelveTia.Business.PrintersBLL.GetPrinterByPrinterIP(printerIp);
+                if (printerEntity == null)
+                {
+                    return result;
+                }
                 //Server Config
                 ServersEntity serverEntity = VelveTia.Business.ServersBLL.GetServerByServerID(printerEntity.ServerID);
                 //打印机的权限优先级比Server的高。
@@ -396,7 +400,7 @@ namespace VelveTia.SolvimexMDS.Common
             {
                 listFunctions.Add("CopyJob");//Copy Allow users to make copy. Copy app screen will be shown after login.
             }
-            if (string.Equals(configFunctionEntity.ColorCopy, "Y", StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(configFunctionEntity.ColorPrint, "Y", StringComparison.OrdinalIgnoreCase))
             {
                 listFunctions.Add("ColorPrint");//Color Print Allow users to use color print function. This permission is effective when setting for "Print Jobs (Hold Job)" is true.
             }
