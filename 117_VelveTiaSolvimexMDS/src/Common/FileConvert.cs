@@ -53,9 +53,11 @@ namespace VelveTia.SolvimexMDS.Common
         {
             try
             {
-                XpsDocument xpsDoc = new XpsDocument(FileFullPath, System.IO.FileAccess.Read);
-                FixedDocumentSequence seq = xpsDoc.GetFixedDocumentSequence();
-                Pages = seq.DocumentPaginator.PageCount;
+                using (XpsDocument xpsDoc = new XpsDocument(FileFullPath, System.IO.FileAccess.Read))
+                {
+                    FixedDocumentSequence seq = xpsDoc.GetFixedDocumentSequence();
+                    Pages = seq.DocumentPaginator.PageCount;
+                }
                 VelveTia.Common.XPSHelper.ConvertXpsToJpg(FileFullPath, strColor);
                 return true;
             }
@@ -96,13 +98,15 @@ namespace VelveTia.SolvimexMDS.Common
         {
             try
             {
-                FileStream rdr = new FileStream(FileFullPath, FileMode.OpenOrCreate, FileAccess.Read);
-                StreamReader sr = new StreamReader(rdr);
-                string pdfText = sr.ReadToEnd();
+                using (FileStream rdr = new FileStream(FileFullPath, FileMode.OpenOrCreate, FileAccess.Read))
+                using (StreamReader sr = new StreamReader(rdr))
+                {
+                    string pdfText = sr.ReadToEnd();
 
-                Regex regx = new Regex(@"/Type\s*/Page[^s]");
-                MatchCollection matches = regx.Matches(pdfText);
-                Pages = matches.Count;
+                    Regex regx = new Regex(@"/Type\s*/Page[^s]");
+                    MatchCollection matches = regx.Matches(pdfText);
+                    Pages = matches.Count;
+                }
             }
             catch (Exception)
             {
