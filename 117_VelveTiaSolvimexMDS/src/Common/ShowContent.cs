@@ -75,6 +75,11 @@ namespace VelveTia.SolvimexMDS.Common
                                 fileName = newImgFileName;
                                 SavePath = pngpath;
                             }
+                            else
+                            {
+                                SavePath = xpspath;
+                                newImgFileName = Path.GetFileName(xpspath);
+                            }
                         }
                         catch (Exception)
                         {
@@ -159,7 +164,10 @@ namespace VelveTia.SolvimexMDS.Common
 
                 savePath = Path.Combine(savaDir, submitTime.ToString("yyyyMMddHHmmss_") + printer + "_" + fileName);
 
-                TransferFiles(server.ServerName, server.Uda04, savePath, fileName.Substring(0, fileName.IndexOf('.')), dpi, color);
+                if (!TransferFiles(server.ServerName, server.Uda04, savePath, fileName.Substring(0, fileName.IndexOf('.')), dpi, color))
+                {
+                    return string.Empty;
+                }
 
                 return savePath;
             }
