@@ -266,6 +266,10 @@ namespace VelveTia.SolvimexMDS
                 string newPath = installPath + "/PrintImage/" + fileName.Substring(0, 2);
                 string path = newPath + "/" + fileName;
                 string xpspath = newPath + "/" + fileName.Substring(0, fileName.LastIndexOf('.')) + ".xps";
+                if (string.IsNullOrEmpty(newImgFileName))
+                {
+                    newImgFileName = fileName.Substring(0, fileName.LastIndexOf('.')) + ".png";
+                }
                 string pngpath = newPath + "/" + newImgFileName;
 
                 string SavePath = path;
