@@ -74,8 +74,11 @@ namespace VelveTia.SolvimexMDS
                 if (result)
                 {
                     // 记录用户登录信息
-                    LogHelper.WriteLog(string.Format("Login success, user name: {0}", this.user.UserName));
-                    Session["userID"] = this.user.UserID;
+                    LogHelper.WriteLog(string.Format("Login success, user name: {0}", txtUserName.Text));
+                    if (this.user != null)
+                    {
+                        Session["userID"] = this.user.UserID;
+                    }
                     Response.Redirect("MainPage.aspx");
                 }
                 else
