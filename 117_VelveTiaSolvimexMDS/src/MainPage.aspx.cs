@@ -20,8 +20,9 @@ namespace VelveTia.SolvimexMDS
         #region Override Method
         protected override void InitializeCulture()
         {
-            //后门,返回主页
-            if (Request.QueryString["userId"] != null && !string.IsNullOrEmpty(Request.QueryString["userId"]))
+            //返回主页: only an MFP's own browser is handed a user this way
+            if (Request.QueryString["userId"] != null && !string.IsNullOrEmpty(Request.QueryString["userId"])
+                && PrintersBLL.GetPrinterByPrinterIP(Request.UserHostAddress) != null)
             {
                 btInfo = UsersBLL.GetUserByID(Convert.ToInt32(Request.QueryString["userId"]));
                 Session["userID"] = btInfo.UserID;
