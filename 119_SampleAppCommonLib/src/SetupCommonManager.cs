@@ -1108,10 +1108,8 @@ namespace SampleAppCommonLib
 
         /// <summary>
         /// Calls the setup library directly, with setup function version 2.0 fixed whatever
-        /// m_SetupVersion is. It reads m_DeviceDescriptionList[ipAddress] without filling the cache
-        /// first, so it throws unless that IP address was already described. A null cache gives
-        /// NullReferenceException, and a missing key gives KeyNotFoundException; both are caught
-        /// and reported.
+        /// m_SetupVersion is. It fills m_DeviceDescriptionList[ipAddress] first when it is missing,
+        /// and returns the description failure if the device cannot be described.
         /// </summary>
         public StatusInfo GetJobLogApplicationDetails(string ipAddress, string adminPassword, int applicationNo, string applicationId,
             DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ApplicationSettingNS.ApplicationType applicationType, ref DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.ResGetApplicationDetailsNS.ResGetApplicationDetails applicationDetails)
@@ -1126,6 +1124,26 @@ namespace SampleAppCommonLib
                 request.ApplicationRegistration.No = applicationNo.ToString();
 
                 SetupMainControlManager mainControlManager = new SetupMainControlManager(ipAddress);
+
+                if (null == this.m_DeviceDescriptionList)
+                {
+                    this.m_DeviceDescriptionList = new SortedList<string, DeviceDescription>();
+                }
+
+                if (!m_DeviceDescriptionList.ContainsKey(ipAddress))
+                {
+                    DeviceDescription deviceDescription;
+                    StatusInfo status = GetDeviceDescription(ipAddress, out deviceDescription);
+
+                    if (status.Result == true)
+                    {
+                        m_DeviceDescriptionList.Add(ipAddress, deviceDescription);
+                    }
+                    else
+                    {
+                        return status;
+                    }
+                }
 
                 DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.CommonLibrarySettingNS.CommonLibrarySetting commonLibrarySetting = new DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.CommonLibrarySettingNS.CommonLibrarySetting();
                 commonLibrarySetting.LogInfo = new DRADEVIO.OpenAPISDK.SequenceSetupLibrary.IF.CommonLibrarySettingNS.LogInfo();
@@ -2418,9 +2436,9 @@ namespace SampleAppCommonLib
                     FileStream outPutFileStream = null;
                     try
                     {
-                        // OpenOrCreate does not truncate, so an older and longer file at this path
-                        // keeps its trailing bytes.
-                        outPutFileStream = new FileStream(decryptedFilePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                        // Create truncates any older file at this path, so no old trailing bytes
+                        // remain.
+                        outPutFileStream = new FileStream(decryptedFilePath, FileMode.Create, FileAccess.ReadWrite);
 
                         // The whole decrypted stream is read into memory at once, so its size is
                         // limited by memory and by int array length.
