@@ -923,9 +923,15 @@ namespace SimsBridge
 
                 checks = conHandle.Contact.Relationships;
 
-                // Only the first relationship of the contact is used for priority, whichever
-                // student it belongs to. This throws if the contact has no relationships.
+                // The contact's relationship with this student gives the priority. This throws if
+                // the contact has no relationships.
                 StudentRelationshipExt priCheck = (StudentRelationshipExt)checks.Value[0];
+                for (int relation = 0; relation < checks.Value.Count; relation++)
+                {
+                    StudentRelationshipExt check = (StudentRelationshipExt)checks.Value[relation];
+                    if (check.Student.PersonID == personId)
+                        priCheck = check;
+                }
 
 
                 // Only contacts flagged for correspondence with this student are considered.
@@ -2122,7 +2128,7 @@ namespace SimsBridge
 
                         // The same pupil can appear under several statuses, such as Current and On
                         // Roll. The first PersonBase is kept and each new status is appended with
-                        // a comma, so documents from later passes share one Person object.
+                        // a comma, so the documents added on the first pass carry every status.
                         foreach (PersonBase processedPerson in processedPeople)
                         {
                             if (processedPerson.ID == student.ID)
@@ -2136,9 +2142,8 @@ namespace SimsBridge
                                 {
                                     processedPerson.Status = processedPerson.Status + "," + currentStatus;
                                     // s is switched to the shared PersonBase only when a new
-                                    // status was appended. When the status text already contains
-                                    // currentStatus, the documents from this pass keep the fresh
-                                    // PersonBase created above.
+                                    // status was appended. Either way, the pupil's documents are
+                                    // not added again on this pass.
                                     s = processedPerson;
                                 }
                             }
@@ -2148,6 +2153,8 @@ namespace SimsBridge
                         {
                             processedPeople.Add(s);
                         }
+                        else
+                            continue;
 
                         foreach (Document d in docs)
                         {
