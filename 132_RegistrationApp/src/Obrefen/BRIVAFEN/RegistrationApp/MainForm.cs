@@ -695,11 +695,11 @@ namespace Obrefen.BRIVAFEN.RegistrationApp
         private void listApplications()
         {
             AppListView.Items.Clear();
-            ApplicationType[] applications = _uiHelper.EnumerateApplications(PathwayListView.SelectedItems[0].Text);
             GetPathwayDefaultApplicationResponseType defApp = null;
             GetDADHDefaultApplicationResponseType DADHdefApp = null;
             try
             {
+                ApplicationType[] applications = _uiHelper.EnumerateApplications(PathwayListView.SelectedItems[0].Text);
                 if (applications != null && applications.Length > 0)
                 {
                     defApp = _uiHelper.getDefaultApplication(PathwayListView.SelectedItems[0].Text);
