@@ -564,7 +564,7 @@ public class XConfigUIwsdl : Microsoft.Web.Services3.WebServicesClientProtocol {
     [System.Web.Services.Protocols.SoapHeaderAttribute("RelatesTo", Direction=System.Web.Services.Protocols.SoapHeaderDirection.Out)]
     [System.Web.Services.Protocols.SoapHeaderAttribute("MessageID", Direction=System.Web.Services.Protocols.SoapHeaderDirection.InOut)]
     [System.Web.Services.Protocols.SoapHeaderAttribute("Security")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetPathwayDefaultApplication", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1/SetDADHDefaultApplication", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
     [return: System.Xml.Serialization.XmlElementAttribute("SetDADHDefaultApplicationResponse", Namespace="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1")]
     public SetDADHDefaultApplicationResponseType SetDADHDefaultApplication([System.Xml.Serialization.XmlElementAttribute(Namespace="http://xml.namespaces.obrefen.com/enterprise/XConfig-UI/1")] SetDADHDefaultApplicationRequestType SetDADHDefaultApplicationRequest) {
         object[] results = this.Invoke("SetDADHDefaultApplication", new object[] {
