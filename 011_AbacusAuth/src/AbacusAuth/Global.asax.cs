@@ -336,9 +336,8 @@ namespace AbacusAuth
             string html = string.Empty;
 
             int currentPageIndex = 0;
-            // The page size here starts at 0, not the 10 used for the plain list, so "ps" is
-            // expected on filter requests.
-            int PageSize = 0;
+            // As for the plain list, the page size defaults to 10 when "ps" is absent.
+            int PageSize = 10;
             string strPageSize = string.Empty;
             string strCurrentPage = string.Empty;
 

@@ -101,10 +101,8 @@ namespace AbacusAuth
             string HTMLData = string.Empty;
 
             int CurrentPageIndex = 0;
-            // Unlike ProcessListRequest, the page size starts at 0 here, so with no "ps" in the
-            // query string BuildHTML divides by zero, logs it and returns empty, and the default
-            // HTML is shown.
-            int Pagesize = 0;
+            // As in ProcessListRequest, the page size defaults to 10 when "ps" is absent.
+            int Pagesize = 10;
             string sPS = string.Empty;
             string sCP = string.Empty;
 

@@ -122,14 +122,14 @@ namespace AbacusAuth
         }
 
         /// <summary>
-        /// Filters user names by the p1 text with a LIKE match, then pages the result. Here ps
-        /// defaults to 0 when absent, so callers are expected to send it.
+        /// Filters user names by the p1 text with a LIKE match, then pages the result; ps
+        /// defaults to 10 when absent.
         /// </summary>
         private string ProcessFilterRequest()
         {
             string html = string.Empty;
             int cp = 0;
-            int ps = 0;
+            int ps = 10;
             string ip = string.Empty;
             string sp = string.Empty;
             try

@@ -67,8 +67,8 @@ namespace AbacusAuth
             string sHTML = string.Empty;
             string sPageSize = string.Empty;
             string sCurrentPage = string.Empty;
-            // The page size defaults to 10 here, but the other request paths default to 0. That
-            // matters because BuildHTML divides by the page size.
+            // The page size defaults to 10 here, as on the other request paths; BuildHTML divides
+            // by it.
             int PageSize = 10;
             int iCurrentPage = 0;
             try
@@ -115,7 +115,7 @@ namespace AbacusAuth
                 if (IsShowFavOnly == true)
                 {
                     int iCurrentPage = 0;
-                    int PageSize = 0;
+                    int PageSize = 10;
                     string sPageSize = string.Empty;
                     string sCurrentPage = string.Empty;
                     AbacusSharpHelper.GetValuesFromQueryString(CurrentPage.Request, "ps", out sPageSize);
@@ -178,7 +178,7 @@ namespace AbacusAuth
             }
             string sHTML = string.Empty;
             int iCurrentPage = 0;
-            int PageSize = 0;
+            int PageSize = 10;
             string sPageSize = string.Empty;
             string sCurrentPage = string.Empty;
             try
@@ -363,7 +363,7 @@ namespace AbacusAuth
                 if (ds != null && ds.Tables != null && ds.Tables.Count > 0 && ds.Tables[0].Rows != null && ds.Tables[0].Rows.Count > 0)
                 {
                     int iCurrentPage = 0;
-                    int PageSize = 0;
+                    int PageSize = 10;
                     string sPageSize = string.Empty;
                     string sCurrentPage = string.Empty;
                     try
