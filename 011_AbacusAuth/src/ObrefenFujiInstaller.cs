@@ -261,7 +261,7 @@ public class ObrefenFujiInstaller : AbacusAuth.BaseAjaxHandler
         {
             foreach (string _pairstr in _keyvaluepairs)
             {
-                string[] _pair = _pairstr.Split('=');
+                string[] _pair = _pairstr.Split(new char[] { '=' }, 2);
                 if (_pair != null && _pair.Length > 0)
                 {
                     string _key = String.Empty;

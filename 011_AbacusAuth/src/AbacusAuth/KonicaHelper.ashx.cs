@@ -565,11 +565,10 @@ using AbacusSharp.Utils;
 
             private void ParseItem(string strData)
             {
-                // The split is on every '=', and only the first two pieces are used.
-                // "password=a=b" therefore sets the password to "a". A pair with no '=' gives an
-                // empty value, and an empty item gives an empty key, which falls to the default
-                // branch.
-                string[] items = strData.Split(new char[] { '=' });
+                // The split is on the first '=' only, so "password=a=b" sets the password to "a=b".
+                // A pair with no '=' gives an empty value, and an empty item gives an empty key,
+                // which falls to the default branch.
+                string[] items = strData.Split(new char[] { '=' }, 2);
                 if (items != null)
                 {
                     string key = string.Empty;

@@ -441,7 +441,7 @@ namespace AbacusAuth
             {
                 foreach (string p in kv)
                 {
-                    string[] map = p.Split('=');
+                    string[] map = p.Split(new char[] { '=' }, 2);
                     if (map != null && map.Length > 0)
                     {
                         string key = string.Empty;
