@@ -535,7 +535,7 @@ namespace AbacusAuth
             bool VerifyStatus = false;
             try 
             { 
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
                 LogManager.Trace("ObrefenEIPInstallHandler.SecurityProtocol:" + ServicePointManager.SecurityProtocol, TraceCategoryType.TraceWarning,
                     new string[0]);
                 System.Net.ServicePointManager.ServerCertificateValidationCallback =
