@@ -927,11 +927,12 @@ namespace AbacusAuth
                         }
 
                         MFPWebService.ACL_MAIN_FEATURE_TYPE oFeaturePrint = GetMFPFeature(oDeviceData, "PRINT"); 
-                        if (oFeaturePrint != null && oFeaturePrint.settingconstraints != null)
+                        if (oFeaturePrint != null)
                         {
                             oFeaturePrint.allow = bPrintAllow;
 
                             //print settings
+                            if (oFeaturePrint.settingconstraints != null)
                             foreach (MFPWebService.ACL_PROPERTY_TYPE pptype in oFeaturePrint.settingconstraints)
                             {
                                 if (pptype.setting != null)
