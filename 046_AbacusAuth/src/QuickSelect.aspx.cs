@@ -58,11 +58,13 @@ namespace AbacusAuth
                     FieldConfiguration cfgFiled = oSession.Device.GetFiled(eAbacusItemType.BILLING_CODE);
                     if (cfgFiled != null)
                     {
-                        // This only ever sets the flag to true, which is already its initial
-                        // value, so no configuration here can clear it.
                         if (cfgFiled.Validation.ToLower() == "optional")
                         {
                             _isContinueOK = true;
+                        }
+                        else
+                        {
+                            _isContinueOK = false;
                         }
                     }
                 }
