@@ -316,7 +316,7 @@ namespace AbacusAuth
                 DataSet ds = GetPendingJobs(User, bReLoad);
 
                 jobHTML = this.BuildHTML(ds, nPageSize, nCurrentPage, out nMaxPages);
-                jobHTML = "<input type=\"hidden\" name=\"user_name_field\" id=\"user_name_field\" value=\"" + User + "\" />" + jobHTML;
+                jobHTML = "<input type=\"hidden\" name=\"user_name_field\" id=\"user_name_field\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(User) + "\" />" + jobHTML;
             }
             catch (Exception ex)
             {
