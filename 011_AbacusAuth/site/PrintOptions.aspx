@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="AbacusAuth.PrintOptions" EnableEventValidation="false" EnableViewStateMac="false" ViewStateEncryptionMode="Never" %>
+<%@ Page Language="C#" Inherits="AbacusAuth.PrintOptions" EnableEventValidation="false" EnableViewStateMac="true" ViewStateEncryptionMode="Never" %>
 <html>
 <head>
 <title>Print Options</title>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="AbacusAuth.eipfollowmejobs" EnableEventValidation="false" EnableViewStateMac="false" ViewStateEncryptionMode="Never" %>
+<%@ Page Language="C#" Inherits="AbacusAuth.eipfollowmejobs" EnableEventValidation="true" EnableViewStateMac="true" ViewStateEncryptionMode="Never" %>
 <html>
 <head>
 <title>Abacus Follow-me Documents</title>

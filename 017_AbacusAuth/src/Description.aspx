@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Description.aspx.cs" Inherits="AbacusAuth.Description" EnableEventValidation="false" EnableViewStateMac="false" ViewStateEncryptionMode="Never" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Description.aspx.cs" Inherits="AbacusAuth.Description" EnableEventValidation="false" EnableViewStateMac="true" ViewStateEncryptionMode="Never" %>
