@@ -53,6 +53,10 @@ namespace AbacusMFPAgent
         int AddToMap(string strID)
         {
             int nID = ConvartToID(strID);
+            while (_screenIDMap.ContainsKey(nID.ToString()))
+            {
+                nID++;
+            }
             _screenIDMap.Add(nID.ToString(),strID);
             return nID;
         }
@@ -95,7 +99,7 @@ namespace AbacusMFPAgent
 
         void AddUser(string strIP,LoggedonUser oUser)
         {
-            _userdevicemap.Add(strIP, oUser);
+            _userdevicemap[strIP] = oUser;
         }
 
         void ResetUser(string strIP)
