@@ -404,6 +404,7 @@ namespace AbacusSatelliteServerSettings
             catch (Exception ex)
             {
                 LogManagement.LogManager.Trace("buttonVerifyDownload_Click", ex);
+                MessageBox.Show("Failed to download cache Error =" + ex.Message);
             }
         }
     }
