@@ -79,17 +79,13 @@ namespace Evritro.Mps.Secure.Printer.Provisioning
                     parameters: new { operationId = operationId, assetId = assetId, reason = reason });
         }
 
-        /// <summary>
-        /// The admin message uses the placeholder ProvisioningOperationId, but the only parameter
-        /// is named operationId, so the two names differ by more than case.
-        /// </summary>
         public static Error ProvisioningOperationNotFound(Guid id)
         {
             return new Error(
                     errorCode: "ProvisioningOperationNotFound",
                     httpStatusCode: HttpStatusCode.NotFound,
                     userMessage: ServiceErrors.GenericErrorUserMessage,
-                    adminMessage: "Provisioning operation with identifier '{{ProvisioningOperationId}}', not found.",
+                    adminMessage: "Provisioning operation with identifier '{{OperationId}}', not found.",
                     parameters: new { operationId = id });
         }
 
