@@ -134,6 +134,9 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
                     // is passed back so the resend falls inside the time window.
                     response = new GetRequestMessage(VersionCode.V3, Messenger.NextMessageId, Messenger.NextRequestId, new OctetString(_user),
                         new OctetString(string.Empty), vList, _priv, Messenger.MaxMessageSize, response).GetResponse(_timeout, _ipEndpoint);
+                    // A second report carries no value of the OID.
+                    if (response is ReportMessage)
+                        return null;
                 }
                 else
                 {
