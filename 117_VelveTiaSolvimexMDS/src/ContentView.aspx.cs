@@ -321,6 +321,11 @@ namespace VelveTia.SolvimexMDS
                                 fileName = newImgFileName;
                                 SavePath = pngpath;
                             }
+                            else
+                            {
+                                SavePath = xpspath;
+                                newImgFileName = Path.GetFileName(xpspath);
+                            }
                         }
                         catch (Exception)
                         {

@@ -31,6 +31,10 @@ namespace VelveTia.SolvimexMDS.Common
                 string filePath = saveFullDir + "/" + fileName;
                 //文件转换完成后的FullPath
                 string imgPath = saveFullDir + "/" + fileName.Substring(0, fileName.LastIndexOf('.')) + ".xps";
+                if (string.IsNullOrEmpty(newImgFileName))
+                {
+                    newImgFileName = fileName.Substring(0, fileName.LastIndexOf('.')) + ".png";
+                }
                 //带水印转换完的文件名
                 string tempImageFileName = saveFullDir + "/" + newImgFileName;
                 //文件转换的路径
@@ -81,6 +85,11 @@ namespace VelveTia.SolvimexMDS.Common
                             {
                                 fileName = newImgFileName;
                                 getPrintImageHttpPath = tempImageFileName;
+                            }
+                            else
+                            {
+                                getPrintImageHttpPath = imgPath;
+                                newImgFileName = Path.GetFileName(imgPath);
                             }
                         }
                         catch (Exception)

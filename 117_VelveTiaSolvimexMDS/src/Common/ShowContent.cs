@@ -21,6 +21,10 @@ namespace VelveTia.SolvimexMDS.Common
                 string newPath = Utility.GetInstallPath() + "/Avalon/Export/PrintImage/" + fileName.Substring(0, 2);
                 string path = newPath + "/" + fileName;
                 string xpspath = newPath + "/" + fileName.Substring(0, fileName.LastIndexOf('.')) + ".xps";
+                if (string.IsNullOrEmpty(newImgFileName))
+                {
+                    newImgFileName = fileName.Substring(0, fileName.LastIndexOf('.')) + ".png";
+                }
                 string pngpath = newPath + "/" + newImgFileName;
 
                 string SavePath = path;
