@@ -171,7 +171,7 @@ namespace VelveTia.SolvimexMDS.Common
                 string userId = string.Empty;
                 foreach (var item in userListResponse.UserList)
                 {
-                    if (string.Equals(item.Name.ToUpper(), "ADMIN"))
+                    if (string.Equals(item.Name.ToUpperInvariant(), "ADMIN"))
                     {
                         userId = item.UserID;
                         break;
