@@ -1534,6 +1534,10 @@ namespace VelveTia.DradeVio
             if (!string.IsNullOrEmpty(printerIp))
             {
                 VelveTia.Entity.PrintersEntity printerEntity = VelveTia.Business.PrintersBLL.GetPrinterByPrinterIP(printerIp);
+                if (printerEntity == null)
+                {
+                    return netConfig;
+                }
 
                 VelveTia.Entity.ServersEntity serverEntity = VelveTia.Business.ServersBLL.GetServerByServerID(printerEntity.ServerID);
 
