@@ -184,6 +184,11 @@ namespace Backend.Tests
 
             reply.LoadXml(site.Post("AJAXHandler.aspx?tp=login", "method=pin&pin=" + user.Substring(1, 8)));
             Assert.Equal(user, reply.DocumentElement.GetAttribute("userid"));
+
+            // A password holding '=' is read whole.
+            site.Sql("update TR_Users set Password=@p0 where UserName=@p1", "a=b-" + user, user);
+            reply.LoadXml(site.Post("AJAXHandler.aspx?tp=login", "method=user_password&usr=" + user + "&pwd=a=b-" + user));
+            Assert.Equal("true", reply.DocumentElement.GetAttribute("status"));
         }
 
         [Fact]
@@ -277,18 +282,18 @@ namespace Backend.Tests
                 Assert.Equal("true", call("LookupData", "<VerifyCacheRequest datattype=\"Device_Serial\" sourcetype=\"Source_Database\" value=\"" + serial + "\"/>").GetAttribute("status"));
                 Assert.Equal("false", call("LookupData", "<VerifyCacheRequest datattype=\"User_Name\" sourcetype=\"Source_Database\" value=\"" + Unique("none") + "\"/>").GetAttribute("status"));
 
-                Guid storeid = Guid.NewGuid();
-                XmlElement saved = call("SaveDocument", "<jobstore storeid=\"" + storeid + "\" username=\"" + user + "\" docname=\"sat.pdf\" copies=\"1\" pages=\"2\" colorpages=\"0\" duplex=\"0\" collate=\"0\" width=\"8.5\" length=\"11\" submitdate=\"2026-12-13 10:00:00\" machinename=\"PC1\" application=\"Word\" jobidentifier=\"1\" printerdriver=\"PCL\" filepath=\"/spool/1.prn\" filesize=\"100\" language=\"0\" entrytype=\"0\" createdate=\"2026-12-13 10:00:00\" trackmodule=\"" + user + "\" printed=\"0\" clientmoduleport=\"9091\" processed=\"0\"/>");
-                Assert.Equal("true", saved.GetAttribute("status"));
+                Guid storeid = Guid.NewGuid(), kept = Guid.NewGuid();
+                Func<Guid, XmlElement> save = sid => call("SaveDocument", "<jobstore storeid=\"" + sid + "\" username=\"" + user + "\" docname=\"sat.pdf\" copies=\"1\" pages=\"2\" colorpages=\"0\" duplex=\"0\" collate=\"0\" width=\"8.5\" length=\"11\" submitdate=\"2026-12-13 10:00:00\" machinename=\"PC1\" application=\"Word\" jobidentifier=\"1\" printerdriver=\"PCL\" filepath=\"/spool/1.prn\" filesize=\"100\" language=\"0\" entrytype=\"0\" createdate=\"2026-12-13 10:00:00\" trackmodule=\"" + user + "\" printed=\"0\" clientmoduleport=\"9091\" processed=\"0\"/>");
+                Assert.Equal("true", save(storeid).GetAttribute("status"));
+                Assert.Equal("true", save(kept).GetAttribute("status"));
                 Func<string, int> stored = cs => SqlHelper.ExecuteDataset(cs, CommandType.Text,
                     "select StoreID from TR_JobStore where UserName=@p0", new SqlParameter("@p0", user)).Tables[0].Rows.Count;
-                Assert.Equal(1, stored(satelliteDb));
+                Assert.Equal(2, stored(satelliteDb));
                 Assert.Equal(0, stored(site.ConnectionString));
 
-                string id = SqlHelper.ExecuteDataset(satelliteDb, CommandType.Text,
-                    "select StoreID from TR_JobStore where UserName=@p0", new SqlParameter("@p0", user)).Tables[0].Rows[0][0].ToString();
-                Assert.Equal("true", call("DeleteDocuments", "<id><string>" + id + "</string></id>").GetAttribute("status"));
-                Assert.Equal(0, stored(satelliteDb));
+                // Only the named document goes.
+                Assert.Equal("true", call("DeleteDocuments", "<id><string>" + storeid + "</string></id>").GetAttribute("status"));
+                Assert.Equal(1, stored(satelliteDb));
 
                 Assert.Equal("true", call("Register", "").GetAttribute("status"));
                 Assert.Contains("\t" + port + "\t", File.ReadAllText("/tmp/AbacusSyncServices/satellites.txt"));

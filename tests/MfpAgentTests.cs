@@ -184,6 +184,13 @@ namespace Backend.Tests
             Assert.Contains("login: controls Pin\nlogin: logged in as " + user, shown);
             Assert.Contains("release: print settings not offered\nrelease report.pdf: refused: Printing is not allowed.", shown);
             Assert.Equal(0, Convert.ToInt32(Printed(job)));
+
+            // A login at a panel whose last session never ended takes the new user's rights.
+            string next = Unique("dan"), nextPin = Unique("p");
+            AddUser(next, "secret", nextPin, 0);
+            StoreJob(next, "memo.pdf", FreePort());
+            Panel(ip, "login Pin=" + pin);
+            Assert.Contains("release: print settings offered", Panel(ip, "login Pin=" + nextPin, "release memo.pdf", "close"));
         }
 
         [Fact]

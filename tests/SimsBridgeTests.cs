@@ -192,7 +192,7 @@ namespace Backend.Tests
 
             bridge.DeleteDocuments(documents[0].ID, 1001, PersonType.Student);
             Assert.Equal(documents[1].ID, bridge.GetSpecificUserDocs(1001, PersonType.Student).Single().ID);
-            Assert.Equal(new[] { documents[1].ID }, bridge.GetStudentDocumentsSummary().Select(d => d.ID).Distinct());
+            Assert.Equal(new[] { documents[1].ID }, bridge.GetStudentDocumentsSummary().Select(d => d.ID));
             Assert.Equal("Mr Smith", bridge.GetStaffDocumentsSummary().Single().Person.Name);
         }
 

@@ -43,11 +43,11 @@ namespace Backend.Tests
             Sql("INSERT INTO Settings (F0, F1, F2, F3) VALUES ('FTPServer', '127.0.0.1', 'scan', 'scan')");
             Sql("INSERT INTO Servers (ServerID, ServerName, ConfigID) VALUES (1, '127.0.0.1', 0)");
             Sql("INSERT INTO Printers (PrinterID, PrinterName, PrinterIP, ServerID, ConfigID, KMAdminPassword, IsCardLogin, IsFollowMe) VALUES (1, 'KM1', @p0, 1, 3, '12345678', 'Y', 'N')", Mfp);
-            Sql("INSERT INTO Configs (ConfigID, ConfigType) VALUES (1, 'A'), (2, 'G'), (3, 'P')");
-            Sql("INSERT INTO ConfigFunction (ConfigID, MonoPrint, ColorPrint, MonoCopy, ColorCopy, Scan, Fax) VALUES (1, 'Y', 'Y', 'Y', 'Y', 'Y', 'Y'), (2, 'Y', 'N', 'Y', 'N', 'Y', 'Y')");
+            Sql("INSERT INTO Configs (ConfigID, ConfigType) VALUES (1, 'A'), (2, 'G'), (3, 'P'), (4, 'G')");
+            Sql("INSERT INTO ConfigFunction (ConfigID, MonoPrint, ColorPrint, MonoCopy, ColorCopy, Scan, Fax) VALUES (1, 'Y', 'Y', 'Y', 'Y', 'Y', 'Y'), (2, 'Y', 'N', 'Y', 'N', 'Y', 'Y'), (4, 'Y', 'N', 'Y', 'Y', 'Y', 'Y')");
             Sql("INSERT INTO ConfigFee (ConfigID, PaperSize, ReplaceFullColor, ChangeBlack) VALUES (3, 'A4', 0.10, 0.50), (3, 'A3', 0.20, 1.00)");
-            Sql("INSERT INTO Groups (GroupID, GroupName, ParentID, ConfigID) VALUES (1, 'Staff', 0, 2)");
-            Sql("INSERT INTO Users (UserName, UserPassword, UserFullName, UserEmail, CardID, GroupID, Balance) VALUES ('alice', 'secret', 'Alice Smith', 'alice@example.org', '0A1B2C3D4E', 1, 25.50)");
+            Sql("INSERT INTO Groups (GroupID, GroupName, ParentID, ConfigID) VALUES (1, 'Staff', 0, 2), (2, 'Copy room', 0, 4)");
+            Sql("INSERT INTO Users (UserName, UserPassword, UserFullName, UserEmail, CardID, GroupID, Balance) VALUES ('alice', 'secret', 'Alice Smith', 'alice@example.org', '0A1B2C3D4E', 1, 25.50), ('carol', 'secret', 'Carol Jones', 'carol@example.org', NULL, 2, 5)");
             Sql("INSERT INTO PrintQueue (QUEUE_ID, DOCUMENT_TITLE, PRINT_SERVER, PRINTERID, USER_NAME, QUEUE_TYPE) VALUES ('q1', 'Report', '127.0.0.1', 1, 'alice', 'F'), ('q2', 'Memo', '127.0.0.1', 1, 'alice', 'F')");
 
             string key = Path.Combine(Run, "registry", "LocalMachine", "software", "printusage");
@@ -204,6 +204,9 @@ namespace Backend.Tests
             Assert.Contains("credit: 25.50 remaining", shown);
             Assert.Contains("copy charges: A4 black 0.10 colour 0.50, A3 black 0.20 colour 1.00", shown);
             Assert.Equal(2, shown.Split('\n').Count(l => l.StartsWith("login: logged in as alice")));
+            // Colour print follows its own setting, not colour copy's.
+            Assert.Contains("functions: print yes, colour print no, copy yes, colour copy yes",
+                plugIn.Panel("auth", plugIn.Ports[0], "login screen=ENHANCEDAUTH USERNAME=carol USERPASSWORD=secret"));
         }
 
         [Fact]

@@ -283,6 +283,16 @@ namespace Backend.Tests
             site.Sql("UPDATE Users SET Unlimited = true WHERE UserName = 'bob'");
             mfp.Get("MainPage.aspx?userId=" + site.Scalar("SELECT UserID FROM Users WHERE UserName = 'bob'"));
             Assert.Equal("Unlimited", mfp.Text("lblQuota"));
+
+            // A browser at an address that is no printer's is handed no user.
+            site.Sql("UPDATE Printers SET PrinterIP = '127.0.0.9' WHERE PrinterIP = '127.0.0.1'");
+            try
+            {
+                Browser other = new Browser(site);
+                other.Get("MainPage.aspx?userId=" + site.UserId);
+                Assert.Null(other.Text("lblQuota"));
+            }
+            finally { site.Sql("UPDATE Printers SET PrinterIP = '127.0.0.1' WHERE PrinterIP = '127.0.0.9'"); }
         }
 
         [Fact]
