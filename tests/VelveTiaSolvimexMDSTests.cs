@@ -247,9 +247,9 @@ namespace Backend.Tests
 
             mfp = new Browser(site);
             mfp.Get("LoginToken.aspx");
-            // The administrator is logged in at the MFP with every permission; the site has no user page
-            // for it (the page's user stays empty, so the login handler fails after the MFP login).
+            // The administrator is logged in at the MFP with every permission and goes on to the main page.
             mfp.Post("btnLogin", "txtUserName", "boss", "txtPassword", "bosspw");
+            Assert.EndsWith("/MainPage.aspx", mfp.Url);
             Assert.Equal("boss1", site.Device()["MDSUser"]);
             Assert.Contains("DeviceSetting", site.Device()["MDSPermissions"]);
 
