@@ -12,16 +12,16 @@ namespace xrxDevice {
     [System.Web.Services.WebServiceBindingAttribute(Name="SmartAuthDevice", Namespace="http://www.obrefen.com/webservices/office/smart_auth/1")]
     public class SmartAuthDeviceService : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
-        private static System.Net.Security.RemoteCertificateValidationCallback _AA_EXECNET_BND__override_delegate;
+        private static System.Net.Security.RemoteCertificateValidationCallback s_acceptDeviceCertificate;
 
         public SmartAuthDeviceService() {
             this.Url = "http://localhost/webservices/office/smart_auth/1";
             System.Net.Security.RemoteCertificateValidationCallback prevRemoteValidation = System.Net.ServicePointManager.ServerCertificateValidationCallback;
-            if (_AA_EXECNET_BND__override_delegate == null)
+            if (s_acceptDeviceCertificate == null)
             {
-                _AA_EXECNET_BND__override_delegate = new System.Net.Security.RemoteCertificateValidationCallback(_AA_EXECNET_BND__accept);
+                s_acceptDeviceCertificate = new System.Net.Security.RemoteCertificateValidationCallback(AcceptDeviceCertificate);
             }
-            System.Net.ServicePointManager.ServerCertificateValidationCallback = (System.Net.Security.RemoteCertificateValidationCallback)System.Delegate.Combine(prevRemoteValidation, _AA_EXECNET_BND__override_delegate);
+            System.Net.ServicePointManager.ServerCertificateValidationCallback = (System.Net.Security.RemoteCertificateValidationCallback)System.Delegate.Combine(prevRemoteValidation, s_acceptDeviceCertificate);
                 
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
 
@@ -91,7 +91,7 @@ namespace xrxDevice {
             return ((InterfaceVersion)(results[0]));
         }
         
-        private static bool _AA_EXECNET_BND__accept(object sender, 
+        private static bool AcceptDeviceCertificate(object sender, 
                 System.Security.Cryptography.X509Certificates.X509Certificate certificate, 
                 System.Security.Cryptography.X509Certificates.X509Chain chain, 
                 System.Net.Security.SslPolicyErrors sslPolicyErrors)
