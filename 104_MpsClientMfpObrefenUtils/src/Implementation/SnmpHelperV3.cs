@@ -78,8 +78,8 @@ namespace Mps.Client.Mfp.Obrefen.Utils.Implementation
                     response = new SetRequestMessage(VersionCode.V3, Messenger.NextMessageId, Messenger.NextRequestId, new OctetString(_user),
                         new OctetString(string.Empty), vList, _priv, Messenger.MaxMessageSize, response).GetResponse(_timeout, _ipEndpoint);
 
-                    // The set counts as successful only when ErrorStatus is 0, which means
-                    // noError.
+                    // The set counts as successful only when the reply is a response, not another
+                    // report, and its ErrorStatus is 0, which means noError.
                     success = !(response is ReportMessage) && response.Pdu().ErrorStatus.ToInt32() == 0;
                 }                
                 else if(response.Pdu().ErrorStatus.ToInt32() == 0)

@@ -331,8 +331,8 @@ namespace Obrefen.SNMP
         }
 
         /// <summary>
-        /// Same candidate probing as addNodeToConfig but nothing is written to disk, and an "X" in
-        /// the OID is replaced with the location's index attribute.
+        /// Same candidate probing as addNodeToConfig, an "X" in the OID replaced with the
+        /// location's index attribute as there, but nothing is written to disk.
         /// </summary>
         private static string GetNodeFromMaster(string tab, string item, bool returnIfNotFound)
         {
