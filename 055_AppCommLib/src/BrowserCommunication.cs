@@ -59,8 +59,6 @@ namespace AppCommLib
 
         #region 構造体
 
-        //ブラウザからのデータ
-        BrowserEventArgs m_BrowserEventArgs;
         #endregion
 
         #region デリゲート
@@ -133,90 +131,90 @@ namespace AppCommLib
             if (BrowserEvent != null)
             {
                 //ブラウザからのデータを取得
-                BrowserEventArgs m_BrowserEventArgs = new BrowserEventArgs();
+                BrowserEventArgs browserEventArgs = new BrowserEventArgs();
 
-                m_BrowserEventArgs.FunctionID = id;
-                m_BrowserEventArgs.IPAddress = (String)receiveData["ip"];
-                m_BrowserEventArgs.SessionID = (String)receiveData["sessionID"];
-                m_BrowserEventArgs.ApplicationType = (String)receiveData["app"];
+                browserEventArgs.FunctionID = id;
+                browserEventArgs.IPAddress = (String)receiveData["ip"];
+                browserEventArgs.SessionID = (String)receiveData["sessionID"];
+                browserEventArgs.ApplicationType = (String)receiveData["app"];
 
                 //受け取ったデータの種類により処理を変更する
                 if (ID_TYPE_AUTHB.Equals(id))
                 {
-                    m_BrowserEventArgs.UserId = (String)receiveData["userId"];
-                    m_BrowserEventArgs.Password = (String)receiveData["password"];
-                    m_BrowserEventArgs.OptionParameter = "";
-                    m_BrowserEventArgs.DirId = "";
-                    m_BrowserEventArgs.ScreenType = "";
-                    m_BrowserEventArgs.FileId = "";
+                    browserEventArgs.UserId = (String)receiveData["userId"];
+                    browserEventArgs.Password = (String)receiveData["password"];
+                    browserEventArgs.OptionParameter = "";
+                    browserEventArgs.DirId = "";
+                    browserEventArgs.ScreenType = "";
+                    browserEventArgs.FileId = "";
 
-                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, browserEventArgs).getHashtable());
                 }
                 else if (ID_TYPE_AUTHO.Equals(id))//ユーザー権限検索要求
                 {
-                    m_BrowserEventArgs.UserId = "";
-                    m_BrowserEventArgs.Password = "";
-                    m_BrowserEventArgs.OptionParameter = (String)receiveData["option"];
-                    m_BrowserEventArgs.DirId = "";
-                    m_BrowserEventArgs.ScreenType = "";
-                    m_BrowserEventArgs.FileId = "";
+                    browserEventArgs.UserId = "";
+                    browserEventArgs.Password = "";
+                    browserEventArgs.OptionParameter = (String)receiveData["option"];
+                    browserEventArgs.DirId = "";
+                    browserEventArgs.ScreenType = "";
+                    browserEventArgs.FileId = "";
 
-                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, browserEventArgs).getHashtable());
                 }
                 else if (ID_TYPE_TREE.Equals(id))//ディレクトリ展開要求
                 {
-                    m_BrowserEventArgs.UserId = "";
-                    m_BrowserEventArgs.Password = "";
-                    m_BrowserEventArgs.OptionParameter = "";
-                    m_BrowserEventArgs.DirId = (String)receiveData["dirId"];
-                    m_BrowserEventArgs.ScreenType = "";
-                    m_BrowserEventArgs.FileId = "";
+                    browserEventArgs.UserId = "";
+                    browserEventArgs.Password = "";
+                    browserEventArgs.OptionParameter = "";
+                    browserEventArgs.DirId = (String)receiveData["dirId"];
+                    browserEventArgs.ScreenType = "";
+                    browserEventArgs.FileId = "";
 
-                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, browserEventArgs).getHashtable());
                 }
                 else if (ID_TYPE_APPEND.Equals(id))//ディレクトリ再作成
                 {
-                    m_BrowserEventArgs.UserId = "";
-                    m_BrowserEventArgs.Password = "";
-                    m_BrowserEventArgs.OptionParameter = "";
-                    m_BrowserEventArgs.DirId = "";
-                    m_BrowserEventArgs.ScreenType = "";
-                    m_BrowserEventArgs.FileId = "";
+                    browserEventArgs.UserId = "";
+                    browserEventArgs.Password = "";
+                    browserEventArgs.OptionParameter = "";
+                    browserEventArgs.DirId = "";
+                    browserEventArgs.ScreenType = "";
+                    browserEventArgs.FileId = "";
 
-                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, browserEventArgs).getHashtable());
                 }
                 else if (ID_TYPE_SCREEN.Equals(id))//画面切替要求
                 {
-                    m_BrowserEventArgs.UserId = "";
-                    m_BrowserEventArgs.Password = "";
-                    m_BrowserEventArgs.OptionParameter = "";
-                    m_BrowserEventArgs.DirId = "";
-                    m_BrowserEventArgs.ScreenType = (String)receiveData["type"];;
-                    m_BrowserEventArgs.FileId = "";
+                    browserEventArgs.UserId = "";
+                    browserEventArgs.Password = "";
+                    browserEventArgs.OptionParameter = "";
+                    browserEventArgs.DirId = "";
+                    browserEventArgs.ScreenType = (String)receiveData["type"];;
+                    browserEventArgs.FileId = "";
 
-                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, browserEventArgs).getHashtable());
                 }
                 else if (ID_TYPE_JOB.Equals(id))//ファイル読み込み要求
                 {
-                    m_BrowserEventArgs.UserId = "";
-                    m_BrowserEventArgs.Password = "";
-                    m_BrowserEventArgs.OptionParameter = "";
-                    m_BrowserEventArgs.DirId = "";
-                    m_BrowserEventArgs.ScreenType = "";
-                    m_BrowserEventArgs.FileId = (String)receiveData["fileId"];
+                    browserEventArgs.UserId = "";
+                    browserEventArgs.Password = "";
+                    browserEventArgs.OptionParameter = "";
+                    browserEventArgs.DirId = "";
+                    browserEventArgs.ScreenType = "";
+                    browserEventArgs.FileId = (String)receiveData["fileId"];
 
-                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, browserEventArgs).getHashtable());
                 }
                 else if (ID_TYPE_CONFIRM.Equals(id))//状態検出要求
                 {
-                    m_BrowserEventArgs.UserId = "";
-                    m_BrowserEventArgs.Password = "";
-                    m_BrowserEventArgs.OptionParameter = "";
-                    m_BrowserEventArgs.DirId = "";
-                    m_BrowserEventArgs.ScreenType = "";
-                    m_BrowserEventArgs.FileId = (String)receiveData["fileId"];
+                    browserEventArgs.UserId = "";
+                    browserEventArgs.Password = "";
+                    browserEventArgs.OptionParameter = "";
+                    browserEventArgs.DirId = "";
+                    browserEventArgs.ScreenType = "";
+                    browserEventArgs.FileId = (String)receiveData["fileId"];
 
-                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, m_BrowserEventArgs).getHashtable());
+                    resStr = TinyJSONEncoderDecorder.Encode(BrowserEvent(this, browserEventArgs).getHashtable());
                 }
 
             }
