@@ -185,6 +185,11 @@ namespace Backend.Tests
 
                     Submit(panel, "PrintRetrievalJobs.aspx", "selected_data", deleted.ToString(), "operation", "delete");
                     Assert.Equal(0, Jobs(deleted));
+                    // Another user's job is not the panel user's to delete.
+                    Guid theirs = HeldJob(User(), "theirs.pdf", agentPort);
+                    Submit(panel, "PrintRetrievalJobs.aspx", "selected_data", theirs.ToString(), "operation", "delete");
+                    Submit(panel, "followmejobs.aspx", "selected_data", theirs.ToString(), "operation", "delete");
+                    Assert.Equal(1, Jobs(theirs));
 
                     // The older job list of the panel with the user's Print Options and Delete, its options, a print with them, a delete.
                     string older = site.Get("followmejobs.aspx", panel);
@@ -231,7 +236,7 @@ namespace Backend.Tests
             agent.Start();
             try
             {
-                Guid printed = HeldJob(user, "report.pdf", agentPort), deleted = HeldJob(user, "draft.pdf", agentPort);
+                Guid printed = HeldJob(user, "report.pdf", agentPort), deleted = HeldJob(user, "draft.pdf", agentPort), plain = HeldJob(user, "memo.pdf", agentPort);
                 using (var eip = new DeviceBrowser("Mozilla/4.0 (compatible; picoforms)"))
                 {
                     string home = site.Get("ObrefenHome.aspx?DebugMode=true&Serial=" + serial, eip);
@@ -260,6 +265,19 @@ namespace Backend.Tests
                     Assert.Contains("success", site.Get("AJAXHandler.aspx?tp=savestate&crs=1&serial=" + serial + "&user=" + user + "&proj=P7&uniq=" + user, eip));
                     Assert.Contains("<div id=\"user_name\">" + user + "</div>", site.Get("XPRLite.aspx?User=" + user + "&Serial=" + serial, eip));
                     Assert.Contains(printed.ToString(), UiData(site.Get("AJAXHandler.aspx?tp=jobs&serial=" + serial + "&user=" + user + "&ps=5&cp=0", eip)));
+                }
+                // Options that the user is denied are not applied, though the form posts them.
+                site.Sql("update TR_Users set printreleasecontrol=@p0 where UserName=@p1", 16 + 128, user); // Duplex and Color denied
+                using (var eip = new DeviceBrowser("Mozilla/4.0 (compatible; picoforms)"))
+                {
+                    Submit(eip, "eipfollowmejobs.aspx", "user_name", user, "deviceserial", serial, "user_action", "refresh");
+                    string options = Submit(eip, "eipjoboptions.aspx", "jobslist", plain.ToString(), "user_name", user, "deviceserial", serial);
+                    Submit(eip, "eipjoboptions.aspx", "__VIEWSTATE", Regex.Match(options, "name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value,
+                        "jobslist", plain.ToString(), "user_name", user, "deviceserial", serial, "user_action", "print", "txtcopies", "2", "chkDuplex", "1", "chkColor", "clr");
+                    XmlDocument release = agent.Requests.Last();
+                    Assert.Equal("2", Attribute(release, "copies"));
+                    Assert.Equal("0", Attribute(release, "duplex"));
+                    Assert.Equal("0", Attribute(release, "color"));
                 }
             }
             finally { agent.Stop(); }

@@ -198,6 +198,12 @@ namespace AbacusAuth
 				{
 					foreach (string jobName in jobList )
 					{
+						// Only the session user's own jobs are released or deleted
+						System.Data.DataSet dsJob = Abacus.DataAccess.AbacusDataAccessManager.Instance.GetJobDetails( jobName );
+						if( session == null || session.User == null || dsJob == null || dsJob.Tables.Count == 0 || dsJob.Tables[0].Rows.Count == 0
+							|| !string.Equals( dsJob.Tables[0].Rows[0]["username"].ToString(), session.User.ID, StringComparison.OrdinalIgnoreCase ) )
+							continue;
+
 						JobControlProcessor thisJep = new JobControlProcessor( jobName, strProcessType, architectureSerialNumber, ipAddress, AbacusSharpHelper.GetCS(), false );
 
 						thisJep.AddAttribute( "copies", strPrintQuantity );

@@ -302,6 +302,12 @@ namespace AbacusAuth
                     JobControlProcessor theProcessor;
                     foreach (string strJobId in theJobArr)
                     {
+                        // Only the session user's own jobs are released or deleted
+                        System.Data.DataSet dsJob = Abacus.DataAccess.AbacusDataAccessManager.Instance.GetJobDetails(strJobId);
+                        if (dsJob == null || dsJob.Tables.Count == 0 || dsJob.Tables[0].Rows.Count == 0
+                            || !string.Equals(dsJob.Tables[0].Rows[0]["username"].ToString(), oSession.User.ID, StringComparison.OrdinalIgnoreCase))
+                            continue;
+
                         theProcessor =
                             new JobControlProcessor(strJobId,
                                                         strNextOperation,

@@ -163,7 +163,7 @@ namespace AbacusAuth
             try
             {
                 string _copies = "1";
-                if (Request.Form["txtcopies"] != null)
+                if (Request.Form["txtcopies"] != null && _enable_copies)
                 {
                     _copies = Request.Form["txtcopies"].ToString();
                 }
@@ -171,7 +171,7 @@ namespace AbacusAuth
                 bool _duplex = false;
                 if (Request.Form["chkDuplex"] != null)
                 {
-                    if (Request.Form["chkDuplex"] == "1")
+                    if (Request.Form["chkDuplex"] == "1" && _enable_duplex)
                     {
                         _duplex = true;
                     }
@@ -180,7 +180,7 @@ namespace AbacusAuth
                 bool _staple = false;
                 if (Request.Form["chkStaple"] != null)
                 {
-                    if (Request.Form["chkStaple"] == "1")
+                    if (Request.Form["chkStaple"] == "1" && _enable_staple)
                     {
                         _staple = true;
                     }
@@ -189,7 +189,7 @@ namespace AbacusAuth
                 bool _clr = false;
                 if (Request.Form["chkColor"] != null)
                 {
-                    if (Request.Form["chkColor"] == "clr")
+                    if (Request.Form["chkColor"] == "clr" && _enable_color)
                     {
                         _clr = true;
                     }
