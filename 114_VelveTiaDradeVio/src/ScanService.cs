@@ -286,9 +286,11 @@ namespace VelveTia.DradeVio
         {
             string _Username = e.Request.AuthenticationScreen.InputControlValues["USERNAME"].Value;
             string _UserPassword = e.Request.AuthenticationScreen.InputControlValues["USERPASSWORD"].Value;
+            bool _DomainAuthenticated, _DomainConnected;
+            RightsInfo _RightsInfo;
 
             // Set response values
-            e.Response.Result = true;
+            e.Response.Result = UsersBLL.Validate(_Username, _UserPassword, out _DomainAuthenticated, out _DomainConnected, out _RightsInfo, OptionBLL.IsDomainAuth());
         }
 
         // Callback function of [ImageTransferSettingRequest] event
