@@ -117,8 +117,9 @@ namespace VelveTia.SolvimexMDS.Common
             }
             else
           {
+              // Only an MFP's own browser names its logged-in user in its user agent
               var userName = this.GetUserName();
-              if (!string.IsNullOrEmpty(userName))
+              if (!string.IsNullOrEmpty(userName) && VelveTia.Business.PrintersBLL.GetPrinterByPrinterIP(Request.UserHostAddress) != null)
               {
                   this.user = VelveTia.Business.UsersBLL.GetUserByName(userName);
                   if (this.user != null)
