@@ -129,7 +129,7 @@ namespace Backend.Tests
     {
         readonly SolvimexMDSSiteFixture site;
         readonly Client web = new Client();
-        public string Page, Url;
+        public string Page, Url, Language = "en-US";
 
         public Browser(SolvimexMDSSiteFixture site) { this.site = site; }
 
@@ -156,7 +156,7 @@ namespace Backend.Tests
 
         public string Get(string path)
         {
-            web.Headers[HttpRequestHeader.AcceptLanguage] = "en-US";
+            web.Headers[HttpRequestHeader.AcceptLanguage] = Language;
             Page = web.DownloadString("http://127.0.0.1:" + site.Port + "/" + path);
             Url = web.Address;
             return Page;
@@ -171,7 +171,7 @@ namespace Backend.Tests
             Func<string, string> name = id => Regex.Match(Page, "name=\"(ctl00\\$[^\"]*\\$" + id + ")\"").Groups[1].Value;
             for (int i = 0; i + 1 < fields.Length; i += 2) form[name(fields[i])] = fields[i + 1];
             form[name(button)] = button;
-            web.Headers[HttpRequestHeader.AcceptLanguage] = "en-US";
+            web.Headers[HttpRequestHeader.AcceptLanguage] = Language;
             Page = System.Text.Encoding.UTF8.GetString(web.UploadValues(Url, form));
             Url = web.Address;
             return Page;
@@ -253,7 +253,8 @@ namespace Backend.Tests
             Assert.Equal("boss1", site.Device()["MDSUser"]);
             Assert.Contains("DeviceSetting", site.Device()["MDSPermissions"]);
 
-            mfp = new Browser(site);
+            // A panel whose language carries a quality value.
+            mfp = new Browser(site) { Language = "en-US;q=0.9" };
             mfp.Get("LoginPIN.aspx");
             mfp.Post("btnLogin", "txtPinCode", "0000");
             Assert.Equal("The PIN is wrong.", mfp.Text("lblMsg"));

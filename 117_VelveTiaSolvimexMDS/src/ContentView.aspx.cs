@@ -90,7 +90,7 @@ namespace VelveTia.SolvimexMDS
         {
             if (Request.UserLanguages != null)
             {
-                string userLanguages = Request.UserLanguages[0] == null ? "en-US" : Request.UserLanguages[0];
+                string userLanguages = Common.BasePage.GetPanelLanguage(Request, "en-US");
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(userLanguages);
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(userLanguages);
             }

@@ -22,7 +22,7 @@ namespace VelveTia.SolvimexMDS
         /// </summary>
         protected override void InitializeCulture()
         {
-            string strLang = (Request.UserLanguages != null ? (Request.UserLanguages[0] ?? "en-US") : "en-US");
+            string strLang = GetPanelLanguage(Request, "en-US");
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(strLang);
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(strLang);
             base.InitializeCulture();

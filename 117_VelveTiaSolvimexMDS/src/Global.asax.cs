@@ -80,7 +80,7 @@ namespace VelveTia.SolvimexMDS
         /// <returns></returns>
         private string GetPanelLanguage()
         {
-            string strLang = (Request.UserLanguages[0] == null ? "en-US" : Request.UserLanguages[0]);
+            string strLang = Common.BasePage.GetPanelLanguage(Request, "en-US");
             return strLang;
         }
 

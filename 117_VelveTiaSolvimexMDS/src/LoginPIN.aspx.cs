@@ -23,7 +23,7 @@ namespace VelveTia.SolvimexMDS
 
         protected override void InitializeCulture()
         {
-            string panelLanguage = Request.UserLanguages[0] ?? defaultLanguage;
+            string panelLanguage = GetPanelLanguage(Request, defaultLanguage);
             Thread.CurrentThread.CurrentCulture = new CultureInfo(panelLanguage);
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(panelLanguage);
 

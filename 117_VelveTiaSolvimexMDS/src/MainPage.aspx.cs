@@ -27,8 +27,7 @@ namespace VelveTia.SolvimexMDS
                 btInfo = UsersBLL.GetUserByID(Convert.ToInt32(Request.QueryString["userId"]));
                 Session["userID"] = btInfo.UserID;
             }
-            string[] userLanguages = Request.UserLanguages;
-            string culture = (userLanguages != null && userLanguages.Length > 0 ? userLanguages[0] : null) ?? "en-US";
+            string culture = GetPanelLanguage(Request, "en-US");
             Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
             base.InitializeCulture();

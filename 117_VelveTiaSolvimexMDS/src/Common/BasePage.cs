@@ -166,10 +166,22 @@ namespace VelveTia.SolvimexMDS.Common
             }
             LogHelper.WriteDebug("BasePage GlobalLoginCheck end");
         }
-        private string GetPanelLanguage()
+        /// <summary>
+        /// The panel's first language without its quality value, or the default when it names none
+        /// that this server knows.
+        /// </summary>
+        internal static string GetPanelLanguage(HttpRequest request, string defaultLanguage)
         {
-            string panelLanguage = Request.UserLanguages[0] ?? this.defaultLanguage;
-            return panelLanguage;
+            string[] userLanguages = request.UserLanguages;
+            string panelLanguage = (userLanguages != null && userLanguages.Length > 0 ? userLanguages[0] : null) ?? defaultLanguage;
+            try
+            {
+                return System.Globalization.CultureInfo.GetCultureInfo(panelLanguage.Split(';')[0].Trim()).Name;
+            }
+            catch (ArgumentException)
+            {
+                return defaultLanguage;
+            }
         }
 
         private string GetUserName()
