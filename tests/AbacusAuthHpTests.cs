@@ -188,6 +188,8 @@ namespace Backend.Tests
             Assert.Equal("6", document.GetAttribute("pages"));
             Assert.Equal("3", document.GetAttribute("duplexcount"));
             Assert.Equal("PC7", document.GetAttribute("machinename"));
+            Assert.Contains("ACK_COMPLETE", HpDeviceStandIn.Run("job", hp, "scan", "sheets=2", "name=" + user + ".tif"));
+            Assert.Contains("type=\"scan\"", File.ReadAllLines(Path.Combine(site.Root, "out", "abacusauth", site.Port.ToString(), "activities.txt")).Last(l => l.Contains(user + ".tif")));
 
             Assert.Contains("signed out " + user, HpDeviceStandIn.Run("signout", hp));
             Assert.Contains("prompt in ui context", HpDeviceStandIn.Run("signin", hp));

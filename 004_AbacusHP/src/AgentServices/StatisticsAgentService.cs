@@ -578,12 +578,16 @@ namespace Abacus.HP.AgentServices
                     
                     
                     List<string> lstPageGroups = null;
-                    // Only print and copy jobs build page groups. Scan and fax jobs keep a null
-                    // list and are always rejected by the check below.
+                    // Print and copy jobs build page groups; a scan is one record of all its sheet
+                    // sets. Fax jobs keep a null list and are always rejected by the check below.
                     if (typeOfActivity.ToLower() == "print" || typeOfActivity.ToLower() == "copy")
                     {
                         // Since its a print , get an enumerated list of page types from the Jobdata.printinfo source:  (so we can save a job trackrecord for each page size affected)
                         lstPageGroups = GetPageGroups(JobData.printInfo);
+                    }
+                    else if (typeOfActivity.ToLower() == "scan" && JobData.scanInfo != null)
+                    {
+                        lstPageGroups = new List<string> { typeOfActivity };
                     }
 
                     // A job that has no sheet sets is rejected as a whole and nothing is uploaded.
