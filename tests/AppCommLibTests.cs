@@ -42,7 +42,7 @@ namespace Backend.Tests
             int port = FreePort();
             var browser = new BrowserCommunication();
             BrowserEventArgs got = null;
-            browser.BrowserEvent += (s, e) => { got = e; return new BrowserResponce { Status = "ok", DirIds = "1,2", DirNames = "a,b", FileType = "pdf" }; };
+            browser.BrowserEvent += (s, e) => { got = e; return new BrowserResponce { Status = "ok", DirIds = "1,2", DirNames = "a,b", FileType = "\"pdf\"" }; };
             browser.ServerStart(port);
             try
             {
@@ -53,6 +53,7 @@ namespace Backend.Tests
                 Assert.Equal("s1", got.SessionID);
                 Assert.Contains("\"status\": \"ok\"", reply);
                 Assert.Contains("\"dirNames\": \"a,b\"", reply);
+                Assert.Contains("\"type\": \"\\\"pdf\\\"\"", reply);
             }
             finally { browser.Dispose(); }
         }

@@ -120,7 +120,7 @@ namespace AppCommLib
                         message += ", ";
                     }
 
-                    message += "\"" + (string)enumerator.Key + "\": \"" + enumerator.Value + "\"";
+                    message += "\"" + (string)enumerator.Key + "\": \"" + enumerator.Value.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
                     first = false;
                 }
             }
