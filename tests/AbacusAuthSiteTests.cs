@@ -328,6 +328,9 @@ namespace Backend.Tests
                 .GetElementsByTagName("UserID", ui)[0].InnerText;
             Assert.Equal(user, userId(user.Substring(1, 8), "pin"));
             Assert.Equal(user, userId(card, "card"));
+            var counters = site.Soap(site.Url("XFUserInformationService.asmx"), ui + "#GetUserInformation",
+                "<GetUserInformation xmlns=\"" + ui + "\"><UserID>" + card + "</UserID></GetUserInformation>", "card").SelectNodes("//*[local-name()='Counter']/@identifier").Cast<XmlNode>().Select(a => a.Value).ToList();
+            Assert.Equal(8, counters.Distinct().Count());
             XmlElement unknown = site.Soap(site.Url("XFUserInformationService.asmx"), ui + "#GetUserInformation",
                 "<GetUserInformation xmlns=\"" + ui + "\"><UserID>" + Unique("p") + "</UserID></GetUserInformation>", "pin");
             Assert.Equal("Fault", unknown.LocalName);

@@ -147,7 +147,7 @@ namespace Abacus.Obrefen.Brilanix.UserInformation
                     strUserInfoXML += @"<usi2:Service type=""fax"" colormode=""monochrome""/>
                             </usi2:Counter>";
 
-                    strUserInfoXML += @"<usi2:Counter identifier=""7"">
+                    strUserInfoXML += @"<usi2:Counter identifier=""8"">
                             <usi2:Name>ifax</usi2:Name>
                             <usi2:Description>Internet Fax Notallowed </usi2:Description>
                             <usi2:Current>Uncountable</usi2:Current>";
