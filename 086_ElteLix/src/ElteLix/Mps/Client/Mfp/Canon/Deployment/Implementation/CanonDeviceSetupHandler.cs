@@ -55,9 +55,7 @@ namespace ElteLix.Mps.Client.Mfp.Canon.Deployment.Implementation
             try
             {
                 var deploymentObject = new CanonDeployment(setupDetails, _webServiceEnvironment);
-                // The value returned by StartDeployment is not used, so IsInstalled stays false
-                // even after a successful install; only Error tells success from failure.
-                deploymentObject.StartDeployment();
+                result.IsInstalled = deploymentObject.StartDeployment();
             }
             catch (Exception ex)
             {
