@@ -21,11 +21,11 @@ namespace ElteLix.Mps.Client.Mfp.CloudConnector.Implementation
             // logging.
             switch (logData.Level)
             {
+                case LogLevel.Critical:
                 case LogLevel.Error:
                 case LogLevel.Nothing:
                     _log.Deployment.LogError(default(Vendor), logData.Message);
                     break;
-                case LogLevel.Critical:
                 case LogLevel.Information:
                     _log.Deployment.Log(default(Vendor), logData.Message);
                     break;
