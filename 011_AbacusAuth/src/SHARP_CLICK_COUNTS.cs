@@ -39,14 +39,14 @@ public class SHARP_CLICK_COUNTS
 	}
 
 	/// <summary>
-	/// Only the exact values "LEGAL" and "CUSTOM_LARGE" count as large here; the match is
+	/// Only the exact values "LEDGER" and "CUSTOM_LARGE" count as large here; the match is
 	/// case-sensitive.
 	/// </summary>
 	public bool Is11x17()
 	{
 		switch (PageSizeRef)
 		{
-			case "LEGAL":
+			case "LEDGER":
 			case "CUSTOM_LARGE":
 				return true;
 		}
