@@ -64,14 +64,13 @@ namespace VelveTia.EvraTix
 
         private readonly static string _installPath;
         private readonly static string _productName;
-        public void BindImage(Icon icon)
+        public void BindImage(ref Icon icon)
         {
             Bitmap bitmap = null;
             try
             {
                 // An unknown product name leaves bitmap null; the resulting exception is
-                // swallowed. Only the local parameter is reassigned, so the caller's Icon is
-                // unchanged.
+                // swallowed and the caller's Icon is unchanged.
                 switch (_productName)
                 {
                     case "PrintUsage":
