@@ -32,7 +32,8 @@ namespace Backend.Tests
         public MpsClientMfpCloudConnectorTests(ObrefenHostFixture host, ObrefenDeviceWebServices device)
         {
             _host = host;
-            Assert.NotEmpty(_host.CloudLinesWith($"Cloud connector: {ObrefenHostFixture.Customer}#imfp-deployment-service#"));
+            // The host's first connect waits on a busy thread pool (the in-process hosts' listeners hold many of its threads).
+            Assert.NotEmpty(_host.CloudLinesWith($"Cloud connector: {ObrefenHostFixture.Customer}#imfp-deployment-service#", seconds: 120));
         }
 
         private static JObject Setup(string password) => new JObject

@@ -304,13 +304,13 @@ namespace Backend.Tests
             }
         }
 
-        /// <summary>The cloud stand-in's printed lines that contain the text, waiting for the first (or as many as asked).</summary>
-        public string[] CloudLinesWith(string text, int atLeast = 1)
+        /// <summary>The cloud stand-in's printed lines that contain the text, waiting for the first (or as many as asked) up to the seconds given.</summary>
+        public string[] CloudLinesWith(string text, int atLeast = 1, int seconds = 20)
         {
             for (var waited = Stopwatch.StartNew(); ; Thread.Sleep(100))
             {
                 var lines = CloudLines.Where(l => l.Contains(text)).ToArray();
-                if (lines.Length >= atLeast || waited.Elapsed.TotalSeconds > 20)
+                if (lines.Length >= atLeast || waited.Elapsed.TotalSeconds > seconds)
                     return lines;
             }
         }
