@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -120,9 +121,17 @@ namespace Backend.Tests
             {
                 Guid report = StoreJob(user, "report.pdf", agentPort), letter = StoreJob(user, "letter.doc", agentPort), draft = StoreJob(user, "draft.pdf", agentPort);
                 StoreJob(Unique("other"), "other.pdf", agentPort);
-
-                string shown = Panel(ip, "open", "login UserId=" + user + " Password=wrong", "login UserId=" + user + " Password=secret", "list page=1",
-                    "show report.pdf", "release report.pdf letter.doc copies=2 duplex=DuplexLeftBinding", "delete draft.pdf", "close");
+                // Between this panel's list and its release, a user of another device lists their jobs and ends the session.
+                string other = Unique("dee"), pause = Path.Combine(Path.GetTempPath(), Unique("pause"));
+                AddDevice("user_pwd", relayIp);
+                AddUser(other, "secret", Unique("p"), 0);
+                StoreJob(other, "memo.pdf", agentPort);
+                var panel = System.Threading.Tasks.Task.Run(() => Panel(ip, "open", "login UserId=" + user + " Password=wrong", "login UserId=" + user + " Password=secret", "list page=1",
+                    "show report.pdf", "pause " + pause, "release report.pdf letter.doc copies=2 duplex=DuplexLeftBinding", "delete draft.pdf", "close"));
+                for (int i = 0; i < 600 && !File.Exists(pause); i++) System.Threading.Thread.Sleep(100);
+                Assert.Contains("list: 1 documents", Panel(relayIp, "device-login " + other + " 8", "open", "list", "close"));
+                File.Delete(pause);
+                string shown = panel.Result;
                 Assert.Contains("login: controls UserId, Password\nlogin: refused: Invalid user name or password\n", shown);
                 Assert.Contains("login: logged in as " + user + ", screen PrintObjectScreen _jobslist_", shown);
                 Assert.Contains("list: 3 documents\n", shown);

@@ -21,11 +21,24 @@ namespace AbacusMFPAgent
         ServiceManager _SM;
         private AbacusKonicaPullPrintServer m_oServer;
 
+        // The IDs of the jobs each device lists, by the device's address.
         Hashtable _screenIDMap = new Hashtable();
 
-        void ResetMap()
+        Hashtable GetMap(string strIP)
         {
-            _screenIDMap.Clear();
+            lock (_screenIDMap)
+            {
+                if (!_screenIDMap.ContainsKey(strIP))
+                {
+                    _screenIDMap[strIP] = new Hashtable();
+                }
+                return (Hashtable)_screenIDMap[strIP];
+            }
+        }
+
+        void ResetMap(string strIP)
+        {
+            GetMap(strIP).Clear();
         }
 
         int ConvartToID(string strID)
@@ -37,25 +50,26 @@ namespace AbacusMFPAgent
             }
             return nTotal;
         }
-        int AddToMap(string strID)
+        int AddToMap(string strIP, string strID)
         {
+            Hashtable map = GetMap(strIP);
             int nID = ConvartToID(strID);
-            while (_screenIDMap.ContainsKey(nID.ToString()))
+            while (map.ContainsKey(nID.ToString()))
             {
                 nID++;
             }
-            _screenIDMap.Add(nID.ToString(), strID);
+            map.Add(nID.ToString(), strID);
             return nID;
         }
-        string GetIDFrommap(int nID)
+        string GetIDFrommap(string strIP, int nID)
         {
             string strID = string.Empty;
 			
 			try
 			{
-				if ( _screenIDMap.Contains(nID.ToString())==true)
+				if ( GetMap(strIP).Contains(nID.ToString())==true)
 				{
-					strID = _screenIDMap[nID.ToString()].ToString();            
+					strID = GetMap(strIP)[nID.ToString()].ToString();            
 				}
 			}
 			catch(Exception ex)
@@ -299,7 +313,7 @@ namespace AbacusMFPAgent
                     return;
                 }
 
-				ResetMap();
+				ResetMap(e.IPAddress);
                 List<PrintObject> print_objects = new List<PrintObject>();
 				switch(e.Request.ScreenID)
 				{
@@ -312,7 +326,7 @@ namespace AbacusMFPAgent
 							try
 							{
 
-								int nID = AddToMap(strID);
+								int nID = AddToMap(e.IPAddress, strID);
 
 
                                 PrintObject po = new PrintObject(nID.ToString(), sub_title, strID);
@@ -806,7 +820,7 @@ namespace AbacusMFPAgent
 			if(strScreenID!=string.Empty)
 			{
 				int nID = Convert.ToInt32(strScreenID);
-				strID= GetIDFrommap(nID);
+				strID= GetIDFrommap(e.IPAddress, nID);
 			}
 			if(strID!=string.Empty)
 			{
@@ -829,7 +843,7 @@ namespace AbacusMFPAgent
 
 				foreach(string id in ids)
 				{
-					string strID= GetIDFrommap(Convert.ToInt32(id));
+					string strID= GetIDFrommap(e.IPAddress, Convert.ToInt32(id));
 					
 					if(strID!=string.Empty)
 					{
@@ -906,7 +920,7 @@ namespace AbacusMFPAgent
 			foreach(DRADEVIO.OpenAPISDK.SequencePanelLibrary.IF.Controls.SelectedPrintObject li in e.Request.SelectedPrintObjects)
 			{
 				int nID = Convert.ToInt32(li.ID);
-				string strID= GetIDFrommap(nID);
+				string strID= GetIDFrommap(e.IPAddress, nID);
 					
 				if(strID!=string.Empty)
 				{
@@ -929,7 +943,7 @@ namespace AbacusMFPAgent
 
 		public void OnSessionEnd(object sender, SessionEndEventArgs e) 
 		{
-			ResetMap();
+			ResetMap(e.IPAddress);
             ResetUser(e.IPAddress);
 			LogManager.Trace("OnSessionEnd", TraceCategoryType.Active, "OnEndSession" + e.IPAddress );
 		}

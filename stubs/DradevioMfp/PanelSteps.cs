@@ -17,6 +17,7 @@ using DRADEVIO.OpenAPISDK.SequencePullLibrary.Facade.PrintSettings;
 //   print <document>...          start printing the documents without the print-setting screen
 //   delete <document>...
 //   close                        end the session (log out)
+//   pause <file>                 make the file and wait until it is gone (another panel's steps come between)
 // A step that finds no answer from the application stops the run.
 namespace DradevioMfp
 {
@@ -124,10 +125,20 @@ namespace DradevioMfp
                     m_Panel.End();
                     Show("close: session ended");
                     break;
+                case "pause":
+                    Pause(names[0]);
+                    break;
                 default:
                     Show("{0}: unknown step", string.Join(" ", words));
                     break;
             }
+        }
+
+        public static void Pause(string file)
+        {
+            System.IO.File.WriteAllText(file, string.Empty);
+            while (System.IO.File.Exists(file))
+                System.Threading.Thread.Sleep(100);
         }
 
         /// <summary>A document of the last list by name or ID; the list is fetched when there is none.</summary>
