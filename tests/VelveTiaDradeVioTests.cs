@@ -231,7 +231,13 @@ namespace Backend.Tests
             string earlier = Directory.CreateDirectory(Path.Combine(plugIn.Run, "install", "TempFiles")).FullName;
             File.WriteAllText(Path.Combine(earlier, "SCAN000001.tif"), "older scan");
             File.WriteAllText(Path.Combine(earlier, "SCAN000002.tif"), "older scan");
-            string shown = plugIn.Panel("scan", plugIn.Ports[2], "open alice", "tickets", "scan " + image, "close");
+            // A user of another device the plug-in serves begins a session between alice's login and her scan.
+            string pause = Path.Combine(plugIn.Run, "pause");
+            var panel = System.Threading.Tasks.Task.Run(() => plugIn.Panel("scan", plugIn.Ports[2], "open alice", "tickets", "pause " + pause, "scan " + image, "close"));
+            for (int i = 0; i < 600 && !File.Exists(pause); i++) Thread.Sleep(100);
+            Assert.Contains("open: user carol", DradevioMfpStandIn.Panel(plugIn.SetupMfp + ":50003", "scan", "127.0.0.1:" + plugIn.Ports[2], "open carol", "close"));
+            File.Delete(pause);
+            string shown = panel.Result;
             Assert.Contains("open: user alice, screen JOBTICKET4CHILD", shown);
             Assert.Contains("tickets: JOBTICKET2", shown);
             Assert.Contains("scan page.tif: job", shown);

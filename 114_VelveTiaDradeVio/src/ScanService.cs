@@ -28,7 +28,8 @@ namespace VelveTia.DradeVio
         private readonly int m_PortNo = Convert.ToInt32(VelveTia.Business.OptionBLL.GetDradeVioPort(Constant.DradeVioScanPort));
         private readonly string m_AppID = KMCommonHelper.ScanServiceID;
         private readonly string m_AppName = KMCommonHelper.ScanServiceName;
-        private string m_UserName = null;
+        // The user of each device's session, by the device's address.
+        private System.Collections.Concurrent.ConcurrentDictionary<string, string> m_UserNames = new System.Collections.Concurrent.ConcurrentDictionary<string, string>();
         private string m_MFPIpAddress = null;
         private string m_PrinterName = null;
         private VelveTia.Entity.SettingsEntity PUFtpSettings;
@@ -165,13 +166,14 @@ namespace VelveTia.DradeVio
         {
             e.Response.Result = true;
             m_MFPIpAddress = e.IPAddress;
-            m_UserName = null;
+            m_UserNames[e.IPAddress] = null;
         }
 
         // Callback function of [InitialPanelScreenRequest] event
         private void OnGetScreenInit(object sender, InitialPanelScreenRequestEventArgs e)
         {
-            if (string.IsNullOrEmpty(m_UserName))
+            string userName;
+            if (!m_UserNames.TryGetValue(e.IPAddress, out userName) || string.IsNullOrEmpty(userName))
             {
                 e.Response.Result = false;
             }
@@ -433,13 +435,13 @@ namespace VelveTia.DradeVio
                     break;
             }
 
-            if (IsCorrectedEmailAddress() == false)
+            if (IsCorrectedEmailAddress(m_UserNames[e.IPAddress]) == false)
             {
                 e.Response.Ended = true;
                 e.Response.ErrorMessage = KMCommonHelper.GetResourceStr(e.Request.Language.ToString(), "AuthService_EmailIncorrect");
                 e.Response.Result = false;
             }
-            else if (HaveScanPermission() == true)
+            else if (HaveScanPermission(m_UserNames[e.IPAddress], e.IPAddress) == true)
             {
                 // Display JobTicket Screen
                 String luma = KMCommonHelper.GetResourceStr(e.Request.Language.ToString(), "ScanService_Screen_TicketButton");
@@ -462,10 +464,10 @@ namespace VelveTia.DradeVio
             }
         }
 
-        private bool IsCorrectedEmailAddress()
+        private bool IsCorrectedEmailAddress(string userName)
         {
             bool success = false;
-            UsersEntity userInfo = UsersBLL.GetUserByName(m_UserName);
+            UsersEntity userInfo = UsersBLL.GetUserByName(userName);
             try
             {
                 if (!string.IsNullOrEmpty(userInfo.UserEmail))
@@ -573,10 +575,10 @@ namespace VelveTia.DradeVio
         // Callback function of [ApplicationAuthenticate] event
         private void OnApplicationAuthenticate(object sender, ApplicationAuthenticateEventArgs e)
         {
-            m_UserName = e.Request.UserName;
+            m_UserNames[e.IPAddress] = e.Request.UserName;
             e.Response.Result = true;
-            e.Response.UserName = m_UserName;
-            LogHelper.WriteLog(string.Format("ScanService entered in. user name:{0}", m_UserName));
+            e.Response.UserName = e.Request.UserName;
+            LogHelper.WriteLog(string.Format("ScanService entered in. user name:{0}", e.Request.UserName));
         }
 
         // Callback function of [CustomSettingValidate] event
@@ -719,8 +721,8 @@ namespace VelveTia.DradeVio
                             if (File.Exists(incomingFolderWithSlash + baseName + "_2.kmcfz")) File.Delete(incomingFolderWithSlash + baseName + "_2.kmcfz");
                         }
                     }
-                    SendEmail(attachments);
-                    LogHelper.WriteLog(string.Format("Send Email to {0}", m_UserName));
+                    SendEmail(attachments, m_UserNames[printerIPAddr]);
+                    LogHelper.WriteLog(string.Format("Send Email to {0}", m_UserNames[printerIPAddr]));
                 }
                 else
                 {
@@ -812,11 +814,11 @@ namespace VelveTia.DradeVio
             return duplex;
         }
 
-        private bool HaveScanPermission()
+        private bool HaveScanPermission(string userName, string mfpIpAddress)
         {
             bool haveScanPermission = false;
-            UsersEntity user = UsersBLL.GetUserByName(m_UserName);
-            ConfigFunctionEntity configFunction = KMHelper.GetUserAndPrinterPermissions(user.UserID, m_MFPIpAddress);
+            UsersEntity user = UsersBLL.GetUserByName(userName);
+            ConfigFunctionEntity configFunction = KMHelper.GetUserAndPrinterPermissions(user.UserID, mfpIpAddress);
             if (configFunction.Scan == "Y")
             {
                 haveScanPermission = true;
@@ -825,17 +827,17 @@ namespace VelveTia.DradeVio
             return haveScanPermission;
         }
 
-        private void SendEmail(List<string> attachments)
+        private void SendEmail(List<string> attachments, string userName)
         {
             try
             {
                 string subject = string.Format("ScanFile_{0}", DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss"));
-                VelveTia.Business.NotifyHelper nh = new NotifyHelper(m_UserName);
+                VelveTia.Business.NotifyHelper nh = new NotifyHelper(userName);
                 nh.SendScanFiles(attachments, string.Empty, subject);
             }
             catch (Exception ex)
             {
-                LogHelper.WriteLog(string.Format("SendEmail to {0} failed.", m_UserName));
+                LogHelper.WriteLog(string.Format("SendEmail to {0} failed.", userName));
                 throw ex;
             }
         }

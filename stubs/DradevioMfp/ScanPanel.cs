@@ -19,6 +19,7 @@ using DRADEVIO.OpenAPISDK.SequenceScanLibrary.Facade.DevRequests;
 //                          marker, to the FTP folder the application gives, reports the job started and
 //                          completed, and logs the job (a job-log record)
 //   close                  ends the session
+//   pause <file>           makes the file and waits until it is gone (another panel's steps come between)
 namespace DradevioMfp
 {
     public class ScanPanel
@@ -113,6 +114,9 @@ namespace DradevioMfp
                     Send(new SessionEndEventArgs());
                     m_UserName = null;
                     m_Shown.Append("close: session ended\n");
+                    break;
+                case "pause":
+                    PanelSteps.Pause(names[0]);
                     break;
                 default:
                     m_Shown.AppendFormat("{0}: unknown step\n", string.Join(" ", words));
