@@ -54,6 +54,18 @@ namespace Backend.Tests
                 Assert.Contains("\"status\": \"ok\"", reply);
                 Assert.Contains("\"dirNames\": \"a,b\"", reply);
                 Assert.Contains("\"type\": \"\\\"pdf\\\"\"", reply);
+
+                // A request that arrives in two segments is handled whole.
+                using (var client = new TcpClient("127.0.0.1", port))
+                {
+                    byte[] request = System.Text.Encoding.UTF8.GetBytes("{\"id\":\"tree\",\"ip\":\"127.0.0.1\",\"sessionID\":\"s2\",\"app\":\"pull\",\"dirId\":\"8\"}");
+                    client.GetStream().Write(request, 0, 30);
+                    System.Threading.Thread.Sleep(300);
+                    client.GetStream().Write(request, 30, request.Length - 30);
+                    client.GetStream().Read(new byte[1024], 0, 1024);
+                }
+                Assert.Equal("8", got.DirId);
+                Assert.Equal("s2", got.SessionID);
             }
             finally { browser.Dispose(); }
         }

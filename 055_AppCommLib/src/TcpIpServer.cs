@@ -128,7 +128,8 @@ namespace AppCommLib
                 stateObj.m_Socket.Close();
                 return;
             }
-            if (stateObj.m_Socket.Available == 0)
+            // A message is whole when nothing more is waiting and its JSON object has closed; else the rest is still on its way.
+            if (stateObj.m_Socket.Available == 0 && System.Text.Encoding.UTF8.GetString(stateObj.m_ReceivedData.ToArray()).TrimEnd('\0', ' ', '\r', '\n', '\t').EndsWith("}"))
             {
                 // 受信処理して、返事支度
                 string receiveData = System.Text.Encoding.UTF8.GetString(stateObj.m_ReceivedData.ToArray());
