@@ -136,6 +136,11 @@ namespace Backend.Tests
             Assert.False(install.Item2.IsInstalled);
             Assert.Equal("Could not set the initial function of the device: check the device's administrator name and password.", install.Item2.Error);
             Assert.Empty(_device.Show("webservices/office/cuiregistration/1/").Elements());
+
+            // A demo device has no setup handler: its install does nothing and succeeds.
+            var demo = Setup("wrong");
+            demo["DeviceMake"] = "demo";
+            Assert.True(Deployment(d => d.Install(demo, out var result)).Success);
         }
     }
 }

@@ -43,9 +43,8 @@ namespace ElteLix.Mps.Client.Mfp.Deployment.Implementation
                 {
                     if (kvp.Key.Equals("DeviceMake"))
                     {
-                        // For "demo" the handler is null, so this line throws and the caller gets
-                        // a failure response.
-                        CreateDeviceSpecificSetupHandler(kvp.Value).CheckPrerequisites(setupDetails, out result);
+                        // For "demo" the handler is null: nothing is checked and the default result is reported.
+                        CreateDeviceSpecificSetupHandler(kvp.Value)?.CheckPrerequisites(setupDetails, out result);
                     }
                 }
 
@@ -76,7 +75,7 @@ namespace ElteLix.Mps.Client.Mfp.Deployment.Implementation
                 {
                     if (kvp.Key.Equals("DeviceMake"))
                     {
-                        CreateDeviceSpecificSetupHandler(kvp.Value).CheckInstall(setupDetails, out result);
+                        CreateDeviceSpecificSetupHandler(kvp.Value)?.CheckInstall(setupDetails, out result);
                     }
                 }
 
@@ -119,7 +118,7 @@ namespace ElteLix.Mps.Client.Mfp.Deployment.Implementation
                         // response carrying the exception message.
                         var setupHandler = CreateDeviceSpecificSetupHandler(kvp.Value);
                         _logger.Deployment.Log(Constants.Vendor.Evritro, $"[MfpDeployment.Install] Installing {kvp.Value} ", Array.Empty<object>());
-                        setupHandler.Install(setupDetails, out result);
+                        setupHandler?.Install(setupDetails, out result);
                     }
                 }
 
@@ -151,7 +150,7 @@ namespace ElteLix.Mps.Client.Mfp.Deployment.Implementation
                 {
                     if (kvp.Key.Equals("DeviceMake"))
                     {
-                        CreateDeviceSpecificSetupHandler(kvp.Value).Uninstall(setupDetails, out result);
+                        CreateDeviceSpecificSetupHandler(kvp.Value)?.Uninstall(setupDetails, out result);
                     }
                 }
 
@@ -170,8 +169,8 @@ namespace ElteLix.Mps.Client.Mfp.Deployment.Implementation
         }
 
         /// <summary>
-        /// Maps a device make, in any case, to a vendor handler; "demo" yields null and everything
-        /// else outside the known names throws.
+        /// Maps a device make, in any case, to a vendor handler; "demo" yields null (no handler runs)
+        /// and everything else outside the known names throws.
         /// </summary>
         private IDeviceSetupHandler CreateDeviceSpecificSetupHandler(string deviceType)
         {
