@@ -76,6 +76,14 @@ namespace Backend.Tests
                 Assert.Equal(other, validate(session, "Password", "pw-" + other)["NetworkUserName", sa].InnerText);
                 Assert.Equal(newCard, SqlHelper.ExecuteDataset(site.ConnectionString, CommandType.Text, "select CardID from TR_Users where UserName=@p0",
                     new SqlParameter("@p0", other)).Tables[0].Rows[0][0]);
+
+                // A device configured as not secure is called back over http.
+                Stop(device);
+                port = AbacusAuthSiteFixture.FreePort();
+                device = StartDevice("ObrefenSmartAuthDevice", "ObrefenSmartAuthDevice", port + " http " + records);
+                Assert.StartsWith("smart authentication device service", device.StandardOutput.ReadLine());
+                site.Soap(url, "", "<request xmlns=\"http://www.obrefen.com/webservices/office/smart_auth_ext/1\"><bIsSecure>false</bIsSecure><iPortNum>" + port + "</iPortNum></request>");
+                Assert.Equal("ForceLogout", swipe(card).GetAttribute("operation"));
             }
             finally
             {

@@ -10,7 +10,7 @@ namespace ServerSimulator
     {
         private class DeviceState
         {
-            public bool Secure;
+            public bool Secure = true;
             public int Port;
             public string SessionID = string.Empty;
             public string DeviceID = string.Empty;
@@ -39,6 +39,7 @@ namespace ServerSimulator
         }
 
         public void setSecure(bool secure) { lock (state) state.Secure = secure; }
+        public bool getSecure() { lock (state) return state.Secure; }
         public void setPort(int port) { lock (state) state.Port = port; }
         public int getPort() { lock (state) return state.Port; }
         public string getSessionID() { lock (state) return state.SessionID; }

@@ -365,7 +365,7 @@ namespace Abacus.BEEB
 			m_bCurSpawned = true;
 
 			string portPart = sharedState.getPort() > 0 ? ":" + sharedState.getPort() : "";
-			string deviceUrl = string.Format("https://{0}{1}/webservices/office/smart_auth/1", Context.Request.UserHostAddress, portPart);
+			string deviceUrl = string.Format("{0}://{1}{2}/webservices/office/smart_auth/1", sharedState.getSecure() ? "https" : "http", Context.Request.UserHostAddress, portPart);
 			sharedState.setDeviceID(deviceUrl);
 
 			if (sharedState.GetAuthMediaType() != AuthenticateMediaType.Alternate)
