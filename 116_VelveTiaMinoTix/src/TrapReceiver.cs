@@ -52,7 +52,15 @@ namespace VelveTia.MinoTix
 
             IPEndPoint localIPEP = new IPEndPoint(IPAddress.Any, 162);
             EndPoint ep = localIPEP;
-            _socket.Bind(ep);
+            try
+            {
+                _socket.Bind(ep);
+            }
+            catch (SocketException ex)
+            {
+                log.Error("Can not receive traps on UDP port 162.", ex);
+                return;
+            }
             _socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 0); // 0: no time-out, as Timeout.Infinite, which Mono refuses
 
             while (true)
