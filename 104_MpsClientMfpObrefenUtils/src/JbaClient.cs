@@ -38,8 +38,8 @@ namespace Mps.Client.Mfp.Obrefen.Utils
 
 				this._endpointURL = string.Format(BASE_URL, _deviceAddress, _port);
 
-				Purge();
-				IsConnected = true;
+				string purgeResult;
+				IsConnected = Purge(out purgeResult);
 			}
 			catch (Exception e)
 			{
