@@ -257,7 +257,7 @@ namespace Evritro.IdentityModel.Client
             if (String.IsNullOrWhiteSpace(assetId)) throw new ArgumentNullException(nameof(assetId));
             if (String.IsNullOrWhiteSpace(customerId)) throw new ArgumentNullException(nameof(customerId));
 
-            request.GrantType = "urn:mps:oauth:grant-type:otp:authorization_code";
+            request.GrantType = "urn:mps:oauth:grant-type:secure-asset-token";
 
             request.Parameters =
                 Helpers
